@@ -70,7 +70,7 @@ public class soundManager : MonoBehaviour
             stAudioSource.PlayOneShot(_soundDictionary[audioName]);
         }
     }
-    public void PlayAudioEffect(string audioEffectName, int roomId)
+    public void PlayAudioEffect(string audioEffectName, int roomId = 1)
     {
         if (_soundDictionary.ContainsKey(audioEffectName))
         {

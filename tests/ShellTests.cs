@@ -1,0 +1,78 @@
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>Jobs 1, 2 and 14: launch, language and sound.</summary>
+public class ShellTests
+{
+    static string Heard(Action play)
+    {
+        TextWriter console = Console.Out;
+        StringWriter output = new StringWriter();
+        Console.SetOut(output);
+        try { play(); }
+        finally { Console.SetOut(console); }
+        return output.ToString();
+    }
+
+    [Fact]
+    public void LaunchAppliesTheSavesFadesTheLogoAndPlaysTheTitleMusic()
+    {
+        string heard = Heard(() => Game.Start(() =>
+        {
+            PlayerPrefs.SetString("Language", "jap");
+            PlayerPrefs.SetString("Voice", "false");
+        }));
+        Assert.Equal("jap", init.language);
+        Assert.Equal("false", init.voice);
+        Assert.False(GameObject.Find("voiceSwitch2").transform.GetChild(0).gameObject.activeSelf);
+        Assert.Equal(new string('0', 39), PlayerPrefs.GetString("achievementString"));
+        Assert.Equal(new string('0', 39), PlayerPrefs.GetString("achievementRedString"));
+        Assert.Null(GameObject.Find("logo"));
+        Assert.NotNull(GameObject.Find("titleLayer"));
+        Assert.Contains("[sound] bgm1 (muted)", heard);
+        Assert.NotNull(GameObject.Find("sing") ?? GameObject.Find("sit"));
+        Assert.Empty(Host.errors);
+    }
+
+    [Fact]
+    public void LanguageSavedIsAppliedAndTheButtonsSwitchIt()
+    {
+        Game.Start(() => PlayerPrefs.SetString("Language", "en"));
+        GameObject label = new GameObject("label");
+        LocalizationText text = label.AddComponent<LocalizationText>();
+        text.KeyString = "305";
+        Assert.Equal("Achievement 6", text.text);
+        Transform logo = GameObject.Find("titleLogo").transform;
+        Assert.True(logo.GetChild(1).gameObject.activeSelf);
+
+        Host.Tap("japButton");
+        Assert.Equal("実績6", text.text);
+        Assert.True(logo.GetChild(2).gameObject.activeSelf);
+        Assert.False(logo.GetChild(1).gameObject.activeSelf);
+        Assert.Equal("jap", init.language);
+    }
+
+    [Fact]
+    public void SoundMutesARoomAndSetsTheVolumeOfAllSources()
+    {
+        Game.Start();
+        soundManager.Instance.SetMute(2, true);
+        string heard = Heard(() =>
+        {
+            soundManager.Instance.PlayAudioEffect("DuZiE", 2);
+            soundManager.Instance.PlayAudioEffect("L2QieCai");
+            soundManager.Instance.PlaySTaudio("0AnNiuUi");
+            soundManager.Instance.PlaySTaudio("noSuchClip");
+        });
+        Assert.Contains("[sound] DuZiE (muted)", heard);
+        Assert.Contains("[sound] L2QieCai" + Environment.NewLine, heard);
+        Assert.Contains("[sound] 0AnNiuUi" + Environment.NewLine, heard);
+        Assert.DoesNotContain("noSuchClip", heard);
+
+        soundManager.Instance.SetVolume(0.5f);
+        Assert.All(GameObject.Find("soundManager").GetComponents<AudioSource>(), s => Assert.Equal(0.5f, s.volume));
+    }
+}
