@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -34,4 +35,57 @@ public static class Game
         Host.Run(0.5f);
         return GameObject.Find("level" + n);
     }
+
+    /// <summary>The open level's "plot" object, which carries plotManager, the plot and endControl.</summary>
+    public static GameObject Plot() => GameObject.Find("Scroll View").transform.parent.Find("plot").gameObject;
+
+    /// <summary>
+    /// Puts a scene object of the test's choosing into the open level, as the level's designer
+    /// would have: a button or trigger with its script, wired to the plot where it has a plot field.
+    /// </summary>
+    public static T Place<T>(string name, Action<T> wire = null) where T : Component
+    {
+        GameObject go = Scene.Make(name, GameObject.Find("Scroll View").transform.Find("Content"));
+        go.AddComponent<Button>();
+        T script = go.AddComponent<T>();
+        typeof(T).GetField("plot")?.SetValue(script, Plot());
+        wire?.Invoke(script);
+        Host.Frame();
+        return script;
+    }
+
+    /// <summary>Picks an item up from the scene through an item button and the pop-up's mask; returns the item in the bar.</summary>
+    public static GameObject Pick(string item)
+    {
+        uiLimitItem button = Place<uiLimitItem>("pick " + item, b => b.itemName = item);
+        Host.Tap(button.gameObject);
+        Host.Run(0.5f);
+        Host.Tap("itemMask");
+        return GameObject.Find("itemMount").GetComponent<itemControl>().itemList[itemControl.itemNum - 1].transform.GetChild(0).gameObject;
+    }
+
+    /// <summary>Serves an item at an endTrigger named after the one it stands for ("sisMount", "redMount", ...), with the score the level gives it.</summary>
+    public static void Serve(string item, int score, string mount = "sisMount")
+    {
+        GameObject served = Pick(item);
+        endTrigger trigger = Place<endTrigger>(mount, t =>
+        {
+            t.strList.Add(item);
+            t.intList.Add(score);
+        });
+        Host.Drop(served, trigger.gameObject);
+    }
+
+    /// <summary>Whether the result overlay shows, and which of its language children (0 success, 1 failure, 2 time-out).</summary>
+    public static int Result()
+    {
+        GameObject over = GameObject.Find("uiLayer").transform.Find("overLayer").gameObject;
+        if (!over.activeSelf) return -1;
+        Transform texts = over.transform.Find(init.language);
+        for (int i = 0; i < 3; i++)
+            if (texts.GetChild(i).gameObject.activeSelf) return i;
+        return -1;
+    }
+
+    public static bool Achieved(int id) => PlayerPrefs.GetString("achievementString")[id] == '1';
 }
