@@ -180,6 +180,7 @@ public static partial class Scene
             WithChildren(language, overLayer.transform, "success", "failure", "timeOut");
         WithChildren("role", overLayer.transform, "roleOk", "roleNo", "roleTimeOut");
         Add<textDownMove>(overLayer.transform.Find("role").gameObject);
+        overLayer.transform.Find("role").localPosition = new Vector3(0, 300, 0);
         Transform twoButton = Make("twoButton", overLayer.transform).transform;
 
         // Settings, reached through setting.Click with the pressed button.
@@ -258,6 +259,7 @@ public static partial class Scene
         GameObject bookHand = Make("tipBookHand", pageLayer.transform, false);
         bookHandMove bookHandScript = Add<bookHandMove>(bookHand);
         bookHandScript.hand = Make("hand", bookHand.transform).transform;
+        bookHandScript.hand.localPosition = new Vector3(0, 10, 0);
         bookHandScript.red = Make("red", bookHand.transform).transform;
         pager.tipBookHand = bookHand.transform;
         Fill(pager);
@@ -275,6 +277,7 @@ public static partial class Scene
         Add<adLoadingMove>(adLoad);
         tips.adLoadImage = adLoad.transform;
         Fill(tips, tipsMount.transform);
+        tips.tipImage.gameObject.SetActive(false);
         Button("tipsButton", uiHeaderBg.transform, tips.showTipsMount);
         Button("tipsLeftButton", tipsMount.transform, tips.tipsLeft);
         Button("tipsRightButton", tipsMount.transform, tips.tipsRight);
@@ -372,6 +375,7 @@ public static partial class Scene
         suspend idle = Add<suspend>(suspendObject);
         idle.suspendLayer = Make("suspendLayer", suspendObject.transform, false);
         SettingButton("suspendLayerCloseButton", idle.suspendLayer.transform);
+        settings.suspendLayer = idle.suspendLayer;
 
         // Languages.
         UGUILanguage languages = Add<UGUILanguage>(languageLayer);

@@ -155,8 +155,9 @@ public class SliderControl : MonoBehaviour,IPointerDownHandler,IPointerUpHandler
             return;
         if(mNeedMove)
         {
-            // Within 0.01 the value is set exactly and the move ends.
-            if(Mathf.Abs(m_Scrollbar.value - mTargetValue)<0.01f)
+            // Within 0.01 the value is set exactly and the move ends, but only once a frame below
+            // has taken the target and its mutes, even when the release landed right on it.
+            if(nowValue == mTargetValue && Mathf.Abs(m_Scrollbar.value - mTargetValue)<0.01f)
             {
                 m_Scrollbar.value = mTargetValue;
                 mNeedMove = false;

@@ -40,7 +40,7 @@ public class tipsControl : MonoBehaviour
         stepsArchive=PlayerPrefs.GetString("stepsArchive_"+(gameChoiceLayer.GetComponent<choiceMenu>().nowLevel+1),"0");
         Debug.Log("!!!!!!"+stepsArchive);
         Debug.Log(gameChoiceLayer.GetComponent<choiceMenu>().nowLevel+1);
-        if ((gameChoiceLayer.GetComponent<choiceMenu>().nowLevel+1)==3&&stepsArchive.Length<6)
+        if ((gameChoiceLayer.GetComponent<choiceMenu>().nowLevel+1)==3&&stepsArchive!="0"&&stepsArchive.Length<6)
         {
             stepsArchive=stepsArchive+"000";
             PlayerPrefs.SetString("stepsArchive_"+(gameChoiceLayer.GetComponent<choiceMenu>().nowLevel+1),stepsArchive);

@@ -13,7 +13,7 @@ namespace UnityEngine
     public class Object
     {
         internal bool destroyed;
-        public string name { get; set; }
+        public virtual string name { get; set; }
 
         public static implicit operator bool(Object o) => !ReferenceEquals(o, null) && !o.destroyed;
         public static bool operator ==(Object a, Object b)
@@ -129,6 +129,12 @@ namespace UnityEngine
     public class Component : Object
     {
         public GameObject gameObject { get; internal set; }
+        /// <summary>A component's name is its object's, as in Unity.</summary>
+        public override string name
+        {
+            get => gameObject != null ? gameObject.name : base.name;
+            set { if (gameObject != null) gameObject.name = value; else base.name = value; }
+        }
         public Transform transform => gameObject.transform;
         public string tag => "Untagged";
         public T GetComponent<T>() => gameObject.GetComponent<T>();

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public static partial class Scene
+{
+    /// <summary>Level 1: the sister reads at first; her other poses start hidden.</summary>
+    static void Level1(Transform plot)
+    {
+        plot1 script = plot.GetComponent<plot1>();
+        foreach (string name in new[] { "sigh", "hungry", "ok", "no" })
+            typeof(plot1).GetField(name).SetValue(script, Make(name, plot, false));
+    }
+}

@@ -1,0 +1,20 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public static partial class Scene
+{
+    /// <summary>Level 11: the sister's poses and the wrench's effects start hidden; her workout plays twice, then she wipes her sweat.</summary>
+    static void Level11(Transform plot)
+    {
+        plot11 script = plot.GetComponent<plot11>();
+        foreach (string name in new[] { "workout", "sad", "success", "angry", "pimple", "wiping", "eat", "lemon", "lemonMask", "afterLemon",
+            "watermelon", "wrench1", "melons", "melonMask", "wrench2", "bad", "shock", "smoke", "wrench3", "Trajectory" })
+            typeof(plot11).GetField(name).SetValue(script, Make(name, plot, false).transform);
+        DGTAni workout = Add<DGTAni>(script.workout.gameObject);
+        workout.spriteList = new List<Sprite> { Sprite.Create("workout0"), Sprite.Create("workout1") };
+        workout.spriteInterval = 0.3f;
+        workout.loop = 2;
+        workout.endGameObject = script.wiping.gameObject;
+        script.itemNameList = new List<string> { "itemCupWater", "itemWatermelons", "itemMume" };
+    }
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public static partial class Scene
+{
+    /// <summary>Level 18's switch starts off, with the water, the brother's moves, the spell's after-states, the dug-up bag and the sister's happy pose hidden.</summary>
+    static void Level18(Transform plot)
+    {
+        plot18 script = plot.GetComponent<plot18>();
+        foreach (string name in new[] { "start", "water", "bigWater", "bro", "broMove", "broScared", "shovel", "openBag", "Magatama", "shadowani1", "shadowani2", "shadowafter1", "shadowafter2",
+            "SunflowerFront", "blackMethod", "blackHold", "sisHappy", "snCupWater" })
+            typeof(plot18).GetField(name).SetValue(script, Make(name, plot, false).transform);
+    }
+}
