@@ -1,0 +1,136 @@
+using System;
+using System.IO;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>Job 16: the scene animations.</summary>
+public class AnimationTests
+{
+    static string Heard(Action play)
+    {
+        TextWriter console = Console.Out;
+        StringWriter output = new StringWriter();
+        Console.SetOut(output);
+        try { play(); }
+        finally { Console.SetOut(console); }
+        return output.ToString();
+    }
+
+    static double Angle(Transform t) => Math.Atan2(t.localPosition.y - 38, t.localPosition.x + 9);
+
+    [Fact]
+    public void LevelAnimationsCirclePulseLoopAndRaiseTheItemBar()
+    {
+        Game.Start();
+        Game.OpenLevel(1);
+        Transform red = GameObject.Find("tipBookHand/red").transform, hand = GameObject.Find("tipBookHand/hand").transform;
+        Assert.Equal(100, GameObject.Find("itemMount").GetComponent<RectTransform>().anchoredPosition.y, 0);
+        Transform eye = Game.Place<chickenEye>("chickenEye", c => { c.r = 5; c.speed = 2; }).transform;
+        Transform fence = Game.Place<fenceMove>("fence").transform;
+        double from = Angle(eye) - 2 * Time.time;
+
+        Host.Run(0.25f);
+        Assert.InRange(red.localScale.x, 1.01f, 1.49f);
+        Assert.InRange(red.GetComponent<Image>().color.a, 0.01f, 0.99f);
+        Host.Run(0.35f);
+        Assert.Equal(0.5f, red.localScale.x, 3);
+        Assert.Equal(1, red.GetComponent<Image>().color.a, 3);
+        Assert.InRange(hand.localPosition.y, 0.1f, 9.9f);
+        Host.Run(0.5f);
+        Assert.InRange(red.localScale.x, 0.51f, 1.49f);
+
+        Host.Run(0.9f);
+        Assert.Equal(-9 + 5 * Math.Cos(from + 2 * Time.time), eye.localPosition.x, 3);
+        Assert.Equal(38 + 5 * Math.Sin(from + 2 * Time.time), eye.localPosition.y, 3);
+        Assert.InRange(fence.localScale.y, 1.09f, 1.1f);
+        Host.Run(2);
+        Assert.InRange(fence.localScale.y, 1, 1.01f);
+        Assert.Empty(Host.errors);
+    }
+
+    [Fact]
+    public void FrameAnimationSwapsFramesLoopsItsSoundAndEndsInItsEndObject()
+    {
+        Game.Start();
+        Game.OpenLevel(1);
+        Sprite[] frames = { Sprite.Create("f0"), Sprite.Create("f1"), Sprite.Create("f2") };
+        DGTAni ani = Game.Place<DGTAni>("ani", a =>
+        {
+            a.spriteList.AddRange(frames);
+            a.spriteInterval = 0.1f;
+            a.loop = 2;
+            a.soundName = "DuZiE";
+            a.voiceInterval = 0.25f;
+            a.roomName = 1;
+            a.endGameObject = Scene.Make("aniEnd", a.transform.parent, false);
+            a.gameObject.SetActive(false);
+        });
+        Image image = ani.GetComponent<Image>();
+        string heard = Heard(() =>
+        {
+            ani.gameObject.SetActive(true);
+            Host.Run(0.15f);
+            Assert.Same(frames[1], image.sprite);
+            Host.Run(0.1f);
+            Assert.Same(frames[2], image.sprite);
+            Host.Run(0.1f);
+            Assert.Same(frames[0], image.sprite);
+            Assert.True(ani.gameObject.activeSelf);
+            Host.Run(1.5f);
+        });
+        Assert.False(ani.gameObject.activeSelf);
+        Assert.NotNull(GameObject.Find("aniEnd"));
+        Assert.Equal(3, Regex.Matches(heard, @"\[sound\] DuZiE\r?\n").Count);
+        Assert.Empty(Host.errors);
+    }
+
+    [Fact]
+    public void VoiceLinesPlayInTheLevelsFirstRoom()
+    {
+        Game.Start();
+        Game.OpenLevel(1);
+        aniVoice voice = Game.Place<aniVoice>("aniVoice");
+        string heard = Heard(() =>
+        {
+            voice.SendMessage("playVoiceRead");
+            voice.SendMessage("playVoiceSigh", 1);
+        });
+        Assert.Contains("[sound] 0FanShu" + Environment.NewLine, heard);
+        Assert.Contains("[sound] 0KanShuTanQi" + Environment.NewLine, heard);
+        Assert.Empty(Host.errors);
+    }
+
+    [Fact]
+    public void LoadingImageTurnsWhileTimeIsStopped()
+    {
+        Game.Start();
+        Game.OpenLevel(1);
+        Host.Tap("tipsButton");
+        Assert.Equal(0, Time.timeScale);
+        Transform loading = GameObject.Find("tipsMount").transform.Find("adLoadImage");
+        loading.gameObject.SetActive(true);
+        Host.Run(0.5f);
+        Assert.Equal(1 / 30f - 100, loading.localEulerAngles.z, 2);
+        Host.Tap("tipsCloseButton");
+        Assert.False(loading.gameObject.activeInHierarchy);
+        Assert.Equal(1, Time.timeScale);
+        Assert.Empty(Host.errors);
+    }
+
+    [Fact]
+    public void ResultRoleSettlesAtTheOrigin()
+    {
+        Game.Start();
+        Game.OpenLevel(1);
+        Host.Run(60);
+        Assert.Equal(2, Game.Result());
+        RectTransform role = GameObject.Find("overLayer/role").GetComponent<RectTransform>();
+        Host.Run(0.5f);
+        Assert.InRange(role.anchoredPosition.y, 1, 299);
+        Host.Run(6);
+        Assert.Equal(Vector2.zero, role.anchoredPosition);
+        Assert.Empty(Host.errors);
+    }
+}

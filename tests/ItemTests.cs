@@ -1,0 +1,147 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>Jobs 7 and 8: picking items up into the bar and using them on the scene's triggers.</summary>
+public class ItemTests
+{
+    static itemControl Bar() => GameObject.Find("itemMount").GetComponent<itemControl>();
+    static string Slot(int i) => Bar().itemList[i].activeSelf ? Bar().itemList[i].transform.GetChild(0).name : null;
+    static string[] Slots() => Enumerable.Range(0, 5).Select(Slot).ToArray();
+    static GameObject Mask() => GameObject.Find("itemLayer").transform.Find("itemMask").gameObject;
+    static Transform PopUps() => GameObject.Find("uiItemList").transform;
+
+    static string NextStep()
+    {
+        Host.Tap("tipsButton");
+        string step = GameObject.Find("tipNow").GetComponent<Text>().text;
+        Host.Tap("tipsCancelButton");
+        return step;
+    }
+
+    [Fact]
+    public void PickingUpShowsTheItemAndTheMaskPutsItInTheNextSlot()
+    {
+        Game.Start();
+        Game.OpenLevel(2);
+        Game.Pick("itemApple");
+        uiLimitItem button = Game.Place<uiLimitItem>("tomatoButton", b => b.itemName = "itemTomato");
+        Host.Tap(button.gameObject);
+        Host.Run(0.5f);
+        Assert.False(button);
+        Assert.True(Mask().activeSelf);
+        Assert.Equal("itemTomatobg", PopUps().GetChild(0).name);
+        Assert.Equal("itemTomato", PopUps().GetChild(0).GetChild(1).name);
+        Assert.Equal(Vector3.one, PopUps().GetChild(0).localScale);
+
+        Host.Tap("itemMask");
+        Assert.Equal(2, itemControl.itemNum);
+        Assert.Equal(new[] { "itemApple", "itemTomato", null, null, null }, Slots());
+        Assert.False(Mask().activeSelf);
+        Assert.Equal(0, PopUps().childCount);
+        Assert.Equal("2", NextStep());
+        Assert.Empty(Host.errors);
+    }
+
+    [Fact]
+    public void AFullBarShakesAndATipUsesNoSlot()
+    {
+        Game.Start();
+        Game.OpenLevel(2);
+        foreach (string item in new[] { "itemApple", "itemEgg", "itemCola", "itemKnife", "itemCorn" }) Game.Pick(item);
+        Vector3 rest = Bar().transform.localPosition;
+        uiLimitItem sixth = Game.Place<uiLimitItem>("tomatoButton", b => b.itemName = "itemTomato");
+        Host.Tap(sixth.gameObject);
+        Assert.True(sixth);
+        Assert.False(Mask().activeSelf);
+        Assert.Equal(5, itemControl.itemNum);
+        Host.Run(0.5f);
+        Assert.NotEqual(rest, Bar().transform.localPosition);
+        Host.Run(2);
+        Assert.Equal(rest, Bar().transform.localPosition);
+
+        Host.Tap(Game.Place<uiTip>("tomatoTip", b => b.itemName = "itemTomato").gameObject);
+        Assert.True(Mask().activeSelf);
+        Assert.Equal("itemTomatobg", PopUps().GetChild(0).name);
+        Host.Tap("itemMask");
+        Assert.False(Mask().activeSelf);
+        Assert.Equal(0, PopUps().childCount);
+        Assert.Equal(5, itemControl.itemNum);
+        Assert.Equal(new[] { "itemApple", "itemEgg", "itemCola", "itemKnife", "itemCorn" }, Slots());
+        Assert.NotNull(GameObject.Find("tomatoTip"));
+        Assert.Equal("2", NextStep());
+        Assert.Empty(Host.errors);
+    }
+
+    [Fact]
+    public void UsingAnItemOnItsTriggerShowsTheSceneAndClosesTheGap()
+    {
+        Game.Start();
+        Game.OpenLevel(2);
+        GameObject tomato = Game.Pick("itemTomato");
+        Game.Pick("itemApple");
+        Game.Pick("itemEgg");
+        GameObject shown = Scene.Make("snTomato", Game.Plot().transform, false);
+        GameObject hidden = Scene.Make("basket", Game.Plot().transform);
+        hsTrigger board = Game.Place<hsTrigger>("board", t =>
+        {
+            t.needItem = "itemTomato";
+            t.showSn = shown;
+            t.hideSn = hidden;
+            t.showItem = "itemKnife";
+            t.hshowItem = "";
+        });
+        Host.Drop(tomato, board.gameObject);
+        Assert.False(tomato);
+        Assert.Equal(new[] { "itemApple", "itemEgg", null, null, null }, Slots());
+        Assert.True(shown.activeSelf);
+        Assert.False(hidden.activeSelf);
+        Assert.False(board.gameObject.activeSelf);
+        Assert.Equal("itemKnifebg", PopUps().GetChild(0).name);
+        Host.Tap("itemMask");
+        Assert.Equal(new[] { "itemApple", "itemEgg", "itemKnife", null, null }, Slots());
+        Assert.Equal("3", NextStep());
+        Assert.Empty(Host.errors);
+    }
+
+    [Fact]
+    public void AnotherItemGoesBackAndAComplexTriggerRunsItsPlotMethod()
+    {
+        Game.Start();
+        Game.OpenLevel(2);
+        GameObject apple = Game.Pick("itemApple");
+        GameObject tomato = Game.Pick("itemTomato");
+        GameObject knife = Game.Pick("itemKnife");
+        Transform sliced = Game.Plot().transform.Find("tomatoSliced");
+        hsTrigger board = Game.Place<hsTrigger>("board", t => { t.needItem = "itemTomato"; t.showSn = Game.Plot().GetComponent<plot2>().tomato.gameObject; });
+        Vector3 at = apple.transform.localPosition;
+        Host.Drop(apple, board.gameObject);
+        Assert.Equal(new[] { "itemApple", "itemTomato", "itemKnife", null, null }, Slots());
+        Assert.Equal(at, apple.transform.localPosition);
+        Assert.True(board.gameObject.activeSelf);
+        Host.Drop(tomato, board.gameObject);
+
+        complexTrigger cut = Game.Place<complexTrigger>("cut", t => { t.needItem = "itemKnife"; t.aniName = "OnClickKnife"; });
+        Host.Drop(knife, cut.gameObject);
+        Assert.False(knife);
+        Assert.Equal(new[] { "itemApple", null, null, null, null }, Slots());
+        Assert.True(Game.Plot().transform.Find("knife").gameObject.activeSelf);
+        Host.Run(1);
+        Assert.True(sliced.gameObject.activeSelf);
+        Assert.Empty(Host.errors);
+    }
+
+    [Fact]
+    public void AComplexTriggerPassesWhoToThePlotMethod()
+    {
+        Game.Start();
+        Game.OpenLevel(8);
+        GameObject cola = Game.Pick("itemCola");
+        complexTrigger juicer = Game.Place<complexTrigger>("juicer", t => { t.needItem = "itemCola"; t.aniName = "OnGetJuicer"; t.who = "itemApple"; });
+        Host.Drop(cola, juicer.gameObject);
+        Assert.False(cola);
+        Assert.Equal(new[] { "itemApple", null, null, null, null }, Slots());
+        Assert.Empty(Host.errors);
+    }
+}

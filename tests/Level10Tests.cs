@@ -1,0 +1,105 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>Job 26: level 10, the crow's key, the tea leaves and three drinks for Red, Black and the sister.</summary>
+public class Level10Tests
+{
+    static plot10 Open()
+    {
+        Game.Start(() => PlayerPrefs.SetInt("level", 9));
+        Game.OpenLevel(10);
+        return Game.Plot().GetComponent<plot10>();
+    }
+
+    static string Bar(int slot) => GameObject.Find("itemMount").GetComponent<itemControl>().itemList[slot].transform.GetChild(0).name;
+
+    static void Use(string item, string method, string who = "")
+    {
+        complexTrigger trigger = Game.Place<complexTrigger>(method + who, t => { t.needItem = item; t.aniName = method; t.who = who; });
+        Host.Drop(GameObject.Find(item), trigger.gameObject);
+    }
+
+    static void Pour(string method, string cup)
+    {
+        Host.Tap(method);
+        Host.Run(1.6f);
+        Host.Tap("itemMask");
+        Assert.Equal(cup, Bar(itemControl.itemNum - 1));
+    }
+
+    [Fact]
+    public void TheCrowDropsTheKeyAndThreeDrinksPleaseRedBlackAndTheSister()
+    {
+        plot10 plot = Open();
+        for (int i = 0; i < 3; i++)
+        {
+            Game.Pick("itemStone");
+            Use("itemStone", "OnPutStone");
+        }
+        Assert.True(plot.water4.gameObject.activeSelf && plot.stone3.gameObject.activeSelf);
+        Game.Pick("itemCup");
+        Use("itemCup", "OnPutWater");
+        Assert.Equal("itemCup", Bar(0));
+        Host.Run(3.8f);
+        Assert.Contains(plot.crow.GetComponent<UnityEngine.UI.Image>().sprite, new[] { plot.fly1, plot.fly2 });
+        Assert.True(plot.key.gameObject.activeSelf);
+        Host.Tap("OnUnLock");
+        Assert.False(plot.snlock.gameObject.activeSelf || plot.lockMask.gameObject.activeSelf);
+        Host.Tap("OnGetTeaFresh");
+        Host.Run(2.1f);
+        Host.Tap("itemMask");
+        Use("itemTeaFresh", "OnGetTea");
+        Host.Run(2.1f);
+        Host.Tap("itemMask");
+        Pour("OnWaterPour", "itemWaterCup");
+        Use("itemTea", "OnToTea");
+        Assert.True(plot.teapotTea.gameObject.activeSelf);
+        Host.Run(0.2f);
+        Pour("OnTeaPour", "itemTeaCup");
+        Host.Tap("OnToAsamu");
+        Host.Run(0.2f);
+        Pour("OnAsamuPour", "itemAsamuCup");
+
+        foreach ((string who, string cup) in new[] { ("red", "itemAsamuCup"), ("black", "itemTeaCup"), ("sis", "itemWaterCup") })
+        {
+            Game.Serve(cup, 3, who);
+            Host.Run(1.6f);
+        }
+        Assert.True(plot.reddrink.gameObject.activeSelf && plot.blackdrink.gameObject.activeSelf && plot.sisdrink.gameObject.activeSelf);
+        Assert.True(plot.endSis.GetChild(0).gameObject.activeSelf);
+        Host.Run(2.1f);
+        Assert.Equal(0, Game.Result());
+        Assert.Equal(10, PlayerPrefs.GetInt("level"));
+        Assert.Empty(Host.errors);
+    }
+
+    [Fact]
+    public void AStoneThrownAtSomeoneOrAWrongDrinkFails()
+    {
+        plot10 plot = Open();
+        Game.Pick("itemStone");
+        Use("itemStone", "OnStoneAttack", "red");
+        Assert.True(Game.Achieved(16));
+        Host.Run(1.2f);
+        Assert.True(plot.angryRed.gameObject.activeSelf && plot.angrySis.gameObject.activeSelf);
+        Host.Run(2.1f);
+        Assert.Equal(1, Game.Result());
+
+        plot = Open();
+        Game.Pick("itemStone");
+        Use("itemStone", "OnStoneAttack", "crow");
+        Host.Run(3.3f);
+        Assert.True(plot.crybro.gameObject.activeSelf);
+        Assert.True(Game.Achieved(17) && !Game.Achieved(16));
+        Host.Run(2.1f);
+        Assert.Equal(1, Game.Result());
+
+        plot = Open();
+        Game.Serve("itemWaterCup", 1, "sis");
+        Host.Run(1.6f);
+        Assert.True(plot.sisno.gameObject.activeSelf);
+        Host.Run(2.1f);
+        Assert.Equal(1, Game.Result());
+        Assert.Empty(Host.errors);
+    }
+}

@@ -1,0 +1,74 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>Job 27: level 11, the sister's workout, the wrench and her meal.</summary>
+public class Level11Tests
+{
+    static plot11 Open()
+    {
+        Game.Start(() => PlayerPrefs.SetInt("level", 10));
+        Game.OpenLevel(11);
+        return Game.Plot().GetComponent<plot11>();
+    }
+
+    static bool Shown(Transform t) => t.gameObject.activeSelf;
+
+    [Fact]
+    public void WaterAfterTheWorkoutWins()
+    {
+        plot11 plot = Open();
+        Host.Tap("OnWork");
+        Assert.True(Shown(plot.workout) && Shown(plot.Trajectory));
+        Assert.False(Shown(plot.normal));
+        Host.Run(0.4f);
+        Assert.False(Shown(plot.Trajectory));
+        Host.Run(1.5f);
+        Assert.True(Shown(plot.Trajectory) && Shown(plot.wiping));
+        Assert.False(Shown(plot.workout));
+        Game.Serve("itemCupWater", 3);
+        Host.Run(6);
+        Assert.True(Shown(plot.success));
+        Assert.Equal(0, Game.Result());
+        Assert.Equal(11, PlayerPrefs.GetInt("level"));
+        Assert.False(Game.Achieved(21));
+        Assert.Empty(Host.errors);
+    }
+
+    [Fact]
+    public void TheWrenchAndTheOtherMealsFail()
+    {
+        plot11 plot = Open();
+        Host.Tap("OnAttackWatermelon");
+        Assert.True(Shown(plot.wrench1) && Shown(plot.melonMask));
+        Host.Run(1.2f);
+        Assert.True(Shown(plot.melons));
+        Assert.False(plot.melon);
+        GameObject wrench = GameObject.Find("slot0").transform.GetChild(0).gameObject;
+        Assert.Equal("itemWrench", wrench.name);
+        complexTrigger scales = Game.Place<complexTrigger>("scales", t => { t.aniName = "OnAttackScales"; t.needItem = "itemWrench"; });
+        Host.Drop(wrench, scales.gameObject);
+        Assert.True(Shown(plot.wrench2));
+        Host.Run(4);
+        Assert.True(Shown(plot.bad) && Shown(plot.smoke) && Shown(plot.angry));
+        Assert.Equal(1, Game.Result());
+        Assert.Equal(10, PlayerPrefs.GetInt("level"));
+
+        plot = Open();
+        Host.Tap("OnAttackSis");
+        Host.Run(3.5f);
+        Assert.True(Game.Achieved(20) && Shown(plot.pimple));
+        Assert.Equal(1, Game.Result());
+
+        (string item, int score, int achievement)[] meals = { ("itemCupWater", 3, 21), ("itemWatermelons", 2, 19), ("itemMume", 1, 18) };
+        foreach (var meal in meals)
+        {
+            plot = Open();
+            Game.Serve(meal.item, meal.score);
+            Host.Run(7);
+            Assert.True(Game.Achieved(meal.achievement));
+            Assert.Equal(1, Game.Result());
+        }
+        Assert.True(Shown(plot.afterLemon));
+        Assert.Empty(Host.errors);
+    }
+}

@@ -1,0 +1,98 @@
+using System;
+using System.IO;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Job 28: level 12, the cicada, the frying pan and two meals.</summary>
+public class Level12Tests
+{
+    static plot12 Open()
+    {
+        Game.Start(() => PlayerPrefs.SetInt("level", 11));
+        Game.OpenLevel(12);
+        return Game.Plot().GetComponent<plot12>();
+    }
+
+    static bool Shown(Component c) => c.gameObject.activeSelf;
+
+    static GameObject Slot(int i) => GameObject.Find("slot" + i).transform.GetChild(0).gameObject;
+
+    static void Give(int slot, string mount, int score)
+    {
+        GameObject item = Slot(slot);
+        endTrigger end = Game.Place<endTrigger>(mount, t => { t.strList.Add(item.name); t.intList.Add(score); });
+        Host.Drop(item, end.gameObject);
+        Host.Run(3);
+    }
+
+    [Fact]
+    public void FriedCicadaAndFrittersPleaseBoth()
+    {
+        plot12 plot = Open();
+        TextWriter console = Console.Out;
+        StringWriter heard = new StringWriter();
+        Console.SetOut(heard);
+        Host.Tap("OnVoice");
+        Host.Tap("OnVoice");
+        Host.Run(3.1f);
+        Host.Tap("OnVoice");
+        Console.SetOut(console);
+        Assert.Equal(2, Regex.Matches(heard.ToString(), "蝉鸣").Count);
+
+        Host.Tap("OnGetCicada");
+        Host.Run(2);
+        Assert.False(Shown(plot.cicadaFly));
+        Assert.True(Shown(plot.catchc));
+        Host.Tap("itemMask");
+        Assert.Equal("itemCicada", Slot(0).name);
+        complexTrigger pan = Game.Place<complexTrigger>("pan", t => { t.aniName = "OnFriedCicada"; t.needItem = "itemCicada"; });
+        Host.Drop(Slot(0), pan.gameObject);
+        Assert.True(Shown(plot.cicada) && Shown(plot.oil) && Shown(plot.oil2));
+        Game.Pick("itemDough");
+        pan.needItem = "itemDough";
+        pan.aniName = "OnFriedFritters";
+        Host.Drop(Slot(0), pan.gameObject);
+        Assert.Equal("itemDough", Slot(0).name);
+        Assert.False(Shown(plot.fritters));
+        Host.Run(2.2f);
+        Assert.False(Shown(plot.oil) || Shown(plot.cicada));
+        Host.Tap("itemMask");
+        Host.Drop(Slot(0), pan.gameObject);
+        Assert.True(Shown(plot.fritters));
+        Host.Run(2.2f);
+        Host.Tap("itemMask");
+        Assert.Equal("itemFritters", Slot(1).name);
+
+        Give(0, "sisMount", 3);
+        Assert.True(Shown(plot.sisok) && Shown(plot.endSis.transform.GetChild(0)));
+        Assert.Equal(-1, Game.Result());
+        Give(0, "redMount", 3);
+        Assert.True(Shown(plot.redok) && Shown(plot.endRed.transform.GetChild(1)));
+        Host.Run(2);
+        Assert.Equal(0, Game.Result());
+        Assert.Equal(12, PlayerPrefs.GetInt("level"));
+        Assert.Empty(Host.errors);
+    }
+
+    [Fact]
+    public void TheFlyingCicadaAndTheWrongMealsFail()
+    {
+        plot12 plot = Open();
+        Host.Tap("OnCicadaFly");
+        Host.Run(4);
+        Assert.True(Game.Achieved(22) && Shown(plot.bro));
+        Assert.Equal(1, Game.Result());
+
+        plot = Open();
+        Game.Serve("itemCupWater", 1, "redMount");
+        Host.Run(3);
+        Assert.True(Game.Achieved(24) && Shown(plot.redquestion));
+        Game.Serve("itemCupWater", 2);
+        Host.Run(3);
+        Assert.True(Game.Achieved(23) && Shown(plot.siscrazy));
+        Assert.Equal(1, Game.Result());
+        Assert.Equal(11, PlayerPrefs.GetInt("level"));
+        Assert.Empty(Host.errors);
+    }
+}

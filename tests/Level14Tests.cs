@@ -1,0 +1,95 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>Job 30: level 14, the market's bubbles, the rice offering, the suit and the wine.</summary>
+public class Level14Tests
+{
+    static plot14 Open()
+    {
+        Game.Start(() => PlayerPrefs.SetInt("level", 13));
+        Game.OpenLevel(14);
+        return Game.Plot().GetComponent<plot14>();
+    }
+
+    static bool Shown(Component c) => c.gameObject.activeSelf;
+
+    static GameObject Slot(int i) => GameObject.Find("slot" + i).transform.GetChild(0).gameObject;
+
+    static void Use(string item, string method)
+    {
+        complexTrigger black = Game.Place<complexTrigger>("black", t => { t.aniName = method; t.needItem = item; });
+        Host.Drop(GameObject.Find(item), black.gameObject);
+    }
+
+    [Fact]
+    public void TheSuitForBlackAndTheWineWin()
+    {
+        plot14 plot = Open();
+        Host.Tap("OnBubble1");
+        Host.Run(0.25f);
+        Assert.True(Shown(plot.sisBubble));
+        Assert.Equal("bubble1", plot.sisBubble.GetComponent<Image>().sprite.name);
+        Host.Run(0.2f);
+        Assert.Equal("bubble2", plot.sisBubble.GetComponent<Image>().sprite.name);
+        Host.Tap("OnBubble2");
+        Host.Run(0.8f);
+        Assert.True(Shown(plot.sisBubbleR) && Shown(plot.imageCandy) && Shown(plot.otherBubble));
+        Host.Run(2.5f);
+        Assert.False(Shown(plot.sisBubbleR) || Shown(plot.imageCandy) || Shown(plot.otherBubbleR));
+
+        Host.Tap("OnGetRice");
+        Assert.True(Shown(plot.prayerBro));
+        Assert.False(Shown(plot.riceBowl));
+        Host.Run(0.5f);
+        Host.Tap("itemMask");
+        Assert.Equal("itemBowlRiceCook", Slot(0).name);
+
+        Game.Pick("itemSuit");
+        Use("itemSuit", "OnBlackSuit");
+        Assert.True(Shown(plot.shakingBlack));
+        Assert.Equal("itemSuit", Slot(1).name);
+        Host.Run(2.1f);
+        Assert.True(Shown(plot.normalBlack));
+
+        Game.Pick("itemSis");
+        hsTrigger comfort = Game.Place<hsTrigger>("comfort", t => { t.needItem = "itemSis"; t.showSn = plot.comfortSis.gameObject; t.hideSn = plot.normalSis.gameObject; });
+        Host.Drop(GameObject.Find("itemSis"), comfort.gameObject);
+        Assert.True(Shown(plot.comfortSis));
+        SliderControl rooms = GameObject.Find("Scroll View").GetComponent<SliderControl>();
+        Host.BeginDrag(GameObject.Find("OnSuccess"));
+        Host.DragBy(GameObject.Find("OnSuccess"), new Vector2(-400, 0));
+        Host.EndDrag(GameObject.Find("OnSuccess"));
+        Assert.Equal(2, rooms.roomNow);
+        Use("itemSuit", "OnBlackSuit");
+        Assert.Equal(1, rooms.roomNow);
+        Assert.True(Shown(plot.suitBlack) && Shown(plot.normalSis));
+        Assert.False(Shown(plot.comfortSis));
+
+        Host.Tap("OnSuccess");
+        Host.Run(3.1f);
+        Assert.True(Shown(plot.Wine) && Shown(plot.hp2));
+        Assert.False(Shown(plot.np2));
+        Host.Run(2);
+        Assert.Equal(0, Game.Result());
+        Assert.Equal(14, PlayerPrefs.GetInt("level"));
+        Assert.Empty(Host.errors);
+    }
+
+    [Fact]
+    public void TheGodBlackAndTheBrothersSuitFail()
+    {
+        plot14 plot = null;
+        foreach ((string method, int achievement) in new[] { ("OnHit", 26), ("OnBlackPaper", 25), ("OnBroSuit", 38) })
+        {
+            plot = Open();
+            Host.Tap(method);
+            Host.Run(4);
+            Assert.True(Game.Achieved(achievement));
+            Assert.Equal(1, Game.Result());
+            Assert.True(Shown(plot.awkwardBro) || Shown(plot.defenseBro));
+        }
+        Assert.True(Shown(plot.g3) && Shown(plot.l3) && Shown(plot.ap5));
+        Assert.Empty(Host.errors);
+    }
+}

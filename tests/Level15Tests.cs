@@ -1,0 +1,87 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>Job 31: level 15, the apple, the juicer, the bicycle and two drinks.</summary>
+public class Level15Tests
+{
+    static plot15 Open()
+    {
+        Game.Start(() => PlayerPrefs.SetInt("level", 14));
+        Game.OpenLevel(15);
+        return Game.Plot().GetComponent<plot15>();
+    }
+
+    static bool Shown(Component c) => c.gameObject.activeSelf;
+
+    [Fact]
+    public void JuiceAndColaPleaseBoth()
+    {
+        plot15 plot = Open();
+        Host.Tap("OnAppleFall");
+        Assert.True(Shown(plot.snBook));
+        Host.Run(1.6f);
+        Assert.False(Shown(plot.snAppleMask));
+        Assert.Equal(new Vector3(100, 50, 0), plot.snApple.localPosition);
+        Host.Tap("OnPutApple");
+        Assert.True(Shown(plot.innerApple));
+        Assert.False(Shown(plot.inner));
+        Host.Tap("OnJuicer");
+        Assert.False(Shown(plot.innerJuice));
+        Game.Pick("itemPlug");
+        hsTrigger socket = Game.Place<hsTrigger>("socket", t => { t.needItem = "itemPlug"; t.showSn = plot.plug.gameObject; });
+        Host.Drop(GameObject.Find("itemPlug"), socket.gameObject);
+        Host.Tap("OnJuicer");
+        Assert.True(Shown(plot.innerJuice) && Shown(plot.buttonGreen) && Shown(plot.shake));
+        Host.Run(3.1f);
+        Assert.False(Shown(plot.innerApple) || Shown(plot.buttonGreen) || Shown(plot.innerMask));
+        Assert.Equal(1f, plot.innerJuice.GetComponent<Image>().color.a);
+
+        Host.Tap("OnCheerup");
+        Host.Run(1.6f);
+        Assert.True(Shown(plot.snBicycle) && Shown(plot.tyrepump));
+        Assert.False(Shown(plot.snBicycleB));
+        Host.Tap("OnRideBicycle");
+        Host.Run(3.1f);
+        Assert.True(Shown(plot.goods) && Shown(plot.snBicycleGoods) && Shown(plot.broNormal));
+        Host.Tap("OnCola");
+        Assert.True(Shown(plot.cola));
+        Host.Run(1.6f);
+        Host.Tap("itemMask");
+        GameObject cola = GameObject.Find("itemCola");
+        endTrigger red = Game.Place<endTrigger>("redMount", t => { t.strList.Add("itemCola"); t.intList.Add(3); });
+        Host.Drop(cola, red.gameObject);
+        Host.Run(1.6f);
+        Assert.True(Shown(plot.redYes) && Shown(plot.endRed.transform.GetChild(1)));
+        Game.Serve("itemCupTea", 3);
+        Host.Run(4);
+        Assert.True(Shown(plot.sisYes));
+        Assert.Equal(0, Game.Result());
+        Assert.Equal(15, PlayerPrefs.GetInt("level"));
+        Assert.Empty(Host.errors);
+    }
+
+    [Fact]
+    public void TheFallAndTheWrongDrinksFail()
+    {
+        plot15 plot = Open();
+        Host.Tap("OnRideBicycleB");
+        Host.Run(2.9f);
+        Assert.Equal(500f, plot.snRideBicycleB.localPosition.x);
+        Assert.Equal(-1, Game.Result());
+        Host.Run(2.6f);
+        Assert.True(Game.Achieved(27) && Shown(plot.snshoes));
+        Assert.Equal(1, Game.Result());
+
+        plot = Open();
+        Game.Serve("itemColaEmpty", 0, "redMount");
+        Host.Run(1.6f);
+        Assert.True(Shown(plot.redQuestion));
+        Game.Serve("itemColaEmpty", 1);
+        Host.Run(4);
+        Assert.True(Game.Achieved(28) && Shown(plot.spray2) && Shown(plot.sisQuestion));
+        Assert.Equal(1, Game.Result());
+        Assert.Equal(14, PlayerPrefs.GetInt("level"));
+        Assert.Empty(Host.errors);
+    }
+}

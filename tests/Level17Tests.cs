@@ -1,0 +1,101 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Job 33: level 17, the chicken and the two players.</summary>
+public class Level17Tests
+{
+    static bool Shown(string name) => Game.Plot().transform.Find(name).gameObject.activeSelf;
+    static string Bar() => string.Join(",", GameObject.Find("itemMount").GetComponent<itemControl>().itemList
+        .Where(s => s.transform.childCount > 0).Select(s => s.transform.GetChild(0).name));
+    static void Use(string item, string method) =>
+        Host.Drop(GameObject.Find(item), Game.Place<complexTrigger>("on " + method, c => { c.aniName = method; c.needItem = item; }).gameObject);
+    static string Playing(string name) => Game.Plot().transform.Find(name).GetComponent<Animation>().playing;
+
+    [Fact]
+    public void MelonsChickenAndSwitchesThenRedAndTheSisterAreFed()
+    {
+        Game.Start(() => PlayerPrefs.SetInt("level", 16));
+        Game.OpenLevel(17);
+        Host.Tap("OnCutWatermelan");
+        Host.Run(0.7f);
+        Assert.True(Shown("w1") && Shown("w2") && !Shown("snw"));
+        Use("itemExcalibur", "OnCutWatermelan2");
+        Host.Run(0.7f);
+        Assert.True(Shown("w12") && Shown("w22") && !Shown("snw2"));
+        Host.Tap("OnCEat");
+        Host.Tap("OnWushuS");
+        Host.Run(5.1f);
+        Assert.True(Shown("fat") && !Shown("cchange"));
+        Use("itemExcalibur", "OnAttackFatC");
+        Host.Run(1.6f);
+        Assert.True(Shown("cry") && Shown("bronormal"));
+        Host.Tap("OnWushuS");
+        Assert.Equal("chickenWushu", Playing("wushuS"));
+        Host.Run(1.5f);
+        Assert.True(Shown("afterswitch") && !Shown("wushuS"));
+        Host.Tap("OnSisGet");
+        Host.Tap("OnRedGet");
+        Assert.True(Shown("sisnormal") && !Shown("redplay"));
+        Use("itemSwitch", "OnPlaySwitch");
+        Assert.True(Shown("eyes") && Shown("siseye") && !Shown("rednormal"));
+        Assert.Equal("itemExcalibur,itemSwitch", Bar());
+        Game.Serve("itemWatermelons", 3, "redMount");
+        Host.Run(1.6f);
+        Assert.True(Shown("redok") && Shown("sisnormal") && !Shown("eyes"));
+        Assert.True(Game.Plot().transform.Find("endRed").GetChild(0).gameObject.activeSelf);
+        Assert.Equal(-1, Game.Result());
+        Game.Serve("itemIcecream", 3);
+        Host.Run(4);
+        Assert.True(Shown("sisok") && Game.Plot().transform.Find("endSis").GetChild(1).gameObject.activeSelf);
+        Assert.Equal(0, Game.Result());
+        Assert.Equal(17, PlayerPrefs.GetInt("level"));
+        Assert.Empty(Host.errors);
+    }
+
+    [Fact]
+    public void SecondAttackWushuWBroPlayAndAWrongDishFail()
+    {
+        Game.Start();
+        Game.OpenLevel(17);
+        Host.Tap("OnAttackC");
+        Host.Run(0.6f);
+        Assert.Equal("chickenJump", Playing("jump"));
+        Host.Run(2.5f);
+        Assert.Equal("itemExcalibur", Bar());
+        Host.Tap("OnAttackC");
+        Host.Run(3);
+        Assert.True(Game.Achieved(32) && Shown("brosweat") && Shown("big"));
+        Host.Run(1.5f);
+        Assert.True(Shown("big2"));
+        Host.Run(2);
+        Assert.Equal(1, Game.Result());
+
+        Game.Start();
+        Game.OpenLevel(17);
+        Host.Tap("OnWushuW");
+        Host.Run(1.5f);
+        Assert.True(Shown("broorz") && Shown("afterwm"));
+        Host.Run(2);
+        Assert.Equal(1, Game.Result());
+
+        Game.Start();
+        Game.OpenLevel(17);
+        Host.Tap("OnBroPlay");
+        Assert.True(Game.Achieved(31) && CameraFilterPack_Color_RGB.cameraColor);
+        Host.Run(2.1f);
+        Assert.True(Shown("broshock"));
+        Host.Run(2);
+        Assert.False(CameraFilterPack_Color_RGB.cameraColor);
+        Assert.Equal(1, Game.Result());
+
+        Game.Start();
+        Game.OpenLevel(17);
+        Game.Serve("itemWatermelons", 2, "redMount");
+        Game.Serve("itemIcecream", 1);
+        Host.Run(4);
+        Assert.True(Shown("redno") && Shown("sisquestion"));
+        Assert.Equal(1, Game.Result());
+        Assert.Empty(Host.errors);
+    }
+}

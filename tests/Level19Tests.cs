@@ -1,0 +1,102 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Job 35: level 19, the monkey's stone-pot soup.</summary>
+public class Level19Tests
+{
+    static bool Shown(string name) => Game.Plot().transform.Find(name).gameObject.activeSelf;
+    static string Bar() => string.Join(",", GameObject.Find("itemMount").GetComponent<itemControl>().itemList
+        .Where(s => s.transform.childCount > 0).Select(s => s.transform.GetChild(0).name));
+    static void Use(string item, string method, string who = "") =>
+        Host.Drop(GameObject.Find(item), Game.Place<complexTrigger>("on " + method, c => { c.aniName = method; c.needItem = item; c.who = who; }).gameObject);
+
+    [Fact]
+    public void StonePotMilkFireAndMushroomMakeTheSoupTheSisterLikes()
+    {
+        Game.Start(() => PlayerPrefs.SetInt("level", 18));
+        Game.OpenLevel(19);
+        Host.Tap("OnPlaySwitch");
+        Host.Tap("OnFall");
+        Host.Tap("OnVoice");
+        Host.Run(1.1f);
+        Assert.True(Shown("sisswitch") && !Shown("sisback") && Shown("monkeyRead") && !Shown("monkeySit"));
+        Host.Tap("OnStonePot");
+        Assert.True(Shown("StonePotMask"));
+        Host.Run(1.1f);
+        Assert.False(Shown("StonePotMask"));
+        Host.Tap("OnStonePot");
+        Host.Run(0.5f);
+        Host.Tap("itemMask");
+        Assert.False(Shown("StonePot"));
+        plot19 plot = Game.Plot().GetComponent<plot19>();
+        Host.Drop(GameObject.Find("itemStonepot"), Game.Place<hsTrigger>("stove", t => { t.needItem = "itemStonepot"; t.showSn = plot.StonePotUse.gameObject; }).gameObject);
+        Game.Pick("itemMilk");
+        Use("itemMilk", "OnPourMilk");
+        Assert.True(Shown("monkeyCook") && Shown("dumpmilk"));
+        Host.Run(1.1f);
+        Assert.True(Shown("StonePotMilk") && !Shown("StonePotUse") && plot.isMilk);
+        Host.Tap("OnFire");
+        Host.Run(1.1f);
+        Assert.True(Shown("fire"));
+        Game.Pick("itemMushroom");
+        Use("itemMushroom", "OnCookMushroom", "itemMushroom");
+        Assert.True(Shown("dumpm"));
+        Host.Run(1.5f);
+        Host.Tap("itemMask");
+        Assert.Equal("itemStonepotSoup", Bar());
+        Host.Drop(GameObject.Find("itemStonepotSoup"), Game.Place<endTrigger>("sisMount", t => { t.strList.Add("itemStonepotSoup"); t.intList.Add(3); }).gameObject);
+        Host.Run(1.6f);
+        Assert.True(Shown("sisOk") && !Shown("sisswitch") && plot.tablefood.GetChild(0).gameObject.activeSelf);
+        Host.Run(2);
+        Assert.Equal(0, Game.Result());
+        Assert.Equal(19, PlayerPrefs.GetInt("level"));
+        Assert.Empty(Host.errors);
+    }
+
+    [Fact]
+    public void TheSisterCookingAndOtherDishesFail()
+    {
+        Game.Start();
+        Game.OpenLevel(19);
+        Host.Tap("OnPlaySwitch");
+        Host.Run(1.1f);
+        Game.Pick("itemMilk");
+        Use("itemMilk", "OnSisCook", "itemMilk");
+        Assert.True(Game.Achieved(34) && Shown("handMilk") && !Shown("handBook"));
+        Host.Run(2.1f);
+        Assert.True(Shown("sisVomit") && Shown("plant"));
+        Host.Run(3);
+        Assert.Equal(1, Game.Result());
+
+        Game.Start();
+        Game.OpenLevel(19);
+        Game.Pick("itemMushroom");
+        Use("itemMushroom", "OnCookMushroom", "itemMushroom");
+        Host.Tap("OnPourMilk");
+        Assert.Equal("itemMushroom,itemMilk", Bar());
+        Host.Tap("OnFire");
+        Use("itemMushroom", "OnCookMushroom", "itemMushroom");
+        Assert.True(Shown("toastm"));
+        Host.Run(1.5f);
+        Host.Tap("itemMask");
+        Host.Tap("OnCookInsert");
+        Host.Run(1.5f);
+        Host.Tap("itemMask");
+        Assert.Equal("itemMilk,itemMushroomFire,itemCaterpillarFire", Bar());
+        Game.Serve("itemMushroomFire", 2);
+        Host.Run(1.6f);
+        Assert.True(Shown("sisNo") && Game.Plot().GetComponent<plot19>().tablefood.GetChild(1).gameObject.activeSelf);
+        Host.Run(2);
+        Assert.Equal(1, Game.Result());
+
+        Game.Start();
+        Game.OpenLevel(19);
+        Game.Serve("itemMilk", 1);
+        Host.Run(1.6f);
+        Assert.True(Shown("sisScared") && !Shown("sisOk"));
+        Host.Run(2);
+        Assert.Equal(1, Game.Result());
+        Assert.Empty(Host.errors);
+    }
+}

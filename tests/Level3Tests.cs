@@ -1,0 +1,78 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>Job 19: level 3, the egg steamed with or without water.</summary>
+public class Level3Tests
+{
+    static plot3 Open()
+    {
+        Game.Start(() => PlayerPrefs.SetInt("level", 2));
+        Game.OpenLevel(3);
+        return Game.Plot().GetComponent<plot3>();
+    }
+
+    static GameObject Steam(plot3 plot)
+    {
+        Host.Tap("OnShake");
+        Assert.True(plot.snEgg.activeSelf);
+        Host.Run(0.6f);
+        Assert.False(plot.snEgg.activeSelf || plot.snSteamer.activeSelf);
+        Assert.True(plot.stemerMount.activeSelf && plot.steam.activeSelf);
+        Host.Run(3.2f);
+        Assert.False(plot.steamBowlMount.activeSelf);
+        Host.Tap("itemMask");
+        return GameObject.Find("slot0").transform.GetChild(0).gameObject;
+    }
+
+    static void Serve(GameObject item, int score) =>
+        Host.Drop(item, Game.Place<endTrigger>("sisMount", t => { t.strList.Add(item.name); t.intList.Add(score); }).gameObject);
+
+    [Fact]
+    public void TheEggSteamedWithWaterWins()
+    {
+        plot3 plot = Open();
+        Host.Tap("OnPourWater");
+        Assert.True(plot.cupWater.activeSelf);
+        Host.Run(0.6f);
+        Assert.False(plot.cupWater.activeSelf);
+        Assert.True(plot.snCupWater.activeSelf);
+        GameObject bowl = Steam(plot);
+        Assert.Equal("itemBowlEggWater", bowl.name);
+        Serve(bowl, 3);
+        Assert.True(plot.nromalBro.gameObject.activeSelf && plot.handfood.GetChild(0).gameObject.activeSelf);
+        Host.Run(1.6f);
+        Assert.True(plot.tablefood.GetChild(0).gameObject.activeSelf && plot.ok.activeSelf);
+        Host.Run(2.1f);
+        Assert.Equal(0, Game.Result());
+        Assert.Equal(3, PlayerPrefs.GetInt("level"));
+        Assert.Empty(Host.errors);
+    }
+
+    [Fact]
+    public void TheDryEggIsThrownAndNothingServedFails()
+    {
+        plot3 plot = Open();
+        GameObject bowl = Steam(plot);
+        Assert.Equal("itemBowlEggNoWater", bowl.name);
+        Serve(bowl, 1);
+        Assert.True(Game.Achieved(2) && plot.playBro.gameObject.activeSelf);
+        Host.Run(0.6f);
+        Assert.Equal(plot.broMount, plot.egg.parent);
+        Host.Run(0.5f);
+        Assert.False(plot.egg.gameObject.activeSelf || plot.ok.activeSelf);
+        Assert.True(plot.angry.activeSelf);
+        Host.Run(2.1f);
+        Assert.Equal(1, Game.Result());
+        Assert.False(Game.Achieved(3));
+
+        plot = Open();
+        Game.Serve("itemBowlEggNoWater", 0);
+        Host.Run(1.6f);
+        Assert.True(plot.no.activeSelf && Game.Achieved(3));
+        Assert.False(plot.angry.activeSelf);
+        Host.Run(2.1f);
+        Assert.Equal(1, Game.Result());
+        Assert.Equal(2, PlayerPrefs.GetInt("level"));
+        Assert.Empty(Host.errors);
+    }
+}

@@ -1,0 +1,85 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>Job 20: level 4, the knocking sister let in and the mume juice.</summary>
+public class Level4Tests
+{
+    static plot4 Open()
+    {
+        Game.Start(() => PlayerPrefs.SetInt("level", 3));
+        Game.OpenLevel(4);
+        return Game.Plot().GetComponent<plot4>();
+    }
+
+    static bool Shown(GameObject go) => go.activeSelf;
+
+    [Fact]
+    public void TheSisterIsLetInAndTheJuiceWins()
+    {
+        plot4 plot = Open();
+        Host.Run(0.2f);
+        Assert.True(Shown(plot.nockDoor));
+        Host.Run(0.5f);
+        Assert.False(Shown(plot.nockDoor));
+        Host.Run(4.6f);
+        Assert.True(Shown(plot.nockDoor));
+        Host.Tap("OnOpenDoor");
+        Assert.False(Shown(plot.nockDoor) || Shown(plot.doorClose) || Shown(plot.doorMask));
+        Assert.True(Shown(plot.doorOpen) && plot.people.transform.GetChild(0).gameObject.activeSelf);
+        Host.Run(3.6f);
+        Transform people = plot.people.transform;
+        Assert.False(people.GetChild(0).gameObject.activeSelf || Shown(plot.nockDoor));
+        Assert.True(people.GetChild(1).gameObject.activeSelf && plot.handBag.transform.GetChild(0).gameObject.activeSelf);
+        Assert.Equal(0, people.GetChild(2).GetComponent<Image>().color.a, 3);
+
+        hsTrigger socket = Game.Place<hsTrigger>("socket", t => { t.needItem = "itemPlug"; t.showSn = plot.snJuicerPlugInstall; });
+        Host.Drop(Game.Pick("itemPlug"), socket.gameObject);
+        complexTrigger juicer = Game.Place<complexTrigger>("juicer", t => { t.needItem = "itemMume"; t.aniName = "OnPutMume"; });
+        Host.Drop(Game.Pick("itemMume"), juicer.gameObject);
+        Assert.True(Shown(plot.snJuicerPlugInstall) && Shown(plot.snJuicerInnerMume));
+        Assert.False(Shown(plot.snJuicerInner));
+        Host.Tap("OnJuicer");
+        Assert.True(Shown(plot.snJuicerLampGreen) && Shown(plot.juicerMask) && Shown(plot.snJuicerInnerMumeJuice) && Shown(plot.shake));
+        Host.Run(3.1f);
+        Assert.False(Shown(plot.snJuicerInnerMume) || Shown(plot.juicerMask) || Shown(plot.snJuicerLampGreen));
+        Assert.True(Shown(plot.snJuicerLampRed));
+        Host.Tap("OnGetJuicer");
+        Assert.True(Shown(plot.snJuicerInner));
+        Assert.False(Shown(plot.snJuicerInnerMumeJuice));
+        Host.Run(0.5f);
+        Host.Tap("itemMask");
+        GameObject juice = GameObject.Find("slot0").transform.GetChild(0).gameObject;
+        Assert.Equal("itemJuice", juice.name);
+
+        Host.Drop(juice, Game.Place<endTrigger>("sisMount", t => { t.strList.Add("itemJuice"); t.intList.Add(3); }).gameObject);
+        Assert.Equal(plot.juicerDrink, plot.drink.GetComponent<Image>().sprite);
+        Host.Run(0.8f);
+        Assert.False(Shown(plot.drink) || Shown(people.GetChild(1).gameObject));
+        Assert.True(Shown(plot.sit));
+        Host.Run(2.1f);
+        Assert.Equal(0, Game.Result());
+        Assert.Equal(4, PlayerPrefs.GetInt("level"));
+        Assert.Empty(Host.errors);
+    }
+
+    [Fact]
+    public void TheJuicerNeedsItsPlugAndAnotherDrinkMakesHerSick()
+    {
+        plot4 plot = Open();
+        Host.Tap("OnPutMume");
+        Host.Tap("OnJuicer");
+        Assert.False(Shown(plot.snJuicerLampGreen) || Shown(plot.snJuicerInnerMumeJuice));
+        Game.Serve("itemMilk", 0);
+        Assert.Equal(plot.beerDrink, plot.drink.GetComponent<Image>().sprite);
+        Host.Run(0.8f);
+        Assert.True(Shown(plot.unWell) && Game.Achieved(4));
+        Host.Run(0.7f);
+        Assert.False(Shown(plot.unWell) || Shown(plot.sit));
+        Assert.True(Shown(plot.vomit));
+        Host.Run(1.5f);
+        Assert.Equal(1, Game.Result());
+        Assert.Equal(3, PlayerPrefs.GetInt("level"));
+        Assert.Empty(Host.errors);
+    }
+}

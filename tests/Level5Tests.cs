@@ -1,0 +1,92 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>Job 21: level 5, the steamer, the walnut and the fish, served to red, black and the sister.</summary>
+public class Level5Tests
+{
+    static plot5 Open()
+    {
+        Game.Start(() => PlayerPrefs.SetInt("level", 4));
+        Game.OpenLevel(5);
+        return Game.Plot().GetComponent<plot5>();
+    }
+
+    static void Drop(string item, string trigger, string method) =>
+        Host.Drop(GameObject.Find(item), Game.Place<complexTrigger>(trigger, t => { t.needItem = item; t.aniName = method; }).gameObject);
+
+    static void Serve(string item, string who) =>
+        Host.Drop(GameObject.Find(item), Game.Place<endTrigger>(who, t => { t.strList.Add(item); t.intList.Add(3); }).gameObject);
+
+    static bool Pose(GameObject who, int i) => who.transform.GetChild(i).gameObject.activeSelf;
+
+    [Fact]
+    public void ThreeDishesForRedBlackAndTheSisterWin()
+    {
+        plot5 plot = Open();
+        Host.Tap("OnGetWalnut");
+        Assert.True(plot.snRod.activeSelf);
+        Host.Run(4.6f);
+        Assert.False(plot.snRod.activeSelf || plot.snWalnutMask.activeSelf);
+        Host.Tap("OnGetWalnutSeed");
+        Assert.True(plot.snItemWalnut.activeSelf && plot.snWalnutSeedMask.activeSelf);
+        Host.Run(1);
+        Assert.False(plot.snItemWalnut.activeSelf || plot.snWalnutSeedMask.activeSelf);
+        Host.Tap("itemMask");
+        Host.Tap("OnFishJump");
+        Assert.NotNull(GameObject.Find("itemBowl"));
+        Assert.True(plot.fish.activeSelf);
+        Host.Run(2.1f);
+        Assert.True(plot.spray.activeSelf);
+        Assert.False(plot.fish.activeSelf);
+        Host.Run(0.7f);
+        Assert.False(plot.spray.activeSelf);
+        Host.Tap("OnGetFish");
+        Host.Tap("itemMask");
+        Game.Pick("itemBowlRice");
+        Drop("itemBowlRice", "riceSteamer", "OnRiceShake");
+        Assert.True(plot.steamUse && plot.steam.activeSelf);
+        Drop("itemFish", "fishSteamer", "OnFishShake");
+        Assert.NotNull(GameObject.Find("itemFish"));
+        Host.Run(3.5f);
+        Host.Tap("itemMask");
+        Drop("itemFish", "fishSteamer", "OnFishShake");
+        Host.Run(3.5f);
+        Host.Tap("itemMask");
+        Assert.Equal(new[] { "itemWalnutSeed", "itemBowl", "itemBowlRiceCook", "itemFishCook" },
+            GameObject.Find("itemMount").GetComponent<itemControl>().itemList.ConvertAll(s => s.transform.childCount > 0 ? s.transform.GetChild(0).name : null).GetRange(0, 4));
+        Assert.False(plot.steamUse);
+
+        Serve("itemBowlRiceCook", "red");
+        Host.Run(1.6f);
+        Assert.True(Pose(plot.red, 1) && Pose(plot.endRed, 0));
+        Assert.False(Pose(plot.red, 0));
+        Serve("itemFishCook", "black");
+        Host.Run(1.6f);
+        Assert.True(Pose(plot.black, 1) && Pose(plot.endBlack, 1));
+        Serve("itemWalnutSeed", "sis");
+        Host.Run(1.6f);
+        Assert.True(Pose(plot.sis, 1) && Pose(plot.endSis, 2));
+        Assert.Equal(-1, Game.Result());
+        Host.Run(2.1f);
+        Assert.Equal(0, Game.Result());
+        Assert.Equal(5, PlayerPrefs.GetInt("level"));
+        Assert.Empty(Host.errors);
+    }
+
+    [Fact]
+    public void AnEmptyAndAnAwfulDishFailWithTheirAchievements()
+    {
+        plot5 plot = Open();
+        Game.Serve("itemBowlRiceCook", 0, "red");
+        Host.Run(1.6f);
+        Assert.True(Pose(plot.red, 2) && Game.Achieved(5));
+        Assert.False(Game.Achieved(6));
+        Game.Serve("itemWalnutSeed", -3, "black");
+        Host.Run(1.6f);
+        Assert.True(Pose(plot.black, 2) && Game.Achieved(6));
+        Assert.False(Pose(plot.black, 1));
+        Assert.Equal(1, Game.Result());
+        Assert.Equal(4, PlayerPrefs.GetInt("level"));
+        Assert.Empty(Host.errors);
+    }
+}

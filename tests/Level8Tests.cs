@@ -1,0 +1,90 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>Job 24: level 8, the sword, the apple juice, the slime jelly and the fridge.</summary>
+public class Level8Tests
+{
+    static plot8 Open()
+    {
+        Game.Start(() => PlayerPrefs.SetInt("level", 7));
+        Game.OpenLevel(8);
+        return Game.Plot().GetComponent<plot8>();
+    }
+
+    static string Bar(int slot) => GameObject.Find("itemMount").GetComponent<itemControl>().itemList[slot].transform.GetChild(0).name;
+
+    static void Use(string item, string method, string who = "")
+    {
+        complexTrigger trigger = Game.Place<complexTrigger>(method + "Trigger", t => { t.needItem = item; t.aniName = method; t.who = who; });
+        Host.Drop(GameObject.Find(item), trigger.gameObject);
+    }
+
+    [Fact]
+    public void AppleJuiceOnTheFrozenSlimeMakesTheJellySheLikes()
+    {
+        plot8 plot = Open();
+        Host.Tap("OnGetExcalibur");
+        Host.Run(1.1f);
+        Host.Tap("itemMask");
+        Use("itemExcalibur", "OnAppleFall");
+        Host.Run(4.5f);
+        Host.Tap("OnGetApple");
+        Host.Tap("itemMask");
+        Assert.Equal(new[] { "itemExcalibur", "itemApple" }, new[] { Bar(0), Bar(1) });
+        Use("itemApple", "OnPutApple");
+        Assert.True(plot.innerApple.gameObject.activeSelf);
+        Host.Tap("OnJuicer");
+        Assert.True(plot.buttonGreen.gameObject.activeSelf);
+        Host.Run(3.1f);
+        Assert.True(plot.buttonRed.gameObject.activeSelf);
+        Host.Tap("OnSlimeJump");
+        Host.Run(0.6f);
+        Assert.True(plot.snbasinSlime.gameObject.activeSelf);
+        Assert.False(plot.slime.gameObject.activeSelf);
+        Host.Tap("OnPut");
+        Assert.True(plot.snBasinSlimeice.gameObject.activeSelf && plot.close1.gameObject.activeSelf);
+        Game.Pick("itemBasinEmpty");
+        Use("itemBasinEmpty", "OnGetJuicer", "itemBasinEmpty");
+        Assert.False(plot.innerJuice.gameObject.activeSelf);
+        Host.Tap("itemMask");
+        Assert.Equal("basinSlimeAppleIce", Bar(1));
+
+        Game.Serve("basinSlimeAppleIce", 3);
+        Host.Run(1.6f);
+        Assert.True(plot.ok.activeSelf);
+        Assert.False(plot.fan.activeSelf);
+        Host.Run(2.1f);
+        Assert.Equal(0, Game.Result());
+        Assert.Equal(8, PlayerPrefs.GetInt("level"));
+        Assert.Empty(Host.errors);
+    }
+
+    [Fact]
+    public void TheSwordAttackAndTheWrongDishesFailWithTheirAchievements()
+    {
+        plot8 plot = Open();
+        Game.Pick("itemBasinEmpty");
+        Use("itemBasinEmpty", "OnGetJuicer", "itemBasinEmpty");
+        Assert.Equal("itemBasinEmpty", Bar(0));
+        Host.Tap("OnAttack");
+        Assert.True(Game.Achieved(12));
+        Host.Run(3.1f);
+        Assert.True(plot.attacked.activeSelf);
+        Assert.Equal(plot.slimeAttack, plot.slime.GetComponent<UnityEngine.UI.Image>().sprite);
+        Host.Run(2.1f);
+        Assert.Equal(1, Game.Result());
+
+        foreach ((string item, int score) in new[] { ("basinSlimeApple", 2), ("basinApple", 0), ("basinSlimeAppleIce", 1) })
+        {
+            plot = Open();
+            Game.Serve(item, score);
+            Host.Run(2.1f);
+            Assert.True((score == 2 ? plot.sisslime2 : score == 0 ? plot.sisslime1 : plot.no).activeSelf);
+            Assert.Equal(score != 1, Game.Achieved(13));
+            Assert.Equal(score == 1, Game.Achieved(14));
+            Host.Run(2.1f);
+            Assert.Equal(1, Game.Result());
+        }
+        Assert.Empty(Host.errors);
+    }
+}

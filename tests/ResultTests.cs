@@ -1,0 +1,87 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>Job 9: serving the food, the result overlay and the saved progress.</summary>
+public class ResultTests
+{
+    static Transform Over() => GameObject.Find("uiLayer").transform.Find("overLayer");
+    static bool Shown(string path) => Over().Find(path).gameObject.activeSelf;
+
+    [Fact]
+    public void TheRightFoodShowsTheSuccessOverlayTwoSecondsLaterAndOpensTheNextLevel()
+    {
+        Game.Start(() => { PlayerPrefs.SetString("Language", "en"); PlayerPrefs.SetInt("level", 0); });
+        Game.OpenLevel(1);
+        Game.Serve("itemApple", 3);
+        Assert.True(Game.Plot().transform.Find("ok").gameObject.activeSelf);
+        Assert.False(GameObject.Find("uiLayer").transform.Find("itemLayer").gameObject.activeSelf);
+        Assert.Equal(1, PlayerPrefs.GetInt("level"));
+        Host.Run(1.9f);
+        Assert.Equal(-1, Game.Result());
+        Host.Run(0.2f);
+        Assert.Equal(0, Game.Result());
+        Assert.False(Shown("zh-Hans"));
+        Assert.True(Shown("role/roleOk"));
+        Assert.True(Shown("twoButton/nextButton"));
+        Assert.False(Shown("twoButton/overAchievementButton"));
+        Assert.Empty(Host.errors);
+    }
+
+    [Fact]
+    public void ReplayingAnEarlierLevelKeepsTheSavedLevel()
+    {
+        Game.Start(() => PlayerPrefs.SetInt("level", 5));
+        Game.OpenLevel(1);
+        Game.Serve("itemApple", 3);
+        Host.Run(2.1f);
+        Assert.Equal(0, Game.Result());
+        Assert.Equal(5, PlayerPrefs.GetInt("level"));
+        Assert.Empty(Host.errors);
+    }
+
+    [Fact]
+    public void WrongFoodShowsTheFailureOverlayMarkedWhileAnAchievementIsNew()
+    {
+        Game.Start(() => PlayerPrefs.SetInt("level", 0));
+        Game.OpenLevel(1);
+        Game.Serve("itemApple", 0);
+        Host.Run(2.1f);
+        Assert.Equal(1, Game.Result());
+        Assert.True(Shown("role/roleNo"));
+        Assert.False(Shown("twoButton/nextButton"));
+        Assert.True(Shown("twoButton/overAchievementButton/newMark"));
+        Assert.True(Game.Achieved(0));
+        Assert.Equal(0, PlayerPrefs.GetInt("level"));
+        Assert.Empty(Host.errors);
+
+        Game.Start(() => PlayerPrefs.SetString("achievementString", "1" + new string('0', 38)));
+        Game.OpenLevel(1);
+        Game.Serve("itemApple", 0);
+        Host.Run(2.1f);
+        Assert.Equal(1, Game.Result());
+        Assert.False(Shown("twoButton/overAchievementButton/newMark"));
+    }
+
+    [Fact]
+    public void SeveralDeliveriesWaitForAllAndFailAtTheFirstWrongOne()
+    {
+        Game.Start(() => PlayerPrefs.SetInt("level", 19));
+        Game.OpenLevel(20);
+        Game.Serve("itemSakuraCake", 3, "sisMount");
+        Game.Serve("itemFragransCake", 3, "redMount");
+        Host.Run(4);
+        Assert.Equal(-1, Game.Result());
+        Game.Serve("itemIcicle", 3, "blackMount");
+        Host.Run(3.6f);
+        Assert.Equal(0, Game.Result());
+        Assert.False(Shown("twoButton/nextButton"));
+        Assert.Equal(19, PlayerPrefs.GetInt("level"));
+        Assert.Empty(Host.errors);
+
+        Game.Start();
+        Game.OpenLevel(20);
+        Game.Serve("itemSakuraCake", 0, "sisMount");
+        Host.Run(3.6f);
+        Assert.Equal(1, Game.Result());
+    }
+}
