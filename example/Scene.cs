@@ -22,8 +22,8 @@ public static partial class Scene
     public static readonly int[] levelSteps = { 1, 3, 5, 5, 7, 4, 9, 7, 9, 11, 3, 6, 6, 4, 6, 5, 6, 4, 8, 13 };
     public static readonly string[] sounds =
     {
-        "0AnNiuUi", "0BuHaoChi", "0ChengGong", "0FanShu", "0HaoChi", "0KanShuTanQi", "0ShiBai1", "0ShiQuWuPin", "0小黑叹气", "DuZiE",
-        "L2QieCai", "L3,5ZhuFan", "L3,8,10ShengQi", "L4,8ZhaZhiJi", "L6,8,10,DDShiBai", "L7,ChuiFeng", "bgm1", "乌鸦啊", "倒地或被砸",
+        "0AnNiuUi", "0BuHaoChi", "0ChengGong", "0FanShu", "0HaoChi", "0KanShuTanQi", "0RengDongxi2", "0ShiBai1", "0ShiQuWuPin", "0小黑叹气",
+        "DuZiE", "L2QieCai", "L3,5ZhuFan", "L3,8,10ShengQi", "L4,8ZhaZhiJi", "L6,8,10,DDShiBai", "L7,ChuiFeng", "bgm1", "乌鸦啊", "倒地或被砸",
         "关开窗", "周星驰笑声", "哥斯拉", "喝倒彩", "喝水", "姐姐哎呀", "姐姐疑惑", "小孩哭", "小红叹气", "小红好吃", "小黑叹气", "小黑好吃",
         "弟弟僵尸开始行走", "弟弟受伤", "拔剑挥舞", "新闻联播短", "施法", "油炸", "照相拍照", "煮饭+5", "猴子叫声", "红子疑惑", "蝉鸣",
         "螺旋丸", "被石头砸", "集市人声", "黑子疑惑", "鼓掌欢呼",
