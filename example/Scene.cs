@@ -67,6 +67,20 @@ public static partial class Scene
         return go;
     }
 
+    /// <summary>Pages 640 apart, each with a dot under "numMount", the first dot lit; returns the dots' mount.</summary>
+    static Transform Pages(GameObject layer, string name, int count, List<Transform> pages)
+    {
+        Transform dots = Make("numMount", layer.transform).transform;
+        for (int page = 0; page < count; page++)
+        {
+            Transform pageObject = Make(name + (page + 1), layer.transform).transform;
+            pageObject.localPosition = new Vector3(page * 640, 0, 0);
+            pages.Add(pageObject);
+            WithChildren("dot" + (page + 1), dots, "dotOn", "dotOff").transform.GetChild(page == 0 ? 1 : 0).gameObject.SetActive(false);
+        }
+        return dots;
+    }
+
     /// <summary>
     /// Gives every unset object, component and sprite field a blank placeholder, as an artist's
     /// scene would: a child named after the field, with an Image and three inactive children.
@@ -289,22 +303,13 @@ public static partial class Scene
         // Level choice.
         choiceSelect select = Add<choiceSelect>(choiceLayer);
         choiceMenu menu = Add<choiceMenu>(choiceLayer);
-        GameObject choiceDots = Make("numMount", choiceLayer.transform);
-        for (int page = 0; page < 2; page++)
+        select.numMount = Pages(choiceLayer, "page", 2, select.levelPage);
+        for (int i = 0; i < levelCount; i++)
         {
-            Transform pageObject = Make("page" + (page + 1), choiceLayer.transform).transform;
-            pageObject.localPosition = new Vector3(page * 640, 0, 0);
-            select.levelPage.Add(pageObject);
-            GameObject dot = WithChildren("dot" + (page + 1), choiceDots.transform, "dotOn", "dotOff");
-            dot.transform.GetChild(page == 0 ? 1 : 0).gameObject.SetActive(false);
-            for (int i = page * 10; i < page * 10 + 10; i++)
-            {
-                GameObject levelButton = Make("level" + (i + 1), pageObject);
-                levelButton.AddComponent<Button>().onClick.AddListener(() => menu.Click(levelButton));
-                select.LockList.Add(Make("lock", levelButton.transform));
-            }
+            GameObject levelButton = Make("level" + (i + 1), select.levelPage[i / 10]);
+            levelButton.AddComponent<Button>().onClick.AddListener(() => menu.Click(levelButton));
+            select.LockList.Add(Make("lock", levelButton.transform));
         }
-        select.numMount = choiceDots.transform;
         Button("choiceRightButton", choiceLayer.transform, select.toRight);
         Button("choiceLeftButton", choiceLayer.transform, select.toLeft);
         Button("choiceBackButton", choiceLayer.transform, title.CloseGameChoiceLayer);
@@ -328,16 +333,7 @@ public static partial class Scene
         achievements.increasex = 200;
         achievements.increasey = -220;
         achievements.startPostion = new Vector2(-200, 300);
-        GameObject achievementDots = Make("numMount", achievementLayer.transform);
-        for (int page = 0; page < 4; page++)
-        {
-            Transform pageObject = Make("achievementPage" + (page + 1), achievementLayer.transform).transform;
-            pageObject.localPosition = new Vector3(page * 640, 0, 0);
-            achievements.levelPage.Add(pageObject);
-            GameObject dot = WithChildren("dot" + (page + 1), achievementDots.transform, "dotOn", "dotOff");
-            dot.transform.GetChild(page == 0 ? 1 : 0).gameObject.SetActive(false);
-        }
-        achievements.numMount = achievementDots.transform;
+        achievements.numMount = Pages(achievementLayer, "achievementPage", 4, achievements.levelPage);
         GameObject tile = Host.MakeAsset(new GameObject("achievement"));
         Make("redDot", Make("unlocked", tile.transform, false).transform, false);
         Add<Button>(Make("question", tile.transform));

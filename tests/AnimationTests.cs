@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
@@ -8,16 +7,6 @@ using Xunit;
 /// <summary>Job 16: the scene animations.</summary>
 public class AnimationTests
 {
-    static string Heard(Action play)
-    {
-        TextWriter console = Console.Out;
-        StringWriter output = new StringWriter();
-        Console.SetOut(output);
-        try { play(); }
-        finally { Console.SetOut(console); }
-        return output.ToString();
-    }
-
     static double Angle(Transform t) => Math.Atan2(t.localPosition.y - 38, t.localPosition.x + 9);
 
     [Fact]
@@ -68,7 +57,7 @@ public class AnimationTests
             a.gameObject.SetActive(false);
         });
         Image image = ani.GetComponent<Image>();
-        string heard = Heard(() =>
+        string heard = Game.Heard(() =>
         {
             ani.gameObject.SetActive(true);
             Host.Run(0.15f);
@@ -92,7 +81,7 @@ public class AnimationTests
         Game.Start();
         Game.OpenLevel(1);
         aniVoice voice = Game.Place<aniVoice>("aniVoice");
-        string heard = Heard(() =>
+        string heard = Game.Heard(() =>
         {
             voice.SendMessage("playVoiceRead");
             voice.SendMessage("playVoiceSigh", 1);

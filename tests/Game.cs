@@ -87,5 +87,16 @@ public static class Game
         return -1;
     }
 
+    /// <summary>What the game prints while it plays: its log, the sounds it plays and the ads.</summary>
+    public static string Heard(Action play)
+    {
+        TextWriter console = Console.Out;
+        StringWriter output = new StringWriter();
+        Console.SetOut(output);
+        try { play(); }
+        finally { Console.SetOut(console); }
+        return output.ToString();
+    }
+
     public static bool Achieved(int id) => PlayerPrefs.GetString("achievementString")[id] == '1';
 }

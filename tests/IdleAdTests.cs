@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
@@ -7,16 +6,6 @@ using Xunit;
 /// <summary>Job 13: the idle ad and the suspend layer.</summary>
 public class IdleAdTests
 {
-    static string Heard(Action play)
-    {
-        TextWriter console = Console.Out;
-        StringWriter output = new StringWriter();
-        Console.SetOut(output);
-        try { play(); }
-        finally { Console.SetOut(console); }
-        return output.ToString();
-    }
-
     static void Idle(int seconds) => suspend.startTime = suspend.ConvertDateTimeToLong(DateTime.Now) - seconds;
 
     static int Videos(string heard) => Regex.Matches(heard, @"\[ad\] full-screen video closed").Count;
@@ -24,11 +13,11 @@ public class IdleAdTests
     [Fact]
     public void IdleVideoShowsOncePausesTheGameAndTheCloseButtonResumes()
     {
-        Assert.Contains("[ad] load full-screen video", Heard(() => Game.Start()));
+        Assert.Contains("[ad] load full-screen video", Game.Heard(() => Game.Start()));
         Game.OpenLevel(1);
         Host.Run(15);
         Transform hand = GameObject.Find("seconHand").transform;
-        string heard = Heard(() =>
+        string heard = Game.Heard(() =>
         {
             Idle(40);
             Host.Run(1);
@@ -46,7 +35,7 @@ public class IdleAdTests
         Assert.Null(GameObject.Find("suspendLayer"));
         Host.Run(1);
         Assert.NotEqual(at, hand.localEulerAngles.z);
-        Assert.Equal(1, Videos(Heard(() =>
+        Assert.Equal(1, Videos(Game.Heard(() =>
         {
             Idle(40);
             Host.Frame();
@@ -58,7 +47,7 @@ public class IdleAdTests
     public void NoVideoBeforeFortySecondsOrAfterFortyOne()
     {
         Game.Start();
-        string heard = Heard(() =>
+        string heard = Game.Heard(() =>
         {
             Idle(39);
             Host.Frame();

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -13,16 +12,6 @@ public class Level1Tests
         return Game.Plot().GetComponent<plot1>();
     }
 
-    static string Heard(Action play)
-    {
-        TextWriter console = Console.Out;
-        StringWriter output = new StringWriter();
-        Console.SetOut(output);
-        try { play(); }
-        finally { Console.SetOut(console); }
-        return output.ToString();
-    }
-
     [Fact]
     public void TheSisterGetsHungryAndTheRightMealWins()
     {
@@ -33,12 +22,12 @@ public class Level1Tests
         Host.Run(1);
         Assert.True(plot.sigh.activeSelf);
         Assert.False(plot.read.activeSelf);
-        string heard = Heard(() => Host.Run(20));
+        string heard = Game.Heard(() => Host.Run(20));
         Assert.True(plot.hungry.activeSelf);
         Assert.False(plot.sigh.activeSelf);
         Assert.Contains("[sound] DuZiE", heard);
 
-        heard = Heard(() => Game.Serve("itemApple", 3));
+        heard = Game.Heard(() => Game.Serve("itemApple", 3));
         Assert.Contains("[sound] 0HaoChi", heard);
         Assert.True(plot.ok.activeSelf);
         Assert.False(plot.hungry.activeSelf || plot.no.activeSelf);
@@ -54,7 +43,7 @@ public class Level1Tests
     {
         plot1 plot = Open();
         Host.Run(21);
-        string heard = Heard(() => Game.Serve("itemCola", 1));
+        string heard = Game.Heard(() => Game.Serve("itemCola", 1));
         Assert.Contains("[sound] 0BuHaoChi", heard);
         Assert.True(plot.no.activeSelf);
         Assert.False(plot.ok.activeSelf || plot.sigh.activeSelf);

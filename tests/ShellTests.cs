@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -7,20 +6,10 @@ using Xunit;
 /// <summary>Jobs 1, 2 and 14: launch, language and sound.</summary>
 public class ShellTests
 {
-    static string Heard(Action play)
-    {
-        TextWriter console = Console.Out;
-        StringWriter output = new StringWriter();
-        Console.SetOut(output);
-        try { play(); }
-        finally { Console.SetOut(console); }
-        return output.ToString();
-    }
-
     [Fact]
     public void LaunchAppliesTheSavesFadesTheLogoAndPlaysTheTitleMusic()
     {
-        string heard = Heard(() => Game.Start(() =>
+        string heard = Game.Heard(() => Game.Start(() =>
         {
             PlayerPrefs.SetString("Language", "jap");
             PlayerPrefs.SetString("Voice", "false");
@@ -60,7 +49,7 @@ public class ShellTests
     {
         Game.Start();
         soundManager.Instance.SetMute(2, true);
-        string heard = Heard(() =>
+        string heard = Game.Heard(() =>
         {
             soundManager.Instance.PlayAudioEffect("DuZiE", 2);
             soundManager.Instance.PlayAudioEffect("L2QieCai");
