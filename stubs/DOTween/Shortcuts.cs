@@ -67,8 +67,6 @@ namespace DG.Tweening
 
         public static Tweener DOShakePosition(this Transform t, float duration, Vector3 strength, int vibrato = 10, float randomness = 90, bool snapping = false, bool fadeOut = true) =>
             Shake(t, duration, strength, fadeOut, false);
-        public static Tweener DOShakePosition(this Transform t, float duration, float strength = 1, int vibrato = 10, float randomness = 90, bool snapping = false, bool fadeOut = true) =>
-            Shake(t, duration, new Vector3(strength, strength, strength), fadeOut, false);
         public static Tweener DOShakeRotation(this Transform t, float duration, float strength = 90, int vibrato = 10, float randomness = 90, bool fadeOut = true) =>
             Shake(t, duration, new Vector3(0, 0, strength), fadeOut, true);
 

@@ -10,10 +10,10 @@ using UnityEngine;
 namespace DG.Tweening
 {
     public delegate void TweenCallback();
-    public enum Ease { Unset, Linear, InSine, OutSine, InOutSine, InQuad, OutQuad, InOutQuad, InCubic, OutCubic, InOutCubic }
+    public enum Ease { Linear, InSine, OutQuad, InCubic, InOutCubic }
     public enum LoopType { Restart, Yoyo }
-    public enum RotateMode { Fast, FastBeyond360, WorldAxisAdd, LocalAxisAdd }
-    public enum LogBehaviour { Default, Verbose, ErrorsOnly }
+    public enum RotateMode { Fast }
+    public enum LogBehaviour { ErrorsOnly }
 
     public abstract class Tween
     {
@@ -89,12 +89,7 @@ namespace DG.Tweening
             {
                 case Ease.Linear: return t;
                 case Ease.InSine: return 1 - (float)Math.Cos(t * Math.PI / 2);
-                case Ease.OutSine: return (float)Math.Sin(t * Math.PI / 2);
-                case Ease.InOutSine: return -0.5f * ((float)Math.Cos(Math.PI * t) - 1);
-                case Ease.InQuad: return t * t;
-                case Ease.InOutQuad: return t < 0.5f ? 2 * t * t : 1 - 2 * (1 - t) * (1 - t);
                 case Ease.InCubic: return t * t * t;
-                case Ease.OutCubic: return 1 - (1 - t) * (1 - t) * (1 - t);
                 case Ease.InOutCubic: return t < 0.5f ? 4 * t * t * t : 1 - 4 * (1 - t) * (1 - t) * (1 - t);
                 default: return 1 - (1 - t) * (1 - t);
             }

@@ -31,8 +31,7 @@ namespace UnityEngine
         }
         public static void DontDestroyOnLoad(Object target) { }
 
-        public static T Instantiate<T>(T original) where T : Object => (T)Cloner.Clone(original, null);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Cloner.Clone(original, parent);
+        public static T Instantiate<T>(T original) where T : Object => (T)Cloner.Clone(original);
     }
 
     public class GameObject : Object
@@ -136,9 +135,7 @@ namespace UnityEngine
             set { if (gameObject != null) gameObject.name = value; else base.name = value; }
         }
         public Transform transform => gameObject.transform;
-        public string tag => "Untagged";
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public Component GetComponent(Type type) => gameObject.GetComponent(type);
         public T[] GetComponents<T>() => gameObject.GetComponents<T>();
         public void SendMessage(string methodName, object value = null) => gameObject.SendMessage(methodName, value);
     }
@@ -177,7 +174,6 @@ namespace UnityEngine
             Host.ActivationChanged(before, Host.LiveIn(gameObject));
         }
 
-        public int GetSiblingIndex() => parentTransform == null ? 0 : parentTransform.children.IndexOf(this);
         public void SetSiblingIndex(int index)
         {
             if (parentTransform == null) return;
@@ -185,7 +181,6 @@ namespace UnityEngine
             siblings.Remove(this);
             siblings.Insert(Math.Max(0, Math.Min(index, siblings.Count)), this);
         }
-        public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
 
         /// <summary>The descendant at a path of child names, inactive ones included.</summary>
         public Transform Find(string path)
@@ -216,11 +211,6 @@ namespace UnityEngine
         {
             get => localRotation.eulerAngles;
             set => localRotation = Quaternion.Euler(value);
-        }
-        public Vector3 eulerAngles
-        {
-            get => rotation.eulerAngles;
-            set => rotation = Quaternion.Euler(value);
         }
     }
 

@@ -18,14 +18,12 @@ namespace UnityEngine
         public static float deltaTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
         public static float time { get; private set; }
-        public static int frameCount { get; private set; }
 
         internal static void Advance(float step)
         {
             unscaledDeltaTime = step;
             deltaTime = step * timeScale;
             time += deltaTime;
-            frameCount++;
         }
         internal static void Reset()
         {
@@ -64,13 +62,8 @@ namespace UnityEngine
 
     public static class Screen
     {
-        public static int width { get; private set; } = 640;
-        public static int height { get; private set; } = 1136;
-        public static void SetResolution(int width, int height, bool fullscreen)
-        {
-            Screen.width = width;
-            Screen.height = height;
-        }
+        public static int width => 640;
+        public static int height => 1136;
     }
 
     public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
@@ -274,7 +267,7 @@ namespace UnityEngine
     /// <summary>Instantiate: a clone of the hierarchy with new components, serialised fields copied and inner references pointing at the clones.</summary>
     static class Cloner
     {
-        internal static Object Clone(Object original, Transform parent)
+        internal static Object Clone(Object original)
         {
             GameObject source = original is Component c ? c.gameObject : (GameObject)original;
             Dictionary<Object, Object> map = new Dictionary<Object, Object>();
@@ -282,7 +275,6 @@ namespace UnityEngine
             root.name = source.name + "(Clone)";
             foreach (KeyValuePair<Object, Object> pair in map.ToArray())
                 if (pair.Key is Component from) CopyFields(from, (Component)pair.Value, map);
-            if (parent != null) root.transform.SetParent(parent, false);
             List<GameObject> before = Host.LiveIn(root);
             root.isAsset = false;
             Host.ActivationChanged(before, Host.LiveIn(root));
