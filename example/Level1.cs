@@ -6,7 +6,6 @@ public static partial class Scene
     static void Level1(Transform plot)
     {
         plot1 script = plot.GetComponent<plot1>();
-        foreach (string name in new[] { "sigh", "hungry", "ok", "no" })
-            typeof(plot1).GetField(name).SetValue(script, Make(name, plot, false));
+        Hidden(script, "sigh", "hungry", "ok", "no");
     }
 }

@@ -6,13 +6,7 @@ public static partial class Scene
     static void Level10(Transform plot)
     {
         plot10 script = plot.GetComponent<plot10>();
-        foreach (string name in new[] { "maskAll", "key", "stone1", "stone2", "stone3", "water2", "water3", "water4", "water5", "scissors", "smoke", "teapotTea", "teapotAsamu", "Cup", "snWaterCup", "snTeaCup", "snAsamuCup", "crybro", "angryRed", "angrySis", "angryBlack", "sisBao", "redno", "blackno", "sisno", "reddrink", "blackdrink", "sisdrink" })
-        {
-            GameObject go = Make(name, plot, false);
-            for (int i = 0; i < 3; i++) Make(name + i, go.transform, false);
-            System.Reflection.FieldInfo f = typeof(plot10).GetField(name);
-            f.SetValue(script, f.FieldType == typeof(GameObject) ? (object)go : go.transform);
-        }
+        Hidden(script, "maskAll", "key", "stone1", "stone2", "stone3", "water2", "water3", "water4", "water5", "scissors", "smoke", "teapotTea", "teapotAsamu", "Cup", "snWaterCup", "snTeaCup", "snAsamuCup", "crybro", "angryRed", "angrySis", "angryBlack", "sisBao", "redno", "blackno", "sisno", "reddrink", "blackdrink", "sisdrink");
         script.itemNameList.AddRange(new[] { "itemWaterCup", "itemTeaCup", "itemAsamuCup" });
     }
 }

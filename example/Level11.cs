@@ -7,9 +7,8 @@ public static partial class Scene
     static void Level11(Transform plot)
     {
         plot11 script = plot.GetComponent<plot11>();
-        foreach (string name in new[] { "workout", "sad", "success", "angry", "pimple", "wiping", "eat", "lemon", "lemonMask", "afterLemon",
-            "watermelon", "wrench1", "melons", "melonMask", "wrench2", "bad", "shock", "smoke", "wrench3", "Trajectory" })
-            typeof(plot11).GetField(name).SetValue(script, Make(name, plot, false).transform);
+        Hidden(script, "workout", "sad", "success", "angry", "pimple", "wiping", "eat", "lemon", "lemonMask", "afterLemon",
+            "watermelon", "wrench1", "melons", "melonMask", "wrench2", "bad", "shock", "smoke", "wrench3", "Trajectory");
         DGTAni workout = Add<DGTAni>(script.workout.gameObject);
         workout.spriteList = new List<Sprite> { Sprite.Create("workout0"), Sprite.Create("workout1") };
         workout.spriteInterval = 0.3f;

@@ -7,9 +7,8 @@ public static partial class Scene
     static void Level12(Transform plot)
     {
         plot12 script = plot.GetComponent<plot12>();
-        foreach (string name in new[] { "oil2", "cicada", "fritters", "snRod", "catchc", "siscrazy", "sisok", "sisno",
-            "redquestion", "redok", "redno", "bro", "snRod2" })
-            typeof(plot12).GetField(name).SetValue(script, Make(name, plot, false).transform);
+        Hidden(script, "oil2", "cicada", "fritters", "snRod", "catchc", "siscrazy", "sisok", "sisno",
+            "redquestion", "redok", "redno", "bro", "snRod2");
         script.oil = Make("oil", plot).transform;
         DGTAni oil = Add<DGTAni>(script.oil.gameObject);
         oil.spriteList = new List<Sprite> { Sprite.Create("oil0"), Sprite.Create("oil1"), Sprite.Create("oil2") };

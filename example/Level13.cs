@@ -7,9 +7,8 @@ public static partial class Scene
     static void Level13(Transform plot)
     {
         plot13 script = plot.GetComponent<plot13>();
-        foreach (string name in new[] { "sisOk", "sisNo", "sishot", "redOk", "redNo", "blackOk", "blackNo", "blackhot",
-            "ten", "ten2", "divide", "gas1", "gas2", "rubbing" })
-            typeof(plot13).GetField(name).SetValue(script, Make(name, plot, false).transform);
+        Hidden(script, "sisOk", "sisNo", "sishot", "redOk", "redNo", "blackOk", "blackNo", "blackhot",
+            "ten", "ten2", "divide", "gas1", "gas2", "rubbing");
         script.steam = Make("steam", plot, false);
         script.potRice = Make("potRice", plot, false);
         script.itemNameList = new List<string> { "itemBallRice", "itemBallRiceMustard", "itemTriangleRice" };

@@ -6,10 +6,9 @@ public static partial class Scene
     static void Level14(Transform plot)
     {
         plot14 script = plot.GetComponent<plot14>();
-        foreach (string name in new[] { "g1", "g2", "g3", "l1", "l2", "l3", "ap2", "ap3", "ap4", "ap5", "hp2", "hp3", "hp4", "hp5",
+        Hidden(script, "g1", "g2", "g3", "l1", "l2", "l3", "ap2", "ap3", "ap4", "ap5", "hp2", "hp3", "hp4", "hp5",
             "sisBubble", "sisBubbleR", "imageCandy", "otherBubble", "otherBubbleR", "imageWine", "awkwardBro", "prayerBro", "defenseBro",
             "suitBro", "standBlack", "angryBlack", "shakingBlack", "suitBlack", "comfortSis", "ChewingWine", "hand", "Wine", "bg2",
-            "godNormal", "godHit" })
-            typeof(plot14).GetField(name).SetValue(script, Make(name, plot, false).transform);
+            "godNormal", "godHit");
     }
 }

@@ -7,10 +7,9 @@ public static partial class Scene
     static void Level15(Transform plot)
     {
         plot15 script = plot.GetComponent<plot15>();
-        foreach (string name in new[] { "sisYes", "sisNo", "sisQuestion", "spray2", "redYes", "redQuestion", "redCrazy", "spray", "plug",
+        Hidden(script, "sisYes", "sisNo", "sisQuestion", "spray2", "redYes", "redQuestion", "redCrazy", "spray", "plug",
             "buttonGreen", "innerApple", "innerJuice", "innerMask", "shake", "snBook", "broCheer", "snBicycle", "snBicycleGoods",
-            "snRideBicycle", "snRideBicycleB", "snshoes", "goods", "sngoods", "tyrepump", "cola" })
-            typeof(plot15).GetField(name).SetValue(script, Make(name, plot, false).transform);
+            "snRideBicycle", "snRideBicycleB", "snshoes", "goods", "sngoods", "tyrepump", "cola");
         script.itemNameList = new List<string> { "itemCupTea", "itemCola", "itemColaEmpty" };
     }
 }

@@ -7,7 +7,6 @@ public static partial class Scene
     {
         plot16 script = plot.GetComponent<plot16>();
         script.itemNameList.AddRange(new[] { "itemLollipop", "itemCola" });
-        foreach (string name in new[] { "bucketCola", "bucketWater", "sisBubble", "sisBubbleR", "imageCandy", "room3", "head", "sisOk", "sisAngry", "sisAwake", "sbroCry", "blackNo", "redHappy", "blackHappy", "redhead2" })
-            typeof(plot16).GetField(name).SetValue(script, Make(name, plot, false).transform);
+        Hidden(script, "bucketCola", "bucketWater", "sisBubble", "sisBubbleR", "imageCandy", "room3", "head", "sisOk", "sisAngry", "sisAwake", "sbroCry", "blackNo", "redHappy", "blackHappy", "redhead2");
     }
 }

@@ -7,11 +7,9 @@ public static partial class Scene
     {
         plot17 script = plot.GetComponent<plot17>();
         script.itemNameList.AddRange(new[] { "itemWatermelons", "itemIcecream" });
-        foreach (string name in new[] { "jump", "wushuS", "wushuW" })
-            typeof(plot17).GetField(name).SetValue(script, Add<Animation>(Make(name, plot, false)).transform);
-        foreach (string name in new[] { "snSword", "w1", "w2", "afterwm", "snSword2", "w12", "w22", "snw2Mask", "iceboxD", "eat", "fat", "fatJump", "big", "big2", "cry", "ceyen",
-            "browait", "broattack", "broorz", "brosweat", "broplay", "broshock", "siseye", "sisquestion", "sisok", "sisno", "redeye", "redquestion", "redok", "redno", "afterswitch", "eyes" })
-            typeof(plot17).GetField(name).SetValue(script, Make(name, plot, false).transform);
+        Hidden(script, "jump", "wushuS", "wushuW", "snSword", "w1", "w2", "afterwm", "snSword2", "w12", "w22", "snw2Mask", "iceboxD", "eat", "fat", "fatJump", "big", "big2", "cry", "ceyen",
+            "browait", "broattack", "broorz", "brosweat", "broplay", "broshock", "siseye", "sisquestion", "sisok", "sisno", "redeye", "redquestion", "redok", "redno", "afterswitch", "eyes");
+        foreach (Transform animated in new[] { script.jump, script.wushuS, script.wushuW }) animated.gameObject.AddComponent<Animation>();
         script.cchange = WithChildren("cchange", plot, "cchange0", "cchange1").transform;
         script.cchange.gameObject.SetActive(false);
     }

@@ -6,8 +6,7 @@ public static partial class Scene
     static void Level18(Transform plot)
     {
         plot18 script = plot.GetComponent<plot18>();
-        foreach (string name in new[] { "start", "water", "bigWater", "bro", "broMove", "broScared", "shovel", "openBag", "Magatama", "shadowani1", "shadowani2", "shadowafter1", "shadowafter2",
-            "SunflowerFront", "blackMethod", "blackHold", "sisHappy", "snCupWater" })
-            typeof(plot18).GetField(name).SetValue(script, Make(name, plot, false).transform);
+        Hidden(script, "start", "water", "bigWater", "bro", "broMove", "broScared", "shovel", "openBag", "Magatama", "shadowani1", "shadowani2", "shadowafter1", "shadowafter2",
+            "SunflowerFront", "blackMethod", "blackHold", "sisHappy", "snCupWater");
     }
 }

@@ -7,8 +7,7 @@ public static partial class Scene
     {
         plot19 script = plot.GetComponent<plot19>();
         script.itemNameList.AddRange(new[] { "itemStonepotSoup", "itemMushroomFire", "itemMilk" });
-        foreach (string name in new[] { "fire", "StonePotMask", "insertCook", "StonePotUse", "StonePotMilk", "StonePotMilkM", "monkeyFall", "monkeyRead", "monkeyCook", "toastm", "dumpmilk", "dumpm",
-            "sisdirect", "sisswitch", "sisScared", "sisOk", "sisNo", "sisfall", "sisVomit", "plant", "handMilk", "handM" })
-            typeof(plot19).GetField(name).SetValue(script, Make(name, plot, false).transform);
+        Hidden(script, "fire", "StonePotMask", "insertCook", "StonePotUse", "StonePotMilk", "StonePotMilkM", "monkeyFall", "monkeyRead", "monkeyCook", "toastm", "dumpmilk", "dumpm",
+            "sisdirect", "sisswitch", "sisScared", "sisOk", "sisNo", "sisfall", "sisVomit", "plant", "handMilk", "handM");
     }
 }

@@ -7,8 +7,7 @@ public static partial class Scene
     {
         plot2 script = plot.GetComponent<plot2>();
         script.itemNameList.Add("itemTomato");
-        foreach (string name in new[] { "sigh", "hungry", "ok", "no" })
-            typeof(plot2).GetField(name).SetValue(script, Make(name, plot, false));
+        Hidden(script, "sigh", "hungry", "ok", "no");
         script.knife = Make("knife", plot, false).transform;
         script.tomato = Make("snTomato", plot, false).transform;
         script.tomatoSliced = Make("tomatoSliced", plot, false).transform;

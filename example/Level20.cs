@@ -7,9 +7,8 @@ public static partial class Scene
     {
         plot20 script = plot.GetComponent<plot20>();
         script.itemNameList.AddRange(new[] { "itemSakuraCake", "itemFragransCake", "itemIcicle" });
-        foreach (string name in new[] { "cakeF", "cakeS", "honeyF", "honeyS", "sisOk", "sisNo", "sisQuestion", "redOk", "redNo", "redQuesion", "blackOk", "blackNo", "blackMagic", "blackQuestion",
+        Hidden(script, "cakeF", "cakeS", "honeyF", "honeyS", "sisOk", "sisNo", "sisQuestion", "redOk", "redNo", "redQuesion", "blackOk", "blackNo", "blackMagic", "blackQuestion",
             "broFlower", "broCry", "broBee", "broShy2", "snHoneycomb2", "snHoney", "broThrow", "broShy", "meat", "meat2", "summerTree", "autumnTree", "winterTree", "winterS", "winterEaves",
-            "beeAngry", "beeDied", "snIceF", "snIceRod", "fire", "useIce", "lightf", "smoke", "stoneBranchWater" })
-            typeof(plot20).GetField(name).SetValue(script, Make(name, plot, false).transform);
+            "beeAngry", "beeDied", "snIceF", "snIceRod", "fire", "useIce", "lightf", "smoke", "stoneBranchWater");
     }
 }

@@ -7,8 +7,7 @@ public static partial class Scene
     static void Level3(Transform plot)
     {
         plot3 script = plot.GetComponent<plot3>();
-        foreach (string name in new[] { "sigh", "hungry", "ok", "no", "angry", "cupWater", "snCupWater", "snEgg", "stemerMount", "steam" })
-            typeof(plot3).GetField(name).SetValue(script, Make(name, plot, false));
+        Hidden(script, "sigh", "hungry", "ok", "no", "angry", "cupWater", "snCupWater", "snEgg", "stemerMount", "steam");
         script.nromalBro = Make("nromalBro", plot, false).transform;
         script.playBro = Make("playBro", plot, false).transform;
         script.egg = Make("egg", script.playBro).transform;

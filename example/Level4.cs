@@ -7,8 +7,7 @@ public static partial class Scene
     {
         plot4 script = plot.GetComponent<plot4>();
         script.nockDoorInterval = 0.5f;
-        foreach (string name in new[] { "nockDoor", "doorOpen", "shake", "snJuicerLampGreen", "snJuicerInnerMume", "snJuicerInnerMumeJuice",
-            "snJuicerPlugInstall", "juicerMask", "drink", "sit", "unWell", "vomit" })
-            typeof(plot4).GetField(name).SetValue(script, Make(name, plot, false));
+        Hidden(script, "nockDoor", "doorOpen", "shake", "snJuicerLampGreen", "snJuicerInnerMume", "snJuicerInnerMumeJuice",
+            "snJuicerPlugInstall", "juicerMask", "drink", "sit", "unWell", "vomit");
     }
 }

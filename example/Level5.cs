@@ -7,8 +7,7 @@ public static partial class Scene
     static void Level5(Transform plot)
     {
         plot5 script = plot.GetComponent<plot5>();
-        foreach (string name in new[] { "steam", "snRod", "snItemWalnut", "snWalnutSeedMask", "fish", "spray" })
-            typeof(plot5).GetField(name).SetValue(script, Make(name, plot, false));
+        Hidden(script, "steam", "snRod", "snItemWalnut", "snWalnutSeedMask", "fish", "spray");
         foreach (string name in new[] { "red", "black", "sis" })
         {
             GameObject who = Make(name, plot);

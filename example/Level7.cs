@@ -6,13 +6,7 @@ public static partial class Scene
     static void Level7(Transform plot)
     {
         plot7 script = plot.GetComponent<plot7>();
-        foreach (string name in new[] { "snIceBroom", "rope", "ropeTwo", "snRod", "potato", "potatoMask", "snpotato", "leaves", "leavesBroom", "sunShine", "doll", "useIce", "lightf", "windLeft", "windRight", "tremblesis", "sisEat", "sisAngry", "sisHappy" })
-        {
-            GameObject go = Make(name, plot, false);
-            for (int i = 0; i < 3; i++) Make(name + i, go.transform, false);
-            System.Reflection.FieldInfo f = typeof(plot7).GetField(name);
-            f.SetValue(script, f.FieldType == typeof(GameObject) ? (object)go : go.transform);
-        }
+        Hidden(script, "snIceBroom", "rope", "ropeTwo", "snRod", "potato", "potatoMask", "snpotato", "leaves", "leavesBroom", "sunShine", "doll", "useIce", "lightf", "windLeft", "windRight", "tremblesis", "sisEat", "sisAngry", "sisHappy");
         foreach (string name in new[] { "windowLeft", "windowRight" })
         {
             GameObject window = Make(name, plot);

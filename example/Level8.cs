@@ -6,13 +6,7 @@ public static partial class Scene
     static void Level8(Transform plot)
     {
         plot8 script = plot.GetComponent<plot8>();
-        foreach (string name in new[] { "ok", "no", "sisslime1", "sisslime2", "snbasinEmpty", "snbasinApple", "snbasinSlime", "snbasinSlimeApple", "ready", "attack", "attacked", "buttonGreen", "innerApple", "innerJuice", "shake", "close1", "close2", "snBasinEmpty", "snBasinApple", "snBasinSlimeice", "snBasinSlimeAppleice", "excalibur", "slimeBlue", "slimeGreen", "snBlue", "snGreen" })
-        {
-            GameObject go = Make(name, plot, false);
-            for (int i = 0; i < 3; i++) Make(name + i, go.transform, false);
-            System.Reflection.FieldInfo f = typeof(plot8).GetField(name);
-            f.SetValue(script, f.FieldType == typeof(GameObject) ? (object)go : go.transform);
-        }
+        Hidden(script, "ok", "no", "sisslime1", "sisslime2", "snbasinEmpty", "snbasinApple", "snbasinSlime", "snbasinSlimeApple", "ready", "attack", "attacked", "buttonGreen", "innerApple", "innerJuice", "shake", "close1", "close2", "snBasinEmpty", "snBasinApple", "snBasinSlimeice", "snBasinSlimeAppleice", "excalibur", "slimeBlue", "slimeGreen", "snBlue", "snGreen");
         script.itemNameList.AddRange(new[] { "basinSlimeAppleIce", "basinSlimeApple", "basinApple" });
     }
 }

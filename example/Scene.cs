@@ -92,14 +92,21 @@ public static partial class Scene
             if (f.GetValue(c) is UnityEngine.Object set && set) continue;
             Type t = f.FieldType;
             if (t == typeof(Sprite)) f.SetValue(c, Sprite.Create(f.Name));
-            else if (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t))
-            {
-                GameObject go = Make(f.Name, under ?? c.transform);
-                for (int i = 0; i < 3; i++) Make(f.Name + i, go.transform, false);
-                if (t == typeof(GameObject)) f.SetValue(c, go);
-                else f.SetValue(c, go.GetComponent(t) ?? go.AddComponent(t));
-            }
+            else if (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t)) Placeholder(c, f, under ?? c.transform, true);
         }
+    }
+
+    static void Placeholder(Component c, FieldInfo f, Transform under, bool active)
+    {
+        GameObject go = Make(f.Name, under, active);
+        for (int i = 0; i < 3; i++) Make(f.Name + i, go.transform, false);
+        f.SetValue(c, f.FieldType == typeof(GameObject) ? go : (object)(go.GetComponent(f.FieldType) ?? go.AddComponent(f.FieldType)));
+    }
+
+    /// <summary>Placeholders, as Fill makes them, for the fields of a plot whose objects start hidden.</summary>
+    static void Hidden(Component c, params string[] fields)
+    {
+        foreach (string field in fields) Placeholder(c, c.GetType().GetField(field), c.transform, false);
     }
 
     static GameObject ItemPrefab(string name)
