@@ -65,9 +65,12 @@ public static class Game
     }
 
     /// <summary>Serves an item at an endTrigger named after the one it stands for ("sisMount", "redMount", ...), with the score the level gives it.</summary>
-    public static void Serve(string item, int score, string mount = "sisMount")
+    public static void Serve(string item, int score, string mount = "sisMount") => Deliver(Pick(item), mount, score);
+
+    /// <summary>Serves an item already in the bar, as Serve does.</summary>
+    public static void Deliver(GameObject served, string mount, int score)
     {
-        GameObject served = Pick(item);
+        string item = served.name;
         endTrigger trigger = Place<endTrigger>(mount, t =>
         {
             t.strList.Add(item);
@@ -75,6 +78,9 @@ public static class Game
         });
         Host.Drop(served, trigger.gameObject);
     }
+
+    /// <summary>The item in bar slot i.</summary>
+    public static GameObject Slot(int i) => GameObject.Find("slot" + i).transform.GetChild(0).gameObject;
 
     /// <summary>Whether the result overlay shows, and which of its language children (0 success, 1 failure, 2 time-out).</summary>
     public static int Result()

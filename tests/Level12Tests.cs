@@ -16,16 +16,6 @@ public class Level12Tests
 
     static bool Shown(Component c) => c.gameObject.activeSelf;
 
-    static GameObject Slot(int i) => GameObject.Find("slot" + i).transform.GetChild(0).gameObject;
-
-    static void Give(int slot, string mount, int score)
-    {
-        GameObject item = Slot(slot);
-        endTrigger end = Game.Place<endTrigger>(mount, t => { t.strList.Add(item.name); t.intList.Add(score); });
-        Host.Drop(item, end.gameObject);
-        Host.Run(3);
-    }
-
     [Fact]
     public void FriedCicadaAndFrittersPleaseBoth()
     {
@@ -45,29 +35,31 @@ public class Level12Tests
         Assert.False(Shown(plot.cicadaFly));
         Assert.True(Shown(plot.catchc));
         Host.Tap("itemMask");
-        Assert.Equal("itemCicada", Slot(0).name);
+        Assert.Equal("itemCicada", Game.Slot(0).name);
         complexTrigger pan = Game.Place<complexTrigger>("pan", t => { t.aniName = "OnFriedCicada"; t.needItem = "itemCicada"; });
-        Host.Drop(Slot(0), pan.gameObject);
+        Host.Drop(Game.Slot(0), pan.gameObject);
         Assert.True(Shown(plot.cicada) && Shown(plot.oil) && Shown(plot.oil2));
         Game.Pick("itemDough");
         pan.needItem = "itemDough";
         pan.aniName = "OnFriedFritters";
-        Host.Drop(Slot(0), pan.gameObject);
-        Assert.Equal("itemDough", Slot(0).name);
+        Host.Drop(Game.Slot(0), pan.gameObject);
+        Assert.Equal("itemDough", Game.Slot(0).name);
         Assert.False(Shown(plot.fritters));
         Host.Run(2.2f);
         Assert.False(Shown(plot.oil) || Shown(plot.cicada));
         Host.Tap("itemMask");
-        Host.Drop(Slot(0), pan.gameObject);
+        Host.Drop(Game.Slot(0), pan.gameObject);
         Assert.True(Shown(plot.fritters));
         Host.Run(2.2f);
         Host.Tap("itemMask");
-        Assert.Equal("itemFritters", Slot(1).name);
+        Assert.Equal("itemFritters", Game.Slot(1).name);
 
-        Give(0, "sisMount", 3);
+        Game.Deliver(Game.Slot(0), "sisMount", 3);
+        Host.Run(3);
         Assert.True(Shown(plot.sisok) && Shown(plot.endSis.transform.GetChild(0)));
         Assert.Equal(-1, Game.Result());
-        Give(0, "redMount", 3);
+        Game.Deliver(Game.Slot(0), "redMount", 3);
+        Host.Run(3);
         Assert.True(Shown(plot.redok) && Shown(plot.endRed.transform.GetChild(1)));
         Host.Run(2);
         Assert.Equal(0, Game.Result());

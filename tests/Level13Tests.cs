@@ -14,20 +14,10 @@ public class Level13Tests
 
     static bool Shown(Component c) => c.gameObject.activeSelf;
 
-    static GameObject Slot(int i) => GameObject.Find("slot" + i).transform.GetChild(0).gameObject;
-
-    static void Give(int slot, string mount, int score)
-    {
-        GameObject item = Slot(slot);
-        endTrigger end = Game.Place<endTrigger>(mount, t => { t.strList.Add(item.name); t.intList.Add(score); });
-        Host.Drop(item, end.gameObject);
-        Host.Run(1.6f);
-    }
-
     static void Knead(string who)
     {
         complexTrigger table = Game.Place<complexTrigger>("table", t => { t.aniName = "OnChange"; t.needItem = "itemBowl"; t.who = who; });
-        Host.Drop(Slot(0), table.gameObject);
+        Host.Drop(Game.Slot(0), table.gameObject);
         Host.Run(5);
         Host.Tap("itemMask");
     }
@@ -43,7 +33,7 @@ public class Level13Tests
         Host.Run(3.5f);
         Assert.True(plot.potRice.activeSelf);
         Assert.False(plot.steamer.activeSelf);
-        Assert.Equal("itemBowl", Slot(0).name);
+        Assert.Equal("itemBowl", Game.Slot(0).name);
         Host.Tap("tipsButton");
         Assert.Equal("3", GameObject.Find("tipNow").GetComponent<Text>().text);
         Host.Tap("tipsCancelButton");
@@ -53,11 +43,13 @@ public class Level13Tests
         Assert.True(Shown(plot.normal));
         Assert.False(Shown(plot.rubbing) || Shown(plot.divide));
         Knead("mustard");
-        Assert.Equal("itemBallRice", Slot(0).name);
-        Assert.Equal("itemBallRiceMustard", Slot(1).name);
-        Give(1, "blackMount", 3);
+        Assert.Equal("itemBallRice", Game.Slot(0).name);
+        Assert.Equal("itemBallRiceMustard", Game.Slot(1).name);
+        Game.Deliver(Game.Slot(1), "blackMount", 3);
+        Host.Run(1.6f);
         Assert.True(Shown(plot.blackOk) && Shown(plot.endBlack.transform.GetChild(1)));
-        Give(0, "sisMount", 3);
+        Game.Deliver(Game.Slot(0), "sisMount", 3);
+        Host.Run(1.6f);
         Assert.True(Shown(plot.sisOk));
         Game.Serve("itemTriangleRice", 3, "redMount");
         Host.Run(4);

@@ -14,8 +14,6 @@ public class Level14Tests
 
     static bool Shown(Component c) => c.gameObject.activeSelf;
 
-    static GameObject Slot(int i) => GameObject.Find("slot" + i).transform.GetChild(0).gameObject;
-
     static void Use(string item, string method)
     {
         complexTrigger black = Game.Place<complexTrigger>("black", t => { t.aniName = method; t.needItem = item; });
@@ -43,12 +41,12 @@ public class Level14Tests
         Assert.False(Shown(plot.riceBowl));
         Host.Run(0.5f);
         Host.Tap("itemMask");
-        Assert.Equal("itemBowlRiceCook", Slot(0).name);
+        Assert.Equal("itemBowlRiceCook", Game.Slot(0).name);
 
         Game.Pick("itemSuit");
         Use("itemSuit", "OnBlackSuit");
         Assert.True(Shown(plot.shakingBlack));
-        Assert.Equal("itemSuit", Slot(1).name);
+        Assert.Equal("itemSuit", Game.Slot(1).name);
         Host.Run(2.1f);
         Assert.True(Shown(plot.normalBlack));
 

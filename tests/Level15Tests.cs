@@ -49,8 +49,7 @@ public class Level15Tests
         Host.Run(1.6f);
         Host.Tap("itemMask");
         GameObject cola = GameObject.Find("itemCola");
-        endTrigger red = Game.Place<endTrigger>("redMount", t => { t.strList.Add("itemCola"); t.intList.Add(3); });
-        Host.Drop(cola, red.gameObject);
+        Game.Deliver(cola, "redMount", 3);
         Host.Run(1.6f);
         Assert.True(Shown(plot.redYes) && Shown(plot.endRed.transform.GetChild(1)));
         Game.Serve("itemCupTea", 3);

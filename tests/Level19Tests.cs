@@ -45,7 +45,7 @@ public class Level19Tests
         Host.Run(1.5f);
         Host.Tap("itemMask");
         Assert.Equal("itemStonepotSoup", Bar());
-        Host.Drop(GameObject.Find("itemStonepotSoup"), Game.Place<endTrigger>("sisMount", t => { t.strList.Add("itemStonepotSoup"); t.intList.Add(3); }).gameObject);
+        Game.Deliver(GameObject.Find("itemStonepotSoup"), "sisMount", 3);
         Host.Run(1.6f);
         Assert.True(Shown("sisOk") && !Shown("sisswitch") && plot.tablefood.GetChild(0).gameObject.activeSelf);
         Host.Run(2);

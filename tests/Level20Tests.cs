@@ -11,7 +11,7 @@ public class Level20Tests
     static void Use(string item, string method) =>
         Host.Drop(GameObject.Find(item), Game.Place<complexTrigger>("on " + method, c => { c.aniName = method; c.needItem = item; }).gameObject);
     static void Serve(string item, string mount) =>
-        Host.Drop(GameObject.Find(item), Game.Place<endTrigger>(mount, t => { t.strList.Add(item); t.intList.Add(3); }).gameObject);
+        Game.Deliver(GameObject.Find(item), mount, 3);
     static void Get(string method)
     {
         Host.Tap(method);

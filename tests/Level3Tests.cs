@@ -25,7 +25,7 @@ public class Level3Tests
     }
 
     static void Serve(GameObject item, int score) =>
-        Host.Drop(item, Game.Place<endTrigger>("sisMount", t => { t.strList.Add(item.name); t.intList.Add(score); }).gameObject);
+        Game.Deliver(item, "sisMount", score);
 
     [Fact]
     public void TheEggSteamedWithWaterWins()

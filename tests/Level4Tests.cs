@@ -52,7 +52,7 @@ public class Level4Tests
         GameObject juice = GameObject.Find("slot0").transform.GetChild(0).gameObject;
         Assert.Equal("itemJuice", juice.name);
 
-        Host.Drop(juice, Game.Place<endTrigger>("sisMount", t => { t.strList.Add("itemJuice"); t.intList.Add(3); }).gameObject);
+        Game.Deliver(juice, "sisMount", 3);
         Assert.Equal(plot.juicerDrink, plot.drink.GetComponent<Image>().sprite);
         Host.Run(0.8f);
         Assert.False(Shown(plot.drink) || Shown(people.GetChild(1).gameObject));

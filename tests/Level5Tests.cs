@@ -15,7 +15,7 @@ public class Level5Tests
         Host.Drop(GameObject.Find(item), Game.Place<complexTrigger>(trigger, t => { t.needItem = item; t.aniName = method; }).gameObject);
 
     static void Serve(string item, string who) =>
-        Host.Drop(GameObject.Find(item), Game.Place<endTrigger>(who, t => { t.strList.Add(item); t.intList.Add(3); }).gameObject);
+        Game.Deliver(GameObject.Find(item), who, 3);
 
     static bool Pose(GameObject who, int i) => who.transform.GetChild(i).gameObject.activeSelf;
 
