@@ -123,7 +123,7 @@ public static partial class Scene
         Enumerable.Range(1, levelCount).SelectMany(n => Type.GetType("plot" + n + ", Game").GetFields())
             .Where(f => f.FieldType == typeof(string) && f.Name != "seasonNow").Select(f => f.Name);
 
-    /// <summary>Builds the whole scene; the first frame starts it.</summary>
+    /// <summary>Builds and wires the whole scene, for Host.Load to wake.</summary>
     public static void Build()
     {
         Host.RegisterBundle(Application.dataPath + "!assets/audio.assetbundle",
