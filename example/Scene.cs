@@ -225,16 +225,14 @@ public static partial class Scene
         {
             SettingButton("voiceOnButton", voice.GetChild(0));
             SettingButton("voiceCloseButton", voice.GetChild(1));
+            voice.GetChild(1).gameObject.SetActive(false);
         }
         foreach (Transform shake in new[] { shakeSwitch, shakeSwitch2 })
         {
             SettingButton("shakeOnButton", shake.GetChild(0));
             SettingButton("shakeCloseButton", shake.GetChild(1));
+            shake.GetChild(1).gameObject.SetActive(false);
         }
-        voiceSwitch.GetChild(1).gameObject.SetActive(false);
-        voiceSwitch2.GetChild(1).gameObject.SetActive(false);
-        shakeSwitch.GetChild(1).gameObject.SetActive(false);
-        shakeSwitch2.GetChild(1).gameObject.SetActive(false);
         SettingButton("closeAchievementButton", achievementLayer.transform);
         settings.gameLayer = gameLayer;
         settings.titleLayer = titleLayer;
