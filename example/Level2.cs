@@ -2,14 +2,24 @@ using UnityEngine;
 
 public static partial class Scene
 {
-    /// <summary>Level 2's food is carried in the hand and put on the table, one child per dish; the poses, the knife and the slices start hidden, and the tomato shows once put on the board.</summary>
+    /// <summary>
+    /// Level 2: the tomato put on the board shows there and the knife cuts it; the sliced tomato is
+    /// her meal, the whole one is not. The food is carried in the hand and put on the table, one
+    /// child per dish; the poses, the knife and the slices start hidden.
+    /// </summary>
     static void Level2(Transform plot)
     {
         plot2 script = plot.GetComponent<plot2>();
-        script.itemNameList.Add("itemTomato");
+        script.itemNameList.AddRange(new[] { "itemTomatoSliced", "itemTomato" });
         Hidden(script, "sigh", "hungry", "ok", "no");
         script.knife = Make("knife", plot, false).transform;
         script.tomato = Make("snTomato", plot, false).transform;
         script.tomatoSliced = Make("tomatoSliced", plot, false).transform;
+        Giver(Prop(plot, "tomato"), "itemTomato");
+        hsTrigger board = Script<hsTrigger>(Prop(plot, "board"));
+        board.needItem = "itemTomato";
+        board.showSn = script.tomato.gameObject;
+        Giver(script.tomatoSliced.gameObject, "itemTomatoSliced");
+        Serving(Prop(plot, "sisMount"), ("itemTomatoSliced", 3), ("itemTomato", 1));
     }
 }

@@ -2,6 +2,9 @@
  * The start: does the host's part of Unity for the game. It builds the scene, starts it with init
  * and runs the loop, reading commands until the end of its input:
  *   click NAME     tap the active button NAME
+ *   drag NAME DX   a finger drags the scene object NAME sideways by DX and lets go
+ *   drop ITEM NAME drag the bar's ITEM onto the scene object NAME and let go there
+ *   look NAME      print the active objects under NAME, with their texts and sprites
  *   wait SECONDS   let the game run
  *   pause, resume  the app goes to the background and back
  * It prints the game's log, sounds and ads, and after each command the objects that appeared (+)
@@ -12,6 +15,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 
 public static class Program
 {
@@ -24,16 +28,21 @@ public static class Program
         while ((line = Console.ReadLine()) != null)
         {
             string[] words = line.Trim().Split(new[] { ' ' }, 2);
+            string name = words.Length > 1 ? words[1] : "";
+            int last = name.LastIndexOf(' '), first = name.IndexOf(' ');
             try
             {
                 switch (words[0])
                 {
-                    case "click": Host.Tap(words[1]); break;
-                    case "wait": Host.Run(float.Parse(words[1], CultureInfo.InvariantCulture)); break;
+                    case "click": Host.Tap(name); break;
+                    case "drag": Drag(name.Substring(0, last), float.Parse(name.Substring(last + 1), CultureInfo.InvariantCulture)); break;
+                    case "drop": Drop(name.Substring(0, first), name.Substring(first + 1)); break;
+                    case "look": Look(name); continue;
+                    case "wait": Host.Run(float.Parse(name, CultureInfo.InvariantCulture)); break;
                     case "pause": Host.Pause(true); break;
                     case "resume": Host.Pause(false); break;
                     case "": continue;
-                    default: Console.WriteLine("commands: click NAME, wait SECONDS, pause, resume"); continue;
+                    default: Console.WriteLine("commands: click NAME, drag NAME DX, drop ITEM NAME, look NAME, wait SECONDS, pause, resume"); continue;
                 }
             }
             catch (InvalidOperationException e)
@@ -47,6 +56,39 @@ public static class Program
         }
     }
 
+    /// <summary>A finger drags the active object sideways and lets go.</summary>
+    public static void Drag(string name, float dx)
+    {
+        GameObject go = Active(name);
+        Host.BeginDrag(go);
+        Host.DragBy(go, new Vector2(dx, 0));
+        Host.EndDrag(go);
+    }
+
+    /// <summary>Drags the item of the bar onto the active object and lets go there.</summary>
+    public static void Drop(string item, string target)
+    {
+        GameObject carried = GameObject.Find("itemMount").transform.Cast<Transform>().Where(slot => slot.childCount > 0)
+            .Select(slot => slot.GetChild(0).gameObject).FirstOrDefault(go => go.name == item);
+        if (carried == null) throw new InvalidOperationException("no " + item + " in the item bar");
+        Host.Drop(carried, Active(target));
+    }
+
+    static void Look(string name)
+    {
+        foreach (Transform t in Under(Active(name).transform))
+        {
+            Text text = t.GetComponent<Text>();
+            Image image = t.GetComponent<Image>();
+            Console.WriteLine(Path(t.gameObject) + (text != null ? " \"" + text.text + "\"" : "") + (image != null && image.sprite != null ? " [" + image.sprite.name + "]" : ""));
+        }
+    }
+
+    static IEnumerable<Transform> Under(Transform t) =>
+        t.gameObject.activeSelf ? new[] { t }.Concat(t.Cast<Transform>().SelectMany(Under)) : Enumerable.Empty<Transform>();
+
+    static GameObject Active(string name) => GameObject.Find(name) ?? throw new InvalidOperationException("no active object " + name);
+
     static HashSet<GameObject> Visible() => new HashSet<GameObject>(Host.SceneObjects().Where(go => go.activeInHierarchy));
 
     /// <summary>The topmost of the objects in one set and not the other, by path.</summary>
@@ -54,15 +96,14 @@ public static class Program
     {
         foreach (GameObject go in these)
         {
-            Transform parent = go ? go.transform.parent : null;
-            if (notThose.Contains(go) || parent != null && these.Contains(parent.gameObject) && !notThose.Contains(parent.gameObject)) continue;
+            Transform parent = go.transform.parent;
+            if (notThose.Contains(go) || parent is object && these.Contains(parent.gameObject) && !notThose.Contains(parent.gameObject)) continue;
             Console.WriteLine(sign + Path(go));
         }
     }
 
     static string Path(GameObject go)
     {
-        if (!go) return go.name;
         string path = go.name;
         for (Transform t = go.transform.parent; t != null; t = t.parent) path = t.name + "/" + path;
         return path;

@@ -39,7 +39,7 @@ public static partial class Scene
         "itemLollipop", "itemMelonSeeds", "itemMilk", "itemMume", "itemMushroom", "itemMushroomFire", "itemPictureSis", "itemPine",
         "itemPlug", "itemPopcorn", "itemPot", "itemPotWater", "itemRod", "itemSakura", "itemSakuraCake", "itemSis", "itemStonepot",
         "itemStonepotSoup", "itemSuit", "itemSunnyDoll1", "itemSweetPotato", "itemSweetPotatoBaked", "itemSwitch", "itemTea",
-        "itemTeaFresh", "itemTomato", "itemTriangleRice", "itemWatermelons", "itemWrench", "itemWalnut", "itemWalnutSeed",
+        "itemTeaFresh", "itemTomato", "itemTomatoSliced", "itemTriangleRice", "itemWatermelons", "itemWrench", "itemWalnut", "itemWalnutSeed",
     };
 
     public static GameObject Make(string name, Transform parent, bool active = true)
@@ -108,6 +108,53 @@ public static partial class Scene
     {
         foreach (string field in fields) Placeholder(c, c.GetType().GetField(field), c.transform, false);
     }
+
+    /// <summary>A new scene object in a room of the level that holds the plot.</summary>
+    static GameObject Prop(Transform plot, string name, int room = 1, bool active = true) =>
+        Make(name, plot.parent.Find("Scroll View/Content/room" + room), active);
+
+    /// <summary>Puts a script on a level's scene object, with the Button it listens to and the level's plot where it has a plot field.</summary>
+    static T Script<T>(GameObject on) where T : Component
+    {
+        if (on.GetComponent<Button>() == null) on.AddComponent<Button>();
+        T script = on.AddComponent<T>();
+        Transform level = on.transform;
+        while (level.parent != null) level = level.parent;
+        typeof(T).GetField("plot")?.SetValue(script, level.Find("plot").gameObject);
+        return script;
+    }
+
+    /// <summary>Makes a scene object give an item when tapped.</summary>
+    static uiLimitItem Giver(GameObject on, string item)
+    {
+        uiLimitItem giver = Script<uiLimitItem>(on);
+        giver.itemName = item;
+        return giver;
+    }
+
+    /// <summary>Makes a scene object run a plot method, with or without who, when the needed item is dropped on it.</summary>
+    static complexTrigger Use(GameObject on, string needItem, string aniName, string who = "")
+    {
+        complexTrigger trigger = Script<complexTrigger>(on);
+        trigger.needItem = needItem;
+        trigger.aniName = aniName;
+        trigger.who = who;
+        return trigger;
+    }
+
+    /// <summary>Makes a scene object take the level's dishes, each with the score the plot's endAni reads.</summary>
+    static endTrigger Serving(GameObject on, params (string item, int score)[] dishes)
+    {
+        endTrigger trigger = Script<endTrigger>(on);
+        foreach ((string item, int score) in dishes)
+        {
+            trigger.strList.Add(item);
+            trigger.intList.Add(score);
+        }
+        return trigger;
+    }
+
+    static IEnumerable<Transform> Tree(Transform t) => new[] { t }.Concat(t.Cast<Transform>().SelectMany(Tree));
 
     static GameObject ItemPrefab(string name)
     {
@@ -394,8 +441,8 @@ public static partial class Scene
 
     /// <summary>
     /// The prefab "levelN": "plot" with plotManager, plotN and endControl, the "Scroll View" with
-    /// its rooms, and a button with complexUiItem for each of the plot's public methods without
-    /// parameters.
+    /// its rooms and the level's own layout, and a button with complexUiItem for each of the plot's
+    /// public methods without parameters that no complexTrigger of the layout reaches.
     /// </summary>
     static GameObject Level(int n)
     {
@@ -423,9 +470,10 @@ public static partial class Scene
         typeof(Scene).GetMethod("Level" + n, BindingFlags.Static | BindingFlags.NonPublic)?.Invoke(null, new object[] { plot.transform });
         Fill(plotScript);
         Fill(end);
+        HashSet<string> triggered = new HashSet<string>(Tree(level.transform).Select(t => t.GetComponent<complexTrigger>()).Where(t => t != null).Select(t => t.aniName));
         foreach (MethodInfo m in plotType.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
         {
-            if (m.GetParameters().Length > 0 || m.IsSpecialName) continue;
+            if (m.GetParameters().Length > 0 || m.IsSpecialName || triggered.Contains(m.Name)) continue;
             GameObject button = Make(m.Name, scrollRect.content);
             button.AddComponent<Button>();
             complexUiItem item = Add<complexUiItem>(button);

@@ -39,6 +39,25 @@ public static class Game
     /// <summary>The open level's "plot" object, which carries plotManager, the plot and endControl.</summary>
     public static GameObject Plot() => GameObject.Find("Scroll View").transform.parent.Find("plot").gameObject;
 
+    /// <summary>Taps the open level's giver of an item and the pop-up's mask; returns the item in the bar.</summary>
+    public static GameObject Pick(string item)
+    {
+        uiLimitItem giver = Host.SceneObjects().Select(go => go.GetComponent<uiLimitItem>()).FirstOrDefault(g => g != null && g.isActiveAndEnabled && g.itemName == item);
+        if (giver == null) return OldPick(item); // TRANSITION
+        Host.Tap(giver.gameObject);
+        Host.Run(0.5f);
+        Host.Tap("itemMask");
+        return GameObject.Find("itemMount").GetComponent<itemControl>().itemList[itemControl.itemNum - 1].transform.GetChild(0).gameObject;
+    }
+
+    /// <summary>Picks an item up and serves it at the level's endTrigger of that name.</summary>
+    public static void Serve(string item, string mount = "sisMount")
+    {
+        Pick(item);
+        Program.Drop(item, mount);
+    }
+
+    // TRANSITION: the old helpers, until every test uses the scene's own objects.
     /// <summary>
     /// Puts a scene object of the test's choosing into the open level, as the level's designer
     /// would have: a button or trigger with its script, wired to the plot where it has a plot field.
@@ -55,7 +74,7 @@ public static class Game
     }
 
     /// <summary>Picks an item up from the scene through an item button and the pop-up's mask; returns the item in the bar.</summary>
-    public static GameObject Pick(string item)
+    public static GameObject OldPick(string item)
     {
         uiLimitItem button = Place<uiLimitItem>("pick " + item, b => b.itemName = item);
         Host.Tap(button.gameObject);
@@ -65,7 +84,7 @@ public static class Game
     }
 
     /// <summary>Serves an item at an endTrigger named after the one it stands for ("sisMount", "redMount", ...), with the score the level gives it.</summary>
-    public static void Serve(string item, int score, string mount = "sisMount") => Deliver(Pick(item), mount, score);
+    public static void Serve(string item, int score, string mount = "sisMount") => Deliver(OldPick(item), mount, score);
 
     /// <summary>Serves an item already in the bar, as Serve does.</summary>
     public static void Deliver(GameObject served, string mount, int score)

@@ -27,7 +27,7 @@ public class Level1Tests
         Assert.False(plot.sigh.activeSelf);
         Assert.Contains("[sound] DuZiE", heard);
 
-        heard = Game.Heard(() => Game.Serve("itemApple", 3));
+        heard = Game.Heard(() => Game.Serve("itemApple"));
         Assert.Contains("[sound] 0HaoChi", heard);
         Assert.True(plot.ok.activeSelf);
         Assert.False(plot.hungry.activeSelf || plot.no.activeSelf);
@@ -43,7 +43,7 @@ public class Level1Tests
     {
         plot1 plot = Open();
         Host.Run(21);
-        string heard = Game.Heard(() => Game.Serve("itemCola", 1));
+        string heard = Game.Heard(() => Game.Serve("itemCola"));
         Assert.Contains("[sound] 0BuHaoChi", heard);
         Assert.True(plot.no.activeSelf);
         Assert.False(plot.ok.activeSelf || plot.sigh.activeSelf);

@@ -18,8 +18,8 @@ public class Level2Tests
     public void TheCutTomatoIsCarriedToTheTableAndWins()
     {
         plot2 plot = Open();
-        hsTrigger board = Game.Place<hsTrigger>("board", t => { t.needItem = "itemTomato"; t.showSn = plot.tomato.gameObject; });
-        Host.Drop(Game.Pick("itemTomato"), board.gameObject);
+        Game.Pick("itemTomato");
+        Program.Drop("itemTomato", "board");
         Assert.True(Shown(plot.tomato));
         Host.Tap("OnClickKnife");
         Assert.True(Shown(plot.knife));
@@ -37,7 +37,7 @@ public class Level2Tests
         Assert.True(numbers.GetChild(3).gameObject.activeSelf);
         Host.Tap("tipsCancelButton");
 
-        Game.Serve("itemTomato", 3);
+        Game.Serve("itemTomatoSliced");
         Host.Run(0.5f);
         Assert.True(Shown(plot.handfood.GetChild(0)));
         Host.Run(1.1f);
@@ -57,9 +57,9 @@ public class Level2Tests
         Assert.Equal("itemKnife", GameObject.Find("slot0").transform.GetChild(0).name);
         Assert.False(Shown(plot.knife) || Shown(plot.tomato));
         Assert.Null(GameObject.Find("itemMask"));
-        Game.Serve("itemTomato", 1);
+        Game.Serve("itemTomato");
         Host.Run(1.6f);
-        Assert.True(Shown(plot.tablefood.GetChild(0)) && plot.no.activeSelf);
+        Assert.True(Shown(plot.tablefood.GetChild(1)) && plot.no.activeSelf);
         Assert.False(plot.ok.activeSelf);
         Host.Run(2.1f);
         Assert.Equal(1, Game.Result());
