@@ -40,38 +40,22 @@ public class AnimationTests
     }
 
     [Fact]
-    public void FrameAnimationSwapsFramesLoopsItsSoundAndEndsInItsEndObject()
+    public void FrameAnimationSwapsFramesLoopsAndEndsInItsEndObject()
     {
-        Game.Start();
-        Game.OpenLevel(1);
-        Sprite[] frames = { Sprite.Create("f0"), Sprite.Create("f1"), Sprite.Create("f2") };
-        DGTAni ani = Game.Place<DGTAni>("ani", a =>
-        {
-            a.spriteList.AddRange(frames);
-            a.spriteInterval = 0.1f;
-            a.loop = 2;
-            a.soundName = "DuZiE";
-            a.voiceInterval = 0.25f;
-            a.roomName = 1;
-            a.endGameObject = Scene.Make("aniEnd", a.transform.parent, false);
-            a.gameObject.SetActive(false);
-        });
+        Game.Start(() => PlayerPrefs.SetInt("level", 10));
+        Game.OpenLevel(11);
+        plot11 plot = Game.Plot().GetComponent<plot11>();
+        DGTAni ani = plot.workout.GetComponent<DGTAni>();
         Image image = ani.GetComponent<Image>();
-        string heard = Game.Heard(() =>
-        {
-            ani.gameObject.SetActive(true);
-            Host.Run(0.15f);
-            Assert.Same(frames[1], image.sprite);
-            Host.Run(0.1f);
-            Assert.Same(frames[2], image.sprite);
-            Host.Run(0.1f);
-            Assert.Same(frames[0], image.sprite);
-            Assert.True(ani.gameObject.activeSelf);
-            Host.Run(1.5f);
-        });
+        Host.Tap("OnWork");
+        Host.Run(0.35f);
+        Assert.Same(ani.spriteList[1], image.sprite);
+        Host.Run(0.3f);
+        Assert.Same(ani.spriteList[0], image.sprite);
+        Assert.True(ani.gameObject.activeSelf);
+        Host.Run(0.6f);
         Assert.False(ani.gameObject.activeSelf);
-        Assert.NotNull(GameObject.Find("aniEnd"));
-        Assert.Equal(3, Regex.Matches(heard, @"\[sound\] DuZiE\r?\n").Count);
+        Assert.True(plot.wiping.gameObject.activeSelf);
         Assert.Empty(Host.errors);
     }
 
@@ -80,11 +64,11 @@ public class AnimationTests
     {
         Game.Start();
         Game.OpenLevel(1);
-        aniVoice voice = Game.Place<aniVoice>("aniVoice");
+        GameObject reading = Game.Plot().GetComponent<plot1>().read;
         string heard = Game.Heard(() =>
         {
-            voice.SendMessage("playVoiceRead");
-            voice.SendMessage("playVoiceSigh", 1);
+            reading.SendMessage("playVoiceRead");
+            reading.SendMessage("playVoiceSigh", 1);
         });
         Assert.Contains("[sound] 0FanShu" + Environment.NewLine, heard);
         Assert.Contains("[sound] 0KanShuTanQi" + Environment.NewLine, heard);

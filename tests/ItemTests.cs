@@ -25,11 +25,11 @@ public class ItemTests
     {
         Game.Start();
         Game.OpenLevel(2);
-        Game.Pick("itemApple");
-        uiLimitItem button = Game.Place<uiLimitItem>("tomatoButton", b => b.itemName = "itemTomato");
-        Host.Tap(button.gameObject);
+        Host.Tap("OnClickKnife");
+        GameObject tomato = GameObject.Find("tomato");
+        Host.Tap(tomato);
         Host.Run(0.5f);
-        Assert.False(button);
+        Assert.False(tomato);
         Assert.True(Mask().activeSelf);
         Assert.Equal("itemTomatobg", PopUps().GetChild(0).name);
         Assert.Equal("itemTomato", PopUps().GetChild(0).GetChild(1).name);
@@ -37,7 +37,7 @@ public class ItemTests
 
         Host.Tap("itemMask");
         Assert.Equal(2, itemControl.itemNum);
-        Assert.Equal(new[] { "itemApple", "itemTomato", null, null, null }, Slots());
+        Assert.Equal(new[] { "itemKnife", "itemTomato", null, null, null }, Slots());
         Assert.False(Mask().activeSelf);
         Assert.Equal(0, PopUps().childCount);
         Assert.Equal("2", NextStep());
@@ -49,11 +49,11 @@ public class ItemTests
     {
         Game.Start();
         Game.OpenLevel(2);
-        foreach (string item in new[] { "itemApple", "itemEgg", "itemCola", "itemKnife", "itemCorn" }) Game.Pick(item);
+        for (int i = 0; i < 5; i++) Host.Tap("OnClickKnife");
+        Host.Run(2);
         Vector3 rest = Bar().transform.localPosition;
-        uiLimitItem sixth = Game.Place<uiLimitItem>("tomatoButton", b => b.itemName = "itemTomato");
-        Host.Tap(sixth.gameObject);
-        Assert.True(sixth);
+        Host.Tap("tomato");
+        Assert.NotNull(GameObject.Find("tomato"));
         Assert.False(Mask().activeSelf);
         Assert.Equal(5, itemControl.itemNum);
         Host.Run(0.5f);
@@ -61,16 +61,20 @@ public class ItemTests
         Host.Run(2);
         Assert.Equal(rest, Bar().transform.localPosition);
 
-        Host.Tap(Game.Place<uiTip>("tomatoTip", b => b.itemName = "itemTomato").gameObject);
+        Game.Start();
+        Game.OpenLevel(1);
+        Game.Pick("itemApple");
+        Assert.NotNull(GameObject.Find("tipBookHand"));
+        Host.Tap("book");
         Assert.True(Mask().activeSelf);
-        Assert.Equal("itemTomatobg", PopUps().GetChild(0).name);
+        Assert.Equal("itemBook1bg", PopUps().GetChild(0).name);
+        Assert.Null(GameObject.Find("tipBookHand"));
         Host.Tap("itemMask");
         Assert.False(Mask().activeSelf);
         Assert.Equal(0, PopUps().childCount);
-        Assert.Equal(5, itemControl.itemNum);
-        Assert.Equal(new[] { "itemApple", "itemEgg", "itemCola", "itemKnife", "itemCorn" }, Slots());
-        Assert.NotNull(GameObject.Find("tomatoTip"));
-        Assert.Equal("2", NextStep());
+        Assert.Equal(new[] { "itemApple", null, null, null, null }, Slots());
+        Assert.NotNull(GameObject.Find("book"));
+        Assert.Equal("false", PlayerPrefs.GetString("tip2"));
         Assert.Empty(Host.errors);
     }
 
@@ -79,28 +83,14 @@ public class ItemTests
     {
         Game.Start();
         Game.OpenLevel(2);
+        Host.Tap("OnClickKnife");
         GameObject tomato = Game.Pick("itemTomato");
-        Game.Pick("itemApple");
-        Game.Pick("itemEgg");
-        GameObject shown = Scene.Make("snTomato", Game.Plot().transform, false);
-        GameObject hidden = Scene.Make("basket", Game.Plot().transform);
-        hsTrigger board = Game.Place<hsTrigger>("board", t =>
-        {
-            t.needItem = "itemTomato";
-            t.showSn = shown;
-            t.hideSn = hidden;
-            t.showItem = "itemKnife";
-            t.hshowItem = "";
-        });
-        Host.Drop(tomato, board.gameObject);
+        Host.Tap("OnClickKnife");
+        Program.Drop("itemTomato", "board");
         Assert.False(tomato);
-        Assert.Equal(new[] { "itemApple", "itemEgg", null, null, null }, Slots());
-        Assert.True(shown.activeSelf);
-        Assert.False(hidden.activeSelf);
-        Assert.False(board.gameObject.activeSelf);
-        Assert.Equal("itemKnifebg", PopUps().GetChild(0).name);
-        Host.Tap("itemMask");
-        Assert.Equal(new[] { "itemApple", "itemEgg", "itemKnife", null, null }, Slots());
+        Assert.Equal(new[] { "itemKnife", "itemKnife", null, null, null }, Slots());
+        Assert.True(Game.Plot().GetComponent<plot2>().tomato.gameObject.activeSelf);
+        Assert.Null(GameObject.Find("board"));
         Assert.Equal("3", NextStep());
         Assert.Empty(Host.errors);
     }

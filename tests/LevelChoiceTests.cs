@@ -87,7 +87,7 @@ public class LevelChoiceTests
     {
         Game.Start();
         Game.OpenLevel(1);
-        Game.Serve("itemApple", 1);
+        Game.Serve("itemCola");
         Host.Run(65);
         Assert.Equal(1, Game.Result());
         Assert.False(Game.Achieved(1));

@@ -12,7 +12,7 @@ public class ResultTests
     {
         Game.Start(() => { PlayerPrefs.SetString("Language", "en"); PlayerPrefs.SetInt("level", 0); });
         Game.OpenLevel(1);
-        Game.Serve("itemApple", 3);
+        Game.Serve("itemApple");
         Assert.True(Game.Plot().transform.Find("ok").gameObject.activeSelf);
         Assert.False(GameObject.Find("uiLayer").transform.Find("itemLayer").gameObject.activeSelf);
         Assert.Equal(1, PlayerPrefs.GetInt("level"));
@@ -32,7 +32,7 @@ public class ResultTests
     {
         Game.Start(() => PlayerPrefs.SetInt("level", 5));
         Game.OpenLevel(1);
-        Game.Serve("itemApple", 3);
+        Game.Serve("itemApple");
         Host.Run(2.1f);
         Assert.Equal(0, Game.Result());
         Assert.Equal(5, PlayerPrefs.GetInt("level"));
@@ -44,7 +44,7 @@ public class ResultTests
     {
         Game.Start(() => PlayerPrefs.SetInt("level", 0));
         Game.OpenLevel(1);
-        Game.Serve("itemApple", 0);
+        Game.Serve("itemCola");
         Host.Run(2.1f);
         Assert.Equal(1, Game.Result());
         Assert.True(Shown("role/roleNo"));
@@ -56,7 +56,7 @@ public class ResultTests
 
         Game.Start(() => PlayerPrefs.SetString("achievementString", "1" + new string('0', 38)));
         Game.OpenLevel(1);
-        Game.Serve("itemApple", 0);
+        Game.Serve("itemCola");
         Host.Run(2.1f);
         Assert.Equal(1, Game.Result());
         Assert.False(Shown("twoButton/overAchievementButton/newMark"));

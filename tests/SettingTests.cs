@@ -46,7 +46,7 @@ public class SettingTests
 
         Host.Tap("level1");
         Host.Run(0.5f);
-        Game.Serve("itemApple", 3);
+        Game.Serve("itemApple");
         Host.Run(2.5f);
         Assert.Equal(0, Game.Result());
         Host.Tap("nextButton");
