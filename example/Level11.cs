@@ -3,7 +3,11 @@ using UnityEngine;
 
 public static partial class Scene
 {
-    /// <summary>Level 11: the sister's poses and the wrench's effects start hidden; her workout plays twice, then she wipes her sweat.</summary>
+    /// <summary>
+    /// Level 11: the sister's poses and the wrench's effects start hidden; her workout plays twice,
+    /// then she wipes her sweat. The wrench breaks the melon into pieces to pick up and, dropped on
+    /// the scales, breaks them; the water after her workout is her meal, the melon and the mume are not.
+    /// </summary>
     static void Level11(Transform plot)
     {
         plot11 script = plot.GetComponent<plot11>();
@@ -15,5 +19,10 @@ public static partial class Scene
         workout.loop = 2;
         workout.endGameObject = script.wiping.gameObject;
         script.itemNameList = new List<string> { "itemCupWater", "itemWatermelons", "itemMume" };
+        Giver(Prop(plot, "cup"), "itemCupWater");
+        Giver(Prop(plot, "mume"), "itemMume");
+        Giver(script.melons.gameObject, "itemWatermelons");
+        Use(Prop(plot, "scales"), "itemWrench", "OnAttackScales");
+        Serving(Prop(plot, "sisMount"), ("itemCupWater", 3), ("itemWatermelons", 2), ("itemMume", 1));
     }
 }

@@ -3,7 +3,12 @@ using UnityEngine;
 
 public static partial class Scene
 {
-    /// <summary>Level 12: the rods, the pan's contents and the reactions start hidden; the oil bubbles, shown from the start so that its animation is built, play once a restart.</summary>
+    /// <summary>
+    /// Level 12: the rods, the pan's contents and the reactions start hidden; the oil bubbles, shown from the start so that
+    /// its animation is built, play once a restart. Taking the cup of water shows the basin of flour, the water poured in
+    /// makes dough and the rolling pin rolls it out; the pan fries the cicada, pan2 the dough. The sister's meal is the
+    /// fried cicada, Red's the fritters; the water puzzles both.
+    /// </summary>
     static void Level12(Transform plot)
     {
         plot12 script = plot.GetComponent<plot12>();
@@ -15,5 +20,18 @@ public static partial class Scene
         oil.spriteInterval = 0.2f;
         oil.loop = 1;
         script.itemNameList = new List<string> { "itemFriedCicada", "itemFritters", "itemCupWater" };
+        GameObject basinFlour = Prop(plot, "basinFlour", 1, false), basinDough = Prop(plot, "basinDough", 1, false);
+        Giver(Prop(plot, "cup"), "itemCupWater").showSn = basinFlour;
+        hsTrigger water = Script<hsTrigger>(basinFlour);
+        water.needItem = "itemCupWater";
+        water.showSn = basinDough;
+        Giver(Prop(plot, "rollingPin"), "itemDoughPole");
+        hsTrigger roll = Script<hsTrigger>(basinDough);
+        roll.needItem = "itemDoughPole";
+        roll.showItem = "itemDough";
+        Use(Prop(plot, "pan"), "itemCicada", "OnFriedCicada");
+        Use(Prop(plot, "pan2"), "itemDough", "OnFriedFritters");
+        Serving(Prop(plot, "sisMount", 2), ("itemFriedCicada", 3), ("itemCupWater", 2));
+        Serving(Prop(plot, "redMount", 2), ("itemFritters", 3), ("itemCupWater", 1));
     }
 }

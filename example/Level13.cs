@@ -3,7 +3,11 @@ using UnityEngine;
 
 public static partial class Scene
 {
-    /// <summary>Level 13: the reactions, the brother's kneading poses, the steam and the cooked rice start hidden.</summary>
+    /// <summary>
+    /// Level 13: the reactions, the brother's kneading poses, the steam and the cooked rice start hidden. The bowl of rice
+    /// cooks in the steamer; a bowl dropped on the cooked rice is kneaded into a rice ball, on the rice turned green by the
+    /// cylinder rice into a mustard one. The sister's meal is the plain ball, Black's the mustard one, Red's the triangle rice.
+    /// </summary>
     static void Level13(Transform plot)
     {
         plot13 script = plot.GetComponent<plot13>();
@@ -12,5 +16,20 @@ public static partial class Scene
         script.steam = Make("steam", plot, false);
         script.potRice = Make("potRice", plot, false);
         script.itemNameList = new List<string> { "itemBallRice", "itemBallRiceMustard", "itemTriangleRice" };
+        Fill(script);
+        GameObject potRiceGreen = Make("potRiceGreen", plot, false);
+        Giver(Prop(plot, "riceBowl"), "itemBowlRice");
+        Use(script.steamer, "itemBowlRice", "OnRiceShake");
+        Giver(Prop(plot, "bowl"), "itemBowl");
+        Giver(Prop(plot, "cylinderRice"), "itemCylinderRice");
+        hsTrigger green = Script<hsTrigger>(script.potRice);
+        green.needItem = "itemCylinderRice";
+        green.showSn = potRiceGreen;
+        Use(script.potRice, "itemBowl", "OnChange", "normal");
+        Use(potRiceGreen, "itemBowl", "OnChange", "mustard");
+        Giver(Prop(plot, "triangleRice"), "itemTriangleRice");
+        Serving(Prop(plot, "sisMount", 2), ("itemBallRice", 3), ("itemBallRiceMustard", 0));
+        Serving(Prop(plot, "redMount", 2), ("itemTriangleRice", 3));
+        Serving(Prop(plot, "blackMount", 2), ("itemBallRiceMustard", 3));
     }
 }

@@ -2,7 +2,12 @@ using UnityEngine;
 
 public static partial class Scene
 {
-    /// <summary>Level 14: the bubbles, the litter, the angry and happy passers-by, the brother's and Black's other poses, the wine scene and the god start hidden.</summary>
+    /// <summary>
+    /// Level 14: the bubbles, the litter, the angry and happy passers-by, the brother's and Black's
+    /// other poses, the wine scene and the god start hidden. The coin and the suit lie in the market;
+    /// the sister, put beside Black, comforts him, and the suit given to Black shakes him until she
+    /// does.
+    /// </summary>
     static void Level14(Transform plot)
     {
         plot14 script = plot.GetComponent<plot14>();
@@ -10,5 +15,14 @@ public static partial class Scene
             "sisBubble", "sisBubbleR", "imageCandy", "otherBubble", "otherBubbleR", "imageWine", "awkwardBro", "prayerBro", "defenseBro",
             "suitBro", "standBlack", "angryBlack", "shakingBlack", "suitBlack", "comfortSis", "ChewingWine", "hand", "Wine", "bg2",
             "godNormal", "godHit");
+        Fill(script);
+        Giver(script.coin.gameObject, "itemCoin");
+        Giver(Prop(plot, "suit"), "itemSuit");
+        Giver(Prop(plot, "sister"), "itemSis");
+        hsTrigger comfort = Script<hsTrigger>(Prop(plot, "comfort"));
+        comfort.needItem = "itemSis";
+        comfort.showSn = script.comfortSis.gameObject;
+        comfort.hideSn = script.normalSis.gameObject;
+        Use(Prop(plot, "black"), "itemSuit", "OnBlackSuit");
     }
 }

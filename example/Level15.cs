@@ -3,7 +3,12 @@ using UnityEngine;
 
 public static partial class Scene
 {
-    /// <summary>Level 15: the reactions, the plug, the juicer's contents, the book, the pumped bicycle, the rides and the goods start hidden.</summary>
+    /// <summary>
+    /// Level 15: the reactions, the plug, the juicer's contents, the book, the pumped bicycle, the
+    /// rides and the goods start hidden. The juicer's cord goes into the socket; the juice it makes
+    /// is the sister's cup, the cola Red's; the cola sprays on the sister and the empty can puzzles
+    /// Red. A bush sways.
+    /// </summary>
     static void Level15(Transform plot)
     {
         plot15 script = plot.GetComponent<plot15>();
@@ -11,5 +16,14 @@ public static partial class Scene
             "buttonGreen", "innerApple", "innerJuice", "innerMask", "shake", "snBook", "broCheer", "snBicycle", "snBicycleGoods",
             "snRideBicycle", "snRideBicycleB", "snshoes", "goods", "sngoods", "tyrepump", "cola");
         script.itemNameList = new List<string> { "itemCupTea", "itemCola", "itemColaEmpty" };
+        Giver(Prop(plot, "cord"), "itemPlug");
+        hsTrigger socket = Script<hsTrigger>(Prop(plot, "socket"));
+        socket.needItem = "itemPlug";
+        socket.showSn = script.plug.gameObject;
+        Giver(script.innerJuice.gameObject, "itemCupTea").justHide = true;
+        Giver(Prop(plot, "emptyCan"), "itemColaEmpty");
+        Serving(Prop(plot, "sisMount"), ("itemCupTea", 3), ("itemCola", 1));
+        Serving(Prop(plot, "redMount"), ("itemCola", 3), ("itemColaEmpty", 0));
+        Add<fenceMove>(Prop(plot, "bush"));
     }
 }

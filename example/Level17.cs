@@ -2,7 +2,13 @@ using UnityEngine;
 
 public static partial class Scene
 {
-    /// <summary>Level 17's chicken jumps and fights through Animation clips and changes in two frames; the food goes to Red and the sister, one child per dish; the other poses start hidden.</summary>
+    /// <summary>
+    /// Level 17's chicken jumps and fights through Animation clips and changes in two frames, its
+    /// eye circling; the other poses start hidden. The sword cuts the second melon and the fat
+    /// chicken, the switch is played at the table. Each cut melon gives a half; a tap opens the
+    /// icebox, whose ice cream leaves it open and empty. Red wants the melon, the sister the ice
+    /// cream; the food goes to them one child per dish.
+    /// </summary>
     static void Level17(Transform plot)
     {
         plot17 script = plot.GetComponent<plot17>();
@@ -12,5 +18,20 @@ public static partial class Scene
         foreach (Transform animated in new[] { script.jump, script.wushuS, script.wushuW }) animated.gameObject.AddComponent<Animation>();
         script.cchange = WithChildren("cchange", plot, "cchange0", "cchange1").transform;
         script.cchange.gameObject.SetActive(false);
+        Fill(script);
+        chickenEye eye = Add<chickenEye>(script.ceye.gameObject);
+        eye.r = 5;
+        eye.speed = 2;
+        Use(script.snw2.gameObject, "itemExcalibur", "OnCutWatermelan2");
+        Use(script.fat.gameObject, "itemExcalibur", "OnAttackFatC");
+        Use(script.switchtable.gameObject, "itemSwitch", "OnPlaySwitch");
+        Giver(script.w1.gameObject, "itemWatermelons").justHide = true;
+        Giver(script.w12.gameObject, "itemWatermelons").justHide = true;
+        Script<iceboxClick>(Prop(plot, "icebox")).itemShow = script.iceboxD.gameObject;
+        uiLimitItem icecream = Giver(Make("icecream", script.iceboxD), "itemIcecream");
+        icecream.hideSn = script.iceboxD.gameObject;
+        icecream.showSn = Prop(plot, "open", 1, false);
+        Serving(Prop(plot, "redMount"), ("itemWatermelons", 3), ("itemIcecream", 2));
+        Serving(Prop(plot, "sisMount"), ("itemIcecream", 3), ("itemWatermelons", 1));
     }
 }

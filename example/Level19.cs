@@ -2,12 +2,36 @@ using UnityEngine;
 
 public static partial class Scene
 {
-    /// <summary>Level 19's food is carried in the hand and put on the table, one child per dish; the fire, the pot's states, the monkey's and the sister's other poses start hidden.</summary>
+    /// <summary>
+    /// Level 19: in the sister's room the light switch turns the lamp's glow (light1, light2) off, and
+    /// milk given to her at her Switch makes her cook; in the kitchen the branches hide the lighter, the
+    /// stone pot goes on the stove, and the monkey takes the milk and the mushroom. The soup is her meal,
+    /// the roast mushroom and the milk are not. The food is carried in the hand and put on the table, one
+    /// child per dish; the fire, the pot's states, the monkey's and the sister's other poses start hidden.
+    /// </summary>
     static void Level19(Transform plot)
     {
         plot19 script = plot.GetComponent<plot19>();
         script.itemNameList.AddRange(new[] { "itemStonepotSoup", "itemMushroomFire", "itemMilk" });
         Hidden(script, "fire", "StonePotMask", "insertCook", "StonePotUse", "StonePotMilk", "StonePotMilkM", "monkeyFall", "monkeyRead", "monkeyCook", "toastm", "dumpmilk", "dumpm",
             "sisdirect", "sisswitch", "sisScared", "sisOk", "sisNo", "sisfall", "sisVomit", "plant", "handMilk", "handM");
+        GameObject lampLight = Prop(plot, "lampLight");
+        script.light1 = Make("light1", lampLight.transform).transform;
+        script.light2 = Make("light2", lampLight.transform).transform;
+        Script<switchClick>(Prop(plot, "lightSwitch")).itemClose = lampLight;
+        Use(script.sisswitch.gameObject, "itemMilk", "OnSisCook", "itemMilk");
+        Serving(Prop(plot, "sisMount"), ("itemStonepotSoup", 3), ("itemMushroomFire", 2), ("itemMilk", 1));
+
+        GameObject lighter = Prop(plot, "lighter", 2, false);
+        Giver(lighter, "itemLighter");
+        Giver(Prop(plot, "branch", 2), "itemBranch").showSn = lighter;
+        Giver(Prop(plot, "milk", 2), "itemMilk");
+        Giver(Prop(plot, "mushroom", 2), "itemMushroom");
+        hsTrigger stove = Script<hsTrigger>(Prop(plot, "stove", 2));
+        stove.needItem = "itemStonepot";
+        stove.showSn = script.StonePotUse.gameObject;
+        GameObject monkey = Prop(plot, "monkey", 2);
+        Use(monkey, "itemMilk", "OnPourMilk");
+        Use(monkey, "itemMushroom", "OnCookMushroom", "itemMushroom");
     }
 }

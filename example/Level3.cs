@@ -3,7 +3,12 @@ using UnityEngine;
 
 public static partial class Scene
 {
-    /// <summary>Level 3: the poses, the poured water, the egg, the steaming and the brothers start hidden; the thrown egg sits in the playing brother's hand.</summary>
+    /// <summary>
+    /// Level 3: the poses, the poured water, the egg, the steaming and the brothers start hidden; the
+    /// thrown egg sits in the playing brother's hand. The kitchen gives the empty cup, which the faucet
+    /// fills, and the raw egg. The egg steamed with water is her meal, the dry one is thrown, the raw one
+    /// is not eaten.
+    /// </summary>
     static void Level3(Transform plot)
     {
         plot3 script = plot.GetComponent<plot3>();
@@ -11,6 +16,12 @@ public static partial class Scene
         script.nromalBro = Make("nromalBro", plot, false).transform;
         script.playBro = Make("playBro", plot, false).transform;
         script.egg = Make("egg", script.playBro).transform;
-        script.itemNameList = new List<string> { "itemBowlEggWater", "itemBowlEggNoWater" };
+        script.itemNameList = new List<string> { "itemBowlEggWater", "itemBowlEggNoWater", "itemEgg" };
+        Giver(Prop(plot, "cup", 2), "itemCupEmpty");
+        hsTrigger faucet = Script<hsTrigger>(Prop(plot, "faucet", 2));
+        faucet.needItem = "itemCupEmpty";
+        faucet.showItem = "itemCupWater";
+        Giver(Prop(plot, "eggs", 2), "itemEgg");
+        Serving(Prop(plot, "sisMount"), ("itemBowlEggWater", 3), ("itemBowlEggNoWater", 1), ("itemEgg", 0));
     }
 }

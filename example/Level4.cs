@@ -2,12 +2,27 @@ using UnityEngine;
 
 public static partial class Scene
 {
-    /// <summary>Level 4: someone knocks every half second; the open door, the juicer's working parts, the plug, the mume and the sister's poses start hidden.</summary>
+    /// <summary>
+    /// Level 4: someone knocks every half second; the open door, the juicer's working parts, the plug,
+    /// the mume and the sister's poses start hidden. The key, the plug, the mume, the milk and the beer
+    /// are given; the plug goes into the socket and the mume into the juicer. She drinks the juice, the
+    /// milk, the mume or the beer, and only the juice agrees with her.
+    /// </summary>
     static void Level4(Transform plot)
     {
         plot4 script = plot.GetComponent<plot4>();
         script.nockDoorInterval = 0.5f;
         Hidden(script, "nockDoor", "doorOpen", "shake", "snJuicerLampGreen", "snJuicerInnerMume", "snJuicerInnerMumeJuice",
             "snJuicerPlugInstall", "juicerMask", "drink", "sit", "unWell", "vomit");
+        Giver(Prop(plot, "key"), "itemKey");
+        Giver(Prop(plot, "plug", 2), "itemPlug");
+        Giver(Prop(plot, "mume", 2), "itemMume");
+        Giver(Prop(plot, "milk", 2), "itemMilk");
+        Giver(Prop(plot, "beer", 2), "itemBeer");
+        hsTrigger socket = Script<hsTrigger>(Prop(plot, "socket", 2));
+        socket.needItem = "itemPlug";
+        socket.showSn = script.snJuicerPlugInstall;
+        Use(Prop(plot, "juicer", 2), "itemMume", "OnPutMume");
+        Serving(Prop(plot, "sisMount"), ("itemJuice", 3), ("itemMilk", 2), ("itemMume", 1), ("itemBeer", 0));
     }
 }

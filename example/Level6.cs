@@ -2,10 +2,21 @@ using UnityEngine;
 
 public static partial class Scene
 {
-    /// <summary>Level 6: the brother stands bareheaded by the plant; his other poses, the barrel, the dead plant and the cola hand start hidden.</summary>
+    /// <summary>
+    /// Level 6: the brother stands bareheaded by the plant; his other poses, the barrel, the dead plant
+    /// and the cola hand start hidden. The iced can is given and the dumped barrel gives the empty can,
+    /// which the brother wears on his head. The sister likes the popcorn, is cross at the raw corn and
+    /// dislikes the iced can.
+    /// </summary>
     static void Level6(Transform plot)
     {
         plot6 script = plot.GetComponent<plot6>();
         Hidden(script, "barrel", "broIce", "broStayHead", "broWalk", "broWalkHead", "broWalkSad", "broAttack", "broDie", "cornMonDead", "mask", "coloHand");
+        script.itemBarrel = "itemIroncan";
+        Giver(Prop(plot, "icedCan", 2), "itemIroncanIce");
+        hsTrigger head = Script<hsTrigger>(Prop(plot, "broHead", 3));
+        head.needItem = "itemIroncan";
+        head.showSn = script.broStayHead;
+        Serving(Prop(plot, "sisMount"), ("itemPopcorn", 3), ("itemCorn", 1), ("itemIroncanIce", 0));
     }
 }

@@ -30,7 +30,7 @@ public static partial class Scene
     };
     public static readonly string[] items =
     {
-        "itemApple", "itemBallRice", "itemBallRiceMustard", "itemBasinEmpty", "itemBook1", "itemBowl", "itemBowlEggNoWater",
+        "itemApple", "itemBallRice", "itemBallRiceMustard", "itemBasinEmpty", "itemBeer", "itemBook1", "itemBowl", "itemBowlEggNoWater",
         "itemBowlEggWater", "itemBowlRice", "itemBowlRiceCook", "itemBranch", "itemBroom", "itemCamera", "itemCaterpillar",
         "itemCaterpillarFire", "itemCicada", "itemCoin", "itemCola", "itemColaEmpty", "itemColaGas", "itemCorn", "itemCupEmpty",
         "itemCupTea", "itemCupWater", "itemCylinderRice", "itemDough", "itemDoughPole", "itemEgg", "itemExcalibur", "itemFish",

@@ -13,18 +13,22 @@ public class Level10Tests
 
     static string Bar(int slot) => GameObject.Find("itemMount").GetComponent<itemControl>().itemList[slot].transform.GetChild(0).name;
 
-    static void Use(string item, string method, string who = "")
-    {
-        complexTrigger trigger = Game.Place<complexTrigger>(method + who, t => { t.needItem = item; t.aniName = method; t.who = who; });
-        Host.Drop(GameObject.Find(item), trigger.gameObject);
-    }
-
     static void Pour(string method, string cup)
     {
         Host.Tap(method);
         Host.Run(1.6f);
         Host.Tap("itemMask");
         Assert.Equal(cup, Bar(itemControl.itemNum - 1));
+    }
+
+    static void Brew()
+    {
+        Host.Tap("OnGetTeaFresh");
+        Host.Run(2.1f);
+        Host.Tap("itemMask");
+        Program.Drop("itemTeaFresh", "pan");
+        Host.Run(2.1f);
+        Host.Tap("itemMask");
     }
 
     [Fact]
@@ -34,25 +38,20 @@ public class Level10Tests
         for (int i = 0; i < 3; i++)
         {
             Game.Pick("itemStone");
-            Use("itemStone", "OnPutStone");
+            Program.Drop("itemStone", "pitcher");
         }
         Assert.True(plot.water4.gameObject.activeSelf && plot.stone3.gameObject.activeSelf);
         Game.Pick("itemCup");
-        Use("itemCup", "OnPutWater");
+        Program.Drop("itemCup", "pitcher");
         Assert.Equal("itemCup", Bar(0));
         Host.Run(3.8f);
         Assert.Contains(plot.crow.GetComponent<UnityEngine.UI.Image>().sprite, new[] { plot.fly1, plot.fly2 });
         Assert.True(plot.key.gameObject.activeSelf);
         Host.Tap("OnUnLock");
         Assert.False(plot.snlock.gameObject.activeSelf || plot.lockMask.gameObject.activeSelf);
-        Host.Tap("OnGetTeaFresh");
-        Host.Run(2.1f);
-        Host.Tap("itemMask");
-        Use("itemTeaFresh", "OnGetTea");
-        Host.Run(2.1f);
-        Host.Tap("itemMask");
+        Brew();
         Pour("OnWaterPour", "itemWaterCup");
-        Use("itemTea", "OnToTea");
+        Program.Drop("itemTea", "teapotWater");
         Assert.True(plot.teapotTea.gameObject.activeSelf);
         Host.Run(0.2f);
         Pour("OnTeaPour", "itemTeaCup");
@@ -62,7 +61,7 @@ public class Level10Tests
 
         foreach ((string who, string cup) in new[] { ("red", "itemAsamuCup"), ("black", "itemTeaCup"), ("sis", "itemWaterCup") })
         {
-            Game.Serve(cup, 3, who);
+            Program.Drop(cup, who);
             Host.Run(1.6f);
         }
         Assert.True(plot.reddrink.gameObject.activeSelf && plot.blackdrink.gameObject.activeSelf && plot.sisdrink.gameObject.activeSelf);
@@ -78,7 +77,7 @@ public class Level10Tests
     {
         plot10 plot = Open();
         Game.Pick("itemStone");
-        Use("itemStone", "OnStoneAttack", "red");
+        Program.Drop("itemStone", "red");
         Assert.True(Game.Achieved(16));
         Host.Run(1.2f);
         Assert.True(plot.angryRed.gameObject.activeSelf && plot.angrySis.gameObject.activeSelf);
@@ -87,7 +86,7 @@ public class Level10Tests
 
         plot = Open();
         Game.Pick("itemStone");
-        Use("itemStone", "OnStoneAttack", "crow");
+        Program.Drop("itemStone", "crow");
         Host.Run(3.3f);
         Assert.True(plot.crybro.gameObject.activeSelf);
         Assert.True(Game.Achieved(17) && !Game.Achieved(16));
@@ -95,7 +94,11 @@ public class Level10Tests
         Assert.Equal(1, Game.Result());
 
         plot = Open();
-        Game.Serve("itemWaterCup", 1, "sis");
+        Brew();
+        Program.Drop("itemTea", "teapotWater");
+        Host.Run(0.2f);
+        Pour("OnTeaPour", "itemTeaCup");
+        Program.Drop("itemTeaCup", "sis");
         Host.Run(1.6f);
         Assert.True(plot.sisno.gameObject.activeSelf);
         Host.Run(2.1f);

@@ -25,7 +25,7 @@ public class Level11Tests
         Host.Run(1.5f);
         Assert.True(Shown(plot.Trajectory) && Shown(plot.wiping));
         Assert.False(Shown(plot.workout));
-        Game.Serve("itemCupWater", 3);
+        Game.Serve("itemCupWater");
         Host.Run(6);
         Assert.True(Shown(plot.success));
         Assert.Equal(0, Game.Result());
@@ -43,10 +43,8 @@ public class Level11Tests
         Host.Run(1.2f);
         Assert.True(Shown(plot.melons));
         Assert.False(plot.melon);
-        GameObject wrench = GameObject.Find("slot0").transform.GetChild(0).gameObject;
-        Assert.Equal("itemWrench", wrench.name);
-        complexTrigger scales = Game.Place<complexTrigger>("scales", t => { t.aniName = "OnAttackScales"; t.needItem = "itemWrench"; });
-        Host.Drop(wrench, scales.gameObject);
+        Assert.Equal("itemWrench", Game.Slot(0).name);
+        Program.Drop("itemWrench", "scales");
         Assert.True(Shown(plot.wrench2));
         Host.Run(4);
         Assert.True(Shown(plot.bad) && Shown(plot.smoke) && Shown(plot.angry));
@@ -59,11 +57,16 @@ public class Level11Tests
         Assert.True(Game.Achieved(20) && Shown(plot.pimple));
         Assert.Equal(1, Game.Result());
 
-        (string item, int score, int achievement)[] meals = { ("itemCupWater", 3, 21), ("itemWatermelons", 2, 19), ("itemMume", 1, 18) };
+        (string item, int achievement)[] meals = { ("itemCupWater", 21), ("itemWatermelons", 19), ("itemMume", 18) };
         foreach (var meal in meals)
         {
             plot = Open();
-            Game.Serve(meal.item, meal.score);
+            if (meal.item == "itemWatermelons")
+            {
+                Host.Tap("OnAttackWatermelon");
+                Host.Run(1.2f);
+            }
+            Game.Serve(meal.item);
             Host.Run(7);
             Assert.True(Game.Achieved(meal.achievement));
             Assert.Equal(1, Game.Result());

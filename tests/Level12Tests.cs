@@ -36,29 +36,30 @@ public class Level12Tests
         Assert.True(Shown(plot.catchc));
         Host.Tap("itemMask");
         Assert.Equal("itemCicada", Game.Slot(0).name);
-        complexTrigger pan = Game.Place<complexTrigger>("pan", t => { t.aniName = "OnFriedCicada"; t.needItem = "itemCicada"; });
-        Host.Drop(Game.Slot(0), pan.gameObject);
+        Program.Drop("itemCicada", "pan");
         Assert.True(Shown(plot.cicada) && Shown(plot.oil) && Shown(plot.oil2));
-        Game.Pick("itemDough");
-        pan.needItem = "itemDough";
-        pan.aniName = "OnFriedFritters";
-        Host.Drop(Game.Slot(0), pan.gameObject);
+        Game.Pick("itemCupWater");
+        Program.Drop("itemCupWater", "basinFlour");
+        Game.Pick("itemDoughPole");
+        Program.Drop("itemDoughPole", "basinDough");
+        Host.Tap("itemMask");
+        Program.Drop("itemDough", "pan2");
         Assert.Equal("itemDough", Game.Slot(0).name);
         Assert.False(Shown(plot.fritters));
         Host.Run(2.2f);
         Assert.False(Shown(plot.oil) || Shown(plot.cicada));
         Host.Tap("itemMask");
-        Host.Drop(Game.Slot(0), pan.gameObject);
+        Program.Drop("itemDough", "pan2");
         Assert.True(Shown(plot.fritters));
         Host.Run(2.2f);
         Host.Tap("itemMask");
         Assert.Equal("itemFritters", Game.Slot(1).name);
 
-        Game.Deliver(Game.Slot(0), "sisMount", 3);
+        Program.Drop("itemFriedCicada", "sisMount");
         Host.Run(3);
         Assert.True(Shown(plot.sisok) && Shown(plot.endSis.transform.GetChild(0)));
         Assert.Equal(-1, Game.Result());
-        Game.Deliver(Game.Slot(0), "redMount", 3);
+        Program.Drop("itemFritters", "redMount");
         Host.Run(3);
         Assert.True(Shown(plot.redok) && Shown(plot.endRed.transform.GetChild(1)));
         Host.Run(2);
@@ -77,11 +78,13 @@ public class Level12Tests
         Assert.Equal(1, Game.Result());
 
         plot = Open();
-        Game.Serve("itemCupWater", 1, "redMount");
+        Game.Serve("itemCupWater", "redMount");
         Host.Run(3);
         Assert.True(Game.Achieved(24) && Shown(plot.redquestion));
-        Game.Serve("itemCupWater", 2);
-        Host.Run(3);
+
+        plot = Open();
+        Game.Serve("itemCupWater");
+        Host.Run(4);
         Assert.True(Game.Achieved(23) && Shown(plot.siscrazy));
         Assert.Equal(1, Game.Result());
         Assert.Equal(11, PlayerPrefs.GetInt("level"));

@@ -14,21 +14,30 @@ public class Level13Tests
 
     static bool Shown(Component c) => c.gameObject.activeSelf;
 
-    static void Knead(string who)
+    static void Cook()
     {
-        complexTrigger table = Game.Place<complexTrigger>("table", t => { t.aniName = "OnChange"; t.needItem = "itemBowl"; t.who = who; });
-        Host.Drop(Game.Slot(0), table.gameObject);
+        Game.Pick("itemBowlRice");
+        Program.Drop("itemBowlRice", "steamer");
+    }
+
+    static void Knead(string rice)
+    {
+        Program.Drop("itemBowl", rice);
         Host.Run(5);
         Host.Tap("itemMask");
+    }
+
+    static void TurnGreen()
+    {
+        Game.Pick("itemCylinderRice");
+        Program.Drop("itemCylinderRice", "potRice");
     }
 
     [Fact]
     public void RiceBallsForAllThreeWin()
     {
         plot13 plot = Open();
-        GameObject rice = Game.Pick("itemBowlRice");
-        complexTrigger cooker = Game.Place<complexTrigger>("cooker", t => { t.aniName = "OnRiceShake"; t.needItem = "itemBowlRice"; });
-        Host.Drop(rice, cooker.gameObject);
+        Cook();
         Assert.True(plot.steam.activeSelf);
         Host.Run(3.5f);
         Assert.True(plot.potRice.activeSelf);
@@ -38,20 +47,21 @@ public class Level13Tests
         Assert.Equal("3", GameObject.Find("tipNow").GetComponent<Text>().text);
         Host.Tap("tipsCancelButton");
 
-        Game.Pick("itemBowl");
-        Knead("normal");
+        Knead("potRice");
         Assert.True(Shown(plot.normal));
         Assert.False(Shown(plot.rubbing) || Shown(plot.divide));
-        Knead("mustard");
+        TurnGreen();
+        Game.Pick("itemBowl");
+        Knead("potRiceGreen");
         Assert.Equal("itemBallRice", Game.Slot(0).name);
         Assert.Equal("itemBallRiceMustard", Game.Slot(1).name);
-        Game.Deliver(Game.Slot(1), "blackMount", 3);
+        Program.Drop("itemBallRiceMustard", "blackMount");
         Host.Run(1.6f);
         Assert.True(Shown(plot.blackOk) && Shown(plot.endBlack.transform.GetChild(1)));
-        Game.Deliver(Game.Slot(0), "sisMount", 3);
+        Program.Drop("itemBallRice", "sisMount");
         Host.Run(1.6f);
         Assert.True(Shown(plot.sisOk));
-        Game.Serve("itemTriangleRice", 3, "redMount");
+        Game.Serve("itemTriangleRice", "redMount");
         Host.Run(4);
         Assert.True(Shown(plot.redOk));
         Assert.Equal(0, Game.Result());
@@ -63,7 +73,11 @@ public class Level13Tests
     public void OneWrongMealFails()
     {
         plot13 plot = Open();
-        Game.Serve("itemBallRiceMustard", 0, "sisMount");
+        Cook();
+        Host.Run(3.5f);
+        TurnGreen();
+        Knead("potRiceGreen");
+        Program.Drop("itemBallRiceMustard", "sisMount");
         Host.Run(4);
         Assert.True(Shown(plot.sisNo));
         Assert.False(Shown(plot.sisNormal));

@@ -14,12 +14,6 @@ public class Level14Tests
 
     static bool Shown(Component c) => c.gameObject.activeSelf;
 
-    static void Use(string item, string method)
-    {
-        complexTrigger black = Game.Place<complexTrigger>("black", t => { t.aniName = method; t.needItem = item; });
-        Host.Drop(GameObject.Find(item), black.gameObject);
-    }
-
     [Fact]
     public void TheSuitForBlackAndTheWineWin()
     {
@@ -44,22 +38,19 @@ public class Level14Tests
         Assert.Equal("itemBowlRiceCook", Game.Slot(0).name);
 
         Game.Pick("itemSuit");
-        Use("itemSuit", "OnBlackSuit");
+        Program.Drop("itemSuit", "black");
         Assert.True(Shown(plot.shakingBlack));
         Assert.Equal("itemSuit", Game.Slot(1).name);
         Host.Run(2.1f);
         Assert.True(Shown(plot.normalBlack));
 
         Game.Pick("itemSis");
-        hsTrigger comfort = Game.Place<hsTrigger>("comfort", t => { t.needItem = "itemSis"; t.showSn = plot.comfortSis.gameObject; t.hideSn = plot.normalSis.gameObject; });
-        Host.Drop(GameObject.Find("itemSis"), comfort.gameObject);
+        Program.Drop("itemSis", "comfort");
         Assert.True(Shown(plot.comfortSis));
         SliderControl rooms = GameObject.Find("Scroll View").GetComponent<SliderControl>();
-        Host.BeginDrag(GameObject.Find("OnSuccess"));
-        Host.DragBy(GameObject.Find("OnSuccess"), new Vector2(-400, 0));
-        Host.EndDrag(GameObject.Find("OnSuccess"));
+        Program.Drag("OnSuccess", -400);
         Assert.Equal(2, rooms.roomNow);
-        Use("itemSuit", "OnBlackSuit");
+        Program.Drop("itemSuit", "black");
         Assert.Equal(1, rooms.roomNow);
         Assert.True(Shown(plot.suitBlack) && Shown(plot.normalSis));
         Assert.False(Shown(plot.comfortSis));

@@ -29,8 +29,7 @@ public class Level15Tests
         Host.Tap("OnJuicer");
         Assert.False(Shown(plot.innerJuice));
         Game.Pick("itemPlug");
-        hsTrigger socket = Game.Place<hsTrigger>("socket", t => { t.needItem = "itemPlug"; t.showSn = plot.plug.gameObject; });
-        Host.Drop(GameObject.Find("itemPlug"), socket.gameObject);
+        Program.Drop("itemPlug", "socket");
         Host.Tap("OnJuicer");
         Assert.True(Shown(plot.innerJuice) && Shown(plot.buttonGreen) && Shown(plot.shake));
         Host.Run(3.1f);
@@ -48,11 +47,10 @@ public class Level15Tests
         Assert.True(Shown(plot.cola));
         Host.Run(1.6f);
         Host.Tap("itemMask");
-        GameObject cola = GameObject.Find("itemCola");
-        Game.Deliver(cola, "redMount", 3);
+        Program.Drop("itemCola", "redMount");
         Host.Run(1.6f);
         Assert.True(Shown(plot.redYes) && Shown(plot.endRed.transform.GetChild(1)));
-        Game.Serve("itemCupTea", 3);
+        Game.Serve("itemCupTea");
         Host.Run(4);
         Assert.True(Shown(plot.sisYes));
         Assert.Equal(0, Game.Result());
@@ -73,10 +71,13 @@ public class Level15Tests
         Assert.Equal(1, Game.Result());
 
         plot = Open();
-        Game.Serve("itemColaEmpty", 0, "redMount");
+        Host.Tap("OnCola");
+        Host.Run(1.6f);
+        Host.Tap("itemMask");
+        Game.Serve("itemColaEmpty", "redMount");
         Host.Run(1.6f);
         Assert.True(Shown(plot.redQuestion));
-        Game.Serve("itemColaEmpty", 1);
+        Program.Drop("itemCola", "sisMount");
         Host.Run(4);
         Assert.True(Game.Achieved(28) && Shown(plot.spray2) && Shown(plot.sisQuestion));
         Assert.Equal(1, Game.Result());

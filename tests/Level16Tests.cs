@@ -8,8 +8,6 @@ public class Level16Tests
     static bool Shown(string name) => Game.Plot().transform.Find(name).gameObject.activeSelf;
     static string Bar() => string.Join(",", GameObject.Find("itemMount").GetComponent<itemControl>().itemList
         .Where(s => s.transform.childCount > 0).Select(s => s.transform.GetChild(0).name));
-    static void Use(string item, string method) =>
-        Host.Drop(GameObject.Find(item), Game.Place<complexTrigger>("on " + method, c => { c.aniName = method; c.needItem = item; }).gameObject);
 
     [Fact]
     public void BubbleWellColaCameraAndCrossingThenTheLollipopWins()
@@ -27,18 +25,18 @@ public class Level16Tests
         Host.Tap("OnWellCola");
         Assert.True(Shown("bucketCola") && !Shown("bucket"));
         Host.Tap("OnWellCola");
-        Use("itemCola", "OnRedCola");
+        Program.Drop("itemCola", "redGirl");
         Host.Tap("itemMask");
         Host.Run(1);
         Assert.False(Shown("camera"));
-        Use("itemCamera", "OnCameraSis");
+        Program.Drop("itemCamera", "sleepingSis");
         Host.Run(2);
         Host.Tap("itemMask");
         Host.Tap("OnCrossing");
         Host.Run(2.1f);
         Assert.True(Shown("room3") && Shown("head"));
         Assert.Equal("itemCamera,itemPictureSis,itemJade", Bar());
-        Game.Serve("itemLollipop", 3);
+        Game.Serve("itemLollipop");
         Host.Run(9);
         Assert.True(Shown("sisOk") && Shown("endpic2"));
         Assert.True(Game.Plot().transform.Find("endSis").GetChild(0).gameObject.activeSelf);
@@ -66,11 +64,13 @@ public class Level16Tests
         Host.Run(2.1f);
         Assert.True(Shown("redhead2"));
         Assert.Equal("itemPot,itemPotWater,itemCola", Bar());
-        Host.Tap("OnCameraSis");
+        Program.Drop("itemCola", "redGirl");
+        Host.Tap("itemMask");
+        Program.Drop("itemCamera", "sleepingSis");
         Host.Run(2);
         Host.Tap("itemMask");
         Assert.False(Game.Achieved(29));
-        Host.Tap("OnCameraSis");
+        Program.Drop("itemCamera", "sleepingSis");
         Host.Run(3);
         Assert.True(Game.Achieved(29) && Shown("sisAngry"));
         Host.Run(2);
@@ -85,7 +85,9 @@ public class Level16Tests
 
         Game.Start();
         Game.OpenLevel(16);
-        Game.Serve("itemCola", 1);
+        Host.Tap("OnWellCola");
+        Host.Tap("OnWellCola");
+        Program.Drop("itemCola", "sisMount");
         Host.Run(4);
         Assert.True(Game.Plot().transform.Find("endSis").GetChild(1).gameObject.activeSelf);
         Assert.False(Shown("sisOk"));

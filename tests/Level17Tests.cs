@@ -8,8 +8,6 @@ public class Level17Tests
     static bool Shown(string name) => Game.Plot().transform.Find(name).gameObject.activeSelf;
     static string Bar() => string.Join(",", GameObject.Find("itemMount").GetComponent<itemControl>().itemList
         .Where(s => s.transform.childCount > 0).Select(s => s.transform.GetChild(0).name));
-    static void Use(string item, string method) =>
-        Host.Drop(GameObject.Find(item), Game.Place<complexTrigger>("on " + method, c => { c.aniName = method; c.needItem = item; }).gameObject);
     static string Playing(string name) => Game.Plot().transform.Find(name).GetComponent<Animation>().playing;
 
     [Fact]
@@ -17,17 +15,22 @@ public class Level17Tests
     {
         Game.Start(() => PlayerPrefs.SetInt("level", 16));
         Game.OpenLevel(17);
+        Transform eye = Game.Plot().transform.Find("ceye");
+        Vector3 was = eye.localPosition;
+        Host.Run(0.5f);
+        Assert.NotEqual(was, eye.localPosition);
+        Assert.Equal(25, (eye.localPosition - new Vector3(-9, 38, 0)).sqrMagnitude, 2);
         Host.Tap("OnCutWatermelan");
         Host.Run(0.7f);
         Assert.True(Shown("w1") && Shown("w2") && !Shown("snw"));
-        Use("itemExcalibur", "OnCutWatermelan2");
+        Program.Drop("itemExcalibur", "snw2");
         Host.Run(0.7f);
         Assert.True(Shown("w12") && Shown("w22") && !Shown("snw2"));
         Host.Tap("OnCEat");
         Host.Tap("OnWushuS");
         Host.Run(5.1f);
         Assert.True(Shown("fat") && !Shown("cchange"));
-        Use("itemExcalibur", "OnAttackFatC");
+        Program.Drop("itemExcalibur", "fat");
         Host.Run(1.6f);
         Assert.True(Shown("cry") && Shown("bronormal"));
         Host.Tap("OnWushuS");
@@ -37,15 +40,18 @@ public class Level17Tests
         Host.Tap("OnSisGet");
         Host.Tap("OnRedGet");
         Assert.True(Shown("sisnormal") && !Shown("redplay"));
-        Use("itemSwitch", "OnPlaySwitch");
+        Program.Drop("itemSwitch", "switchtable");
         Assert.True(Shown("eyes") && Shown("siseye") && !Shown("rednormal"));
         Assert.Equal("itemExcalibur,itemSwitch", Bar());
-        Game.Serve("itemWatermelons", 3, "redMount");
+        Game.Serve("itemWatermelons", "redMount");
         Host.Run(1.6f);
         Assert.True(Shown("redok") && Shown("sisnormal") && !Shown("eyes"));
         Assert.True(Game.Plot().transform.Find("endRed").GetChild(0).gameObject.activeSelf);
         Assert.Equal(-1, Game.Result());
-        Game.Serve("itemIcecream", 3);
+        Host.Tap("icebox");
+        Assert.True(Shown("iceboxD") && !GameObject.Find("icebox"));
+        Game.Serve("itemIcecream");
+        Assert.True(GameObject.Find("open") && !Shown("iceboxD"));
         Host.Run(4);
         Assert.True(Shown("sisok") && Game.Plot().transform.Find("endSis").GetChild(1).gameObject.activeSelf);
         Assert.Equal(0, Game.Result());
@@ -91,8 +97,11 @@ public class Level17Tests
 
         Game.Start();
         Game.OpenLevel(17);
-        Game.Serve("itemWatermelons", 2, "redMount");
-        Game.Serve("itemIcecream", 1);
+        Host.Tap("OnCutWatermelan");
+        Host.Run(0.7f);
+        Host.Tap("icebox");
+        Game.Serve("itemIcecream", "redMount");
+        Game.Serve("itemWatermelons");
         Host.Run(4);
         Assert.True(Shown("redno") && Shown("sisquestion"));
         Assert.Equal(1, Game.Result());

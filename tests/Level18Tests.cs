@@ -29,6 +29,7 @@ public class Level18Tests
         Assert.True(Shown("start") && !Shown("stop"));
         Host.Tap("OnOpenWater");
         Assert.True(Shown("water"));
+        Game.Pick("itemCupWater");
         Host.Tap("OnOpenWater");
         Assert.False(Shown("water"));
         Host.Tap("OnSendWater");

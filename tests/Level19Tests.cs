@@ -8,8 +8,6 @@ public class Level19Tests
     static bool Shown(string name) => Game.Plot().transform.Find(name).gameObject.activeSelf;
     static string Bar() => string.Join(",", GameObject.Find("itemMount").GetComponent<itemControl>().itemList
         .Where(s => s.transform.childCount > 0).Select(s => s.transform.GetChild(0).name));
-    static void Use(string item, string method, string who = "") =>
-        Host.Drop(GameObject.Find(item), Game.Place<complexTrigger>("on " + method, c => { c.aniName = method; c.needItem = item; c.who = who; }).gameObject);
 
     [Fact]
     public void StonePotMilkFireAndMushroomMakeTheSoupTheSisterLikes()
@@ -30,9 +28,9 @@ public class Level19Tests
         Host.Tap("itemMask");
         Assert.False(Shown("StonePot"));
         plot19 plot = Game.Plot().GetComponent<plot19>();
-        Host.Drop(GameObject.Find("itemStonepot"), Game.Place<hsTrigger>("stove", t => { t.needItem = "itemStonepot"; t.showSn = plot.StonePotUse.gameObject; }).gameObject);
+        Program.Drop("itemStonepot", "stove");
         Game.Pick("itemMilk");
-        Use("itemMilk", "OnPourMilk");
+        Program.Drop("itemMilk", "monkey");
         Assert.True(Shown("monkeyCook") && Shown("dumpmilk"));
         Host.Run(1.1f);
         Assert.True(Shown("StonePotMilk") && !Shown("StonePotUse") && plot.isMilk);
@@ -40,12 +38,12 @@ public class Level19Tests
         Host.Run(1.1f);
         Assert.True(Shown("fire"));
         Game.Pick("itemMushroom");
-        Use("itemMushroom", "OnCookMushroom", "itemMushroom");
+        Program.Drop("itemMushroom", "monkey");
         Assert.True(Shown("dumpm"));
         Host.Run(1.5f);
         Host.Tap("itemMask");
         Assert.Equal("itemStonepotSoup", Bar());
-        Game.Deliver(GameObject.Find("itemStonepotSoup"), "sisMount", 3);
+        Program.Drop("itemStonepotSoup", "sisMount");
         Host.Run(1.6f);
         Assert.True(Shown("sisOk") && !Shown("sisswitch") && plot.tablefood.GetChild(0).gameObject.activeSelf);
         Host.Run(2);
@@ -62,7 +60,7 @@ public class Level19Tests
         Host.Tap("OnPlaySwitch");
         Host.Run(1.1f);
         Game.Pick("itemMilk");
-        Use("itemMilk", "OnSisCook", "itemMilk");
+        Program.Drop("itemMilk", "sisswitch");
         Assert.True(Game.Achieved(34) && Shown("handMilk") && !Shown("handBook"));
         Host.Run(2.1f);
         Assert.True(Shown("sisVomit") && Shown("plant"));
@@ -72,11 +70,12 @@ public class Level19Tests
         Game.Start();
         Game.OpenLevel(19);
         Game.Pick("itemMushroom");
-        Use("itemMushroom", "OnCookMushroom", "itemMushroom");
-        Host.Tap("OnPourMilk");
+        Program.Drop("itemMushroom", "monkey");
+        Game.Pick("itemMilk");
+        Program.Drop("itemMilk", "monkey");
         Assert.Equal("itemMushroom,itemMilk", Bar());
         Host.Tap("OnFire");
-        Use("itemMushroom", "OnCookMushroom", "itemMushroom");
+        Program.Drop("itemMushroom", "monkey");
         Assert.True(Shown("toastm"));
         Host.Run(1.5f);
         Host.Tap("itemMask");
@@ -84,7 +83,7 @@ public class Level19Tests
         Host.Run(1.5f);
         Host.Tap("itemMask");
         Assert.Equal("itemMilk,itemMushroomFire,itemCaterpillarFire", Bar());
-        Game.Serve("itemMushroomFire", 2);
+        Program.Drop("itemMushroomFire", "sisMount");
         Host.Run(1.6f);
         Assert.True(Shown("sisNo") && Game.Plot().GetComponent<plot19>().tablefood.GetChild(1).gameObject.activeSelf);
         Host.Run(2);
@@ -92,7 +91,7 @@ public class Level19Tests
 
         Game.Start();
         Game.OpenLevel(19);
-        Game.Serve("itemMilk", 1);
+        Game.Serve("itemMilk");
         Host.Run(1.6f);
         Assert.True(Shown("sisScared") && !Shown("sisOk"));
         Host.Run(2);

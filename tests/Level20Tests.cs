@@ -8,10 +8,6 @@ public class Level20Tests
     static bool Shown(string name) => Game.Plot().transform.Find(name).gameObject.activeSelf;
     static string Bar() => string.Join(",", GameObject.Find("itemMount").GetComponent<itemControl>().itemList
         .Where(s => s.transform.childCount > 0).Select(s => s.transform.GetChild(0).name));
-    static void Use(string item, string method) =>
-        Host.Drop(GameObject.Find(item), Game.Place<complexTrigger>("on " + method, c => { c.aniName = method; c.needItem = item; }).gameObject);
-    static void Serve(string item, string mount) =>
-        Game.Deliver(GameObject.Find(item), mount, 3);
     static void Get(string method)
     {
         Host.Tap(method);
@@ -40,28 +36,38 @@ public class Level20Tests
         Host.Tap("OnChangeSeason");
         Assert.True(Shown("springTree") && Shown("twig") && Shown("snIce") && !Shown("snIceF") && !Shown("winterS"));
         Host.Run(0.6f);
-        Use("itemIcicle", "OnFire");
+        Game.Pick("itemBranch");
+        Program.Drop("itemBranch", "stones");
+        Program.Drop("itemIcicle", "stoneBranch");
         Host.Run(2.1f);
         Assert.True(Shown("fire") && Shown("stoneBranchWater"));
         Get("OnGetPine");
-        Use("itemPine", "OnSmoke");
+        Program.Drop("itemPine", "fire");
         Assert.True(Shown("beeDied") && !Shown("beeNormal"));
+        Host.Run(1.1f);
+        Game.Pick("itemCupWater");
+        Assert.True(Shown("grill"));
+        Program.Drop("itemCupWater", "basin");
+        Host.Run(0.1f);
+        Game.Pick("itemDough");
+        Program.Drop("itemDough", "grill");
         Get("OnGetSakura");
         Get("OnGetFragrans");
-        Use("itemRod", "OnPokeNest");
+        Program.Drop("itemRod", "snHoneycomb1");
         Host.Run(1.6f);
         Assert.True(Shown("snHoney") && Shown("snHoneycomb2"));
         Game.Pick("itemHoney");
-        Use("itemHoney", "OnPutHoney");
-        Assert.True(Shown("honeyF") && Shown("honeyS") && !Shown("cake1") && !Shown("cake2"));
-        Use("itemSakura", "OnPutS");
+        Program.Drop("itemHoney", "twoOriginCake");
+        plot20 plot = Game.Plot().GetComponent<plot20>();
+        Assert.True(Shown("honeyF") && Shown("honeyS") && !plot.cake1.gameObject.activeSelf && !plot.cake2.gameObject.activeSelf);
+        Program.Drop("itemSakura", "sbutton");
         Host.Tap("itemMask");
-        Use("itemFragrans", "OnPutF");
+        Program.Drop("itemFragrans", "fbutton");
         Host.Tap("itemMask");
         Assert.Equal("itemIcicle,itemSakuraCake,itemFragransCake", Bar());
-        Serve("itemSakuraCake", "sisMount");
-        Serve("itemFragransCake", "redMount");
-        Serve("itemIcicle", "blackMount");
+        Program.Drop("itemSakuraCake", "sisMount");
+        Program.Drop("itemFragransCake", "redMount");
+        Program.Drop("itemIcicle", "blackMount");
         Host.Run(1.6f);
         Assert.True(Shown("sisOk") && Shown("redOk") && Shown("blackOk"));
         Host.Run(2);
@@ -86,7 +92,9 @@ public class Level20Tests
         Game.OpenLevel(20);
         Host.Tap("OnChangeSeason");
         Host.Run(0.6f);
-        Host.Tap("OnPokeNest");
+        Host.Tap("OnFallIce");
+        Host.Run(0.6f);
+        Program.Drop("itemRod", "snHoneycomb1");
         Host.Run(1.6f);
         Assert.True(Game.Achieved(36) && Shown("broShy2") && !Shown("snHoney"));
         Host.Run(2);
@@ -94,14 +102,17 @@ public class Level20Tests
 
         Game.Start();
         Game.OpenLevel(20);
+        Host.Tap("OnFallIce");
+        Host.Run(1.7f);
+        Get("OnGetIce");
         Host.Tap("OnThrowMeat");
         Host.Run(0.6f);
         Assert.True(Shown("meat2") && !Shown("meat"));
-        Game.Pick("itemIcicle");
-        Use("itemIcicle", "OnFire");
+        Program.Drop("itemIcicle", "stoneBranch");
         Assert.False(Shown("fire"));
-        Assert.Equal("itemIcicle", Bar());
-        Game.Serve("itemSakuraCake", 0);
+        Assert.Equal("itemRod,itemIcicle", Bar());
+        Host.Run(0.1f);
+        Program.Drop("itemIcicle", "sisMount");
         Host.Run(1.6f);
         Assert.True(Game.Achieved(37) && Shown("sisQuestion"));
         Host.Run(2);

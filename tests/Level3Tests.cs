@@ -24,9 +24,6 @@ public class Level3Tests
         return GameObject.Find("slot0").transform.GetChild(0).gameObject;
     }
 
-    static void Serve(GameObject item, int score) =>
-        Game.Deliver(item, "sisMount", score);
-
     [Fact]
     public void TheEggSteamedWithWaterWins()
     {
@@ -38,7 +35,7 @@ public class Level3Tests
         Assert.True(plot.snCupWater.activeSelf);
         GameObject bowl = Steam(plot);
         Assert.Equal("itemBowlEggWater", bowl.name);
-        Serve(bowl, 3);
+        Program.Drop("itemBowlEggWater", "sisMount");
         Assert.True(plot.nromalBro.gameObject.activeSelf && plot.handfood.GetChild(0).gameObject.activeSelf);
         Host.Run(1.6f);
         Assert.True(plot.tablefood.GetChild(0).gameObject.activeSelf && plot.ok.activeSelf);
@@ -49,12 +46,12 @@ public class Level3Tests
     }
 
     [Fact]
-    public void TheDryEggIsThrownAndNothingServedFails()
+    public void TheDryEggIsThrownAndARawOneFails()
     {
         plot3 plot = Open();
         GameObject bowl = Steam(plot);
         Assert.Equal("itemBowlEggNoWater", bowl.name);
-        Serve(bowl, 1);
+        Program.Drop("itemBowlEggNoWater", "sisMount");
         Assert.True(Game.Achieved(2) && plot.playBro.gameObject.activeSelf);
         Host.Run(0.6f);
         Assert.Equal(plot.broMount, plot.egg.parent);
@@ -66,7 +63,7 @@ public class Level3Tests
         Assert.False(Game.Achieved(3));
 
         plot = Open();
-        Game.Serve("itemBowlEggNoWater", 0);
+        Game.Serve("itemEgg");
         Host.Run(1.6f);
         Assert.True(plot.no.activeSelf && Game.Achieved(3));
         Assert.False(plot.angry.activeSelf);

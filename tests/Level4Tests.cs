@@ -33,10 +33,10 @@ public class Level4Tests
         Assert.True(people.GetChild(1).gameObject.activeSelf && plot.handBag.transform.GetChild(0).gameObject.activeSelf);
         Assert.Equal(0, people.GetChild(2).GetComponent<Image>().color.a, 3);
 
-        hsTrigger socket = Game.Place<hsTrigger>("socket", t => { t.needItem = "itemPlug"; t.showSn = plot.snJuicerPlugInstall; });
-        Host.Drop(Game.Pick("itemPlug"), socket.gameObject);
-        complexTrigger juicer = Game.Place<complexTrigger>("juicer", t => { t.needItem = "itemMume"; t.aniName = "OnPutMume"; });
-        Host.Drop(Game.Pick("itemMume"), juicer.gameObject);
+        Game.Pick("itemPlug");
+        Program.Drop("itemPlug", "socket");
+        Game.Pick("itemMume");
+        Program.Drop("itemMume", "juicer");
         Assert.True(Shown(plot.snJuicerPlugInstall) && Shown(plot.snJuicerInnerMume));
         Assert.False(Shown(plot.snJuicerInner));
         Host.Tap("OnJuicer");
@@ -52,7 +52,7 @@ public class Level4Tests
         GameObject juice = GameObject.Find("slot0").transform.GetChild(0).gameObject;
         Assert.Equal("itemJuice", juice.name);
 
-        Game.Deliver(juice, "sisMount", 3);
+        Program.Drop("itemJuice", "sisMount");
         Assert.Equal(plot.juicerDrink, plot.drink.GetComponent<Image>().sprite);
         Host.Run(0.8f);
         Assert.False(Shown(plot.drink) || Shown(people.GetChild(1).gameObject));
@@ -67,10 +67,11 @@ public class Level4Tests
     public void TheJuicerNeedsItsPlugAndAnotherDrinkMakesHerSick()
     {
         plot4 plot = Open();
-        Host.Tap("OnPutMume");
+        Game.Pick("itemMume");
+        Program.Drop("itemMume", "juicer");
         Host.Tap("OnJuicer");
         Assert.False(Shown(plot.snJuicerLampGreen) || Shown(plot.snJuicerInnerMumeJuice));
-        Game.Serve("itemMilk", 0);
+        Game.Serve("itemBeer");
         Assert.Equal(plot.beerDrink, plot.drink.GetComponent<Image>().sprite);
         Host.Run(0.8f);
         Assert.True(Shown(plot.unWell) && Game.Achieved(4));

@@ -11,12 +11,6 @@ public class Level5Tests
         return Game.Plot().GetComponent<plot5>();
     }
 
-    static void Drop(string item, string trigger, string method) =>
-        Host.Drop(GameObject.Find(item), Game.Place<complexTrigger>(trigger, t => { t.needItem = item; t.aniName = method; }).gameObject);
-
-    static void Serve(string item, string who) =>
-        Game.Deliver(GameObject.Find(item), who, 3);
-
     static bool Pose(GameObject who, int i) => who.transform.GetChild(i).gameObject.activeSelf;
 
     [Fact]
@@ -43,27 +37,27 @@ public class Level5Tests
         Host.Tap("OnGetFish");
         Host.Tap("itemMask");
         Game.Pick("itemBowlRice");
-        Drop("itemBowlRice", "riceSteamer", "OnRiceShake");
+        Program.Drop("itemBowlRice", "riceSteamer");
         Assert.True(plot.steamUse && plot.steam.activeSelf);
-        Drop("itemFish", "fishSteamer", "OnFishShake");
+        Program.Drop("itemFish", "fishSteamer");
         Assert.NotNull(GameObject.Find("itemFish"));
         Host.Run(3.5f);
         Host.Tap("itemMask");
-        Drop("itemFish", "fishSteamer", "OnFishShake");
+        Program.Drop("itemFish", "fishSteamer");
         Host.Run(3.5f);
         Host.Tap("itemMask");
         Assert.Equal(new[] { "itemWalnutSeed", "itemBowl", "itemBowlRiceCook", "itemFishCook" },
             GameObject.Find("itemMount").GetComponent<itemControl>().itemList.ConvertAll(s => s.transform.childCount > 0 ? s.transform.GetChild(0).name : null).GetRange(0, 4));
         Assert.False(plot.steamUse);
 
-        Serve("itemBowlRiceCook", "red");
+        Program.Drop("itemBowlRiceCook", "red");
         Host.Run(1.6f);
         Assert.True(Pose(plot.red, 1) && Pose(plot.endRed, 0));
         Assert.False(Pose(plot.red, 0));
-        Serve("itemFishCook", "black");
+        Program.Drop("itemFishCook", "black");
         Host.Run(1.6f);
         Assert.True(Pose(plot.black, 1) && Pose(plot.endBlack, 1));
-        Serve("itemWalnutSeed", "sis");
+        Program.Drop("itemWalnutSeed", "sis");
         Host.Run(1.6f);
         Assert.True(Pose(plot.sis, 1) && Pose(plot.endSis, 2));
         Assert.Equal(-1, Game.Result());
@@ -77,14 +71,18 @@ public class Level5Tests
     public void AnEmptyAndAnAwfulDishFailWithTheirAchievements()
     {
         plot5 plot = Open();
-        Game.Serve("itemBowlRiceCook", 0, "red");
+        Host.Tap("OnGetFish");
+        Host.Tap("itemMask");
+        Host.Tap("OnFishJump");
+        Program.Drop("itemBowl", "red");
         Host.Run(1.6f);
         Assert.True(Pose(plot.red, 2) && Game.Achieved(5));
         Assert.False(Game.Achieved(6));
-        Game.Serve("itemWalnutSeed", -3, "black");
+        Program.Drop("itemFish", "black");
         Host.Run(1.6f);
         Assert.True(Pose(plot.black, 2) && Game.Achieved(6));
         Assert.False(Pose(plot.black, 1));
+        Host.Run(0.5f);
         Assert.Equal(1, Game.Result());
         Assert.Equal(4, PlayerPrefs.GetInt("level"));
         Assert.Empty(Host.errors);

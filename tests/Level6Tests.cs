@@ -21,8 +21,7 @@ public class Level6Tests
         Host.Tap("OnDump");
         Host.Run(1.5f);
         Host.Tap("itemMask");
-        hsTrigger head = Game.Place<hsTrigger>("broHead", t => { t.needItem = "itemBarrel"; t.showSn = plot.broStayHead; });
-        Host.Drop(GameObject.Find("itemBarrel"), head.gameObject);
+        Program.Drop("itemIroncan", "broHead");
         Assert.True(plot.broStayHead.activeSelf);
         Host.Tap("OnPopcorn");
         Host.Run(3);
@@ -50,7 +49,7 @@ public class Level6Tests
         Assert.True(plot.normalHand.activeSelf);
         Assert.False(plot.coloHand.activeSelf);
 
-        Game.Serve("itemPopcorn", 3);
+        Program.Drop("itemPopcorn", "sisMount");
         Assert.Equal(plot.happy, plot.mood.GetComponent<Image>().sprite);
         Host.Run(2.1f);
         Assert.Equal(0, Game.Result());

@@ -13,29 +13,26 @@ public class Level7Tests
 
     static string Bar(int slot) => GameObject.Find("itemMount").GetComponent<itemControl>().itemList[slot].transform.GetChild(0).name;
 
-    static void Use(string item, string method)
+    static void TakeIcicle(plot7 plot)
     {
-        complexTrigger trigger = Game.Place<complexTrigger>(method + "Trigger", t => { t.needItem = item; t.aniName = method; });
-        Host.Drop(GameObject.Find(item), trigger.gameObject);
-    }
-
-    [Fact]
-    public void IceLensLightsTheSweptLeavesAndTheBakedPotatoMakesHerHappy()
-    {
-        plot7 plot = Open();
-        Game.Pick("repeatBroom");
-        Use("repeatBroom", "OnFallIce");
+        Game.Pick("itemBroom");
+        Program.Drop("itemBroom", "eaves");
         Host.Run(1.6f);
-        Assert.Equal("repeatBroom", Bar(0));
+        Assert.Equal("itemBroom", Bar(0));
         Assert.True(plot.ropeTwo.gameObject.activeSelf);
         Host.Tap("OnGetIce");
         Host.Tap("itemMask");
+    }
+
+    static void BakePotato(plot7 plot)
+    {
         Host.Tap("OnLeafDrop");
         Host.Run(2.1f);
-        Use("repeatBroom", "OnBroomLeaf");
+        Program.Drop("itemBroom", "yard");
         Host.Run(2.1f);
         Assert.True(plot.leaves.gameObject.activeSelf);
-        Host.Tap("OnSunny");
+        Game.Pick("itemSunnyDoll1");
+        Program.Drop("itemSunnyDoll1", "windowsill");
         Assert.True(plot.sunShine.gameObject.activeSelf && plot.doll.activeSelf);
         for (int i = 0; i < 3; i++)
         {
@@ -43,20 +40,32 @@ public class Level7Tests
             Host.Run(0.4f);
         }
         Assert.True(plot.potato.gameObject.activeSelf);
-        Game.Pick("repeatPotato");
-        Use("repeatPotato", "OnBuriedPotato");
+        Host.Run(0.7f);
+        Game.Pick("itemSweetPotato");
+        Program.Drop("itemSweetPotato", "yard");
         Assert.True(plot.snpotato.gameObject.activeSelf);
-        Use("itemIce", "OnFire");
+        Program.Drop("itemIcicle", "yard");
         Host.Run(2.1f);
         Assert.False(plot.snpotato.gameObject.activeSelf);
         Host.Tap("itemMask");
-        Use("repeatBroom", "OnNutDrop");
+    }
+
+    [Fact]
+    public void IceLensLightsTheSweptLeavesAndTheBakedPotatoMakesHerHappy()
+    {
+        plot7 plot = Open();
+        Program.Drag("curtain", -640);
+        Host.Run(1);
+        Assert.Equal(2, GameObject.Find("Scroll View").GetComponent<SliderControl>().roomNow);
+        TakeIcicle(plot);
+        BakePotato(plot);
+        Program.Drop("itemBroom", "nutTree");
         Host.Run(4.6f);
         Host.Tap("OnGetPistachio");
         Host.Tap("itemMask");
-        Assert.Equal(new[] { "firePotato", "repeatBroom", "itemPistachio" }, new[] { Bar(0), Bar(1), Bar(2) });
+        Assert.Equal(new[] { "itemSweetPotatoBaked", "itemBroom", "itemPistachio" }, new[] { Bar(0), Bar(1), Bar(2) });
 
-        Game.Serve("firePotato", 3);
+        Program.Drop("itemSweetPotatoBaked", "sisMount");
         Host.Run(1.6f);
         Assert.True(plot.sisHappy.gameObject.activeSelf);
         Assert.True(plot.tablefood.GetChild(0).gameObject.activeSelf);
@@ -70,23 +79,25 @@ public class Level7Tests
     public void OpenWindowsMakeHerTrembleAndFailTheBestDishAndTheWorstGetsAchievement11()
     {
         plot7 plot = Open();
-        Game.Pick("itemIce");
-        Use("itemIce", "OnFire");
-        Assert.Equal("repeatIce", Bar(0));
+        TakeIcicle(plot);
+        Program.Drop("itemIcicle", "yard");
+        Assert.Equal("itemIcicle", Bar(1));
         Host.Tap("windowLeft");
         Host.Tap("windowRight");
         Host.Run(0.6f);
         Assert.True(plot.windLeft.gameObject.activeSelf);
         Assert.True(plot.tremblesis.gameObject.activeSelf);
         Assert.False(plot.sis.gameObject.activeSelf);
-        Game.Serve("firePotato", 3);
+        BakePotato(plot);
+        Program.Drop("itemSweetPotatoBaked", "sisMount");
         Host.Run(3.6f);
         Assert.True(Game.Achieved(10));
         Assert.False(plot.sisHappy.gameObject.activeSelf);
         Assert.Equal(1, Game.Result());
 
         plot = Open();
-        Game.Serve("itemIce", 1);
+        TakeIcicle(plot);
+        Program.Drop("itemIcicle", "sisMount");
         Host.Run(3.6f);
         Assert.True(plot.sisEat.gameObject.activeSelf);
         Assert.True(Game.Achieved(11));

@@ -13,25 +13,38 @@ public class Level8Tests
 
     static string Bar(int slot) => GameObject.Find("itemMount").GetComponent<itemControl>().itemList[slot].transform.GetChild(0).name;
 
-    static void Use(string item, string method, string who = "")
+    static void TakeApple()
     {
-        complexTrigger trigger = Game.Place<complexTrigger>(method + "Trigger", t => { t.needItem = item; t.aniName = method; t.who = who; });
-        Host.Drop(GameObject.Find(item), trigger.gameObject);
+        Host.Tap("OnGetExcalibur");
+        Host.Run(1.1f);
+        Host.Tap("itemMask");
+        Program.Drop("itemExcalibur", "appleTree");
+        Host.Run(4.5f);
+        Host.Tap("OnGetApple");
+        Host.Tap("itemMask");
+    }
+
+    static void PressJuice()
+    {
+        Program.Drop("itemApple", "juicer");
+        Host.Tap("OnJuicer");
+        Host.Run(3.1f);
+    }
+
+    static void FillBasin()
+    {
+        Game.Pick("itemBasinEmpty");
+        Program.Drop("itemBasinEmpty", "juicer");
+        Host.Tap("itemMask");
     }
 
     [Fact]
     public void AppleJuiceOnTheFrozenSlimeMakesTheJellySheLikes()
     {
         plot8 plot = Open();
-        Host.Tap("OnGetExcalibur");
-        Host.Run(1.1f);
-        Host.Tap("itemMask");
-        Use("itemExcalibur", "OnAppleFall");
-        Host.Run(4.5f);
-        Host.Tap("OnGetApple");
-        Host.Tap("itemMask");
+        TakeApple();
         Assert.Equal(new[] { "itemExcalibur", "itemApple" }, new[] { Bar(0), Bar(1) });
-        Use("itemApple", "OnPutApple");
+        Program.Drop("itemApple", "juicer");
         Assert.True(plot.innerApple.gameObject.activeSelf);
         Host.Tap("OnJuicer");
         Assert.True(plot.buttonGreen.gameObject.activeSelf);
@@ -44,12 +57,12 @@ public class Level8Tests
         Host.Tap("OnPut");
         Assert.True(plot.snBasinSlimeice.gameObject.activeSelf && plot.close1.gameObject.activeSelf);
         Game.Pick("itemBasinEmpty");
-        Use("itemBasinEmpty", "OnGetJuicer", "itemBasinEmpty");
+        Program.Drop("itemBasinEmpty", "juicer");
         Assert.False(plot.innerJuice.gameObject.activeSelf);
         Host.Tap("itemMask");
         Assert.Equal("basinSlimeAppleIce", Bar(1));
 
-        Game.Serve("basinSlimeAppleIce", 3);
+        Program.Drop("basinSlimeAppleIce", "sisMount");
         Host.Run(1.6f);
         Assert.True(plot.ok.activeSelf);
         Assert.False(plot.fan.activeSelf);
@@ -64,7 +77,7 @@ public class Level8Tests
     {
         plot8 plot = Open();
         Game.Pick("itemBasinEmpty");
-        Use("itemBasinEmpty", "OnGetJuicer", "itemBasinEmpty");
+        Program.Drop("itemBasinEmpty", "juicer");
         Assert.Equal("itemBasinEmpty", Bar(0));
         Host.Tap("OnAttack");
         Assert.True(Game.Achieved(12));
@@ -74,10 +87,17 @@ public class Level8Tests
         Host.Run(2.1f);
         Assert.Equal(1, Game.Result());
 
-        foreach ((string item, int score) in new[] { ("basinSlimeApple", 2), ("basinApple", 0), ("basinSlimeAppleIce", 1) })
+        foreach ((string item, int score) in new[] { ("basinSlimeApple", 2), ("basinApple", 0), ("itemApple", 1) })
         {
             plot = Open();
-            Game.Serve(item, score);
+            TakeApple();
+            if (score != 1)
+            {
+                PressJuice();
+                if (score == 2) Host.Tap("OnSlimeJump");
+                FillBasin();
+            }
+            Program.Drop(item, "sisMount");
             Host.Run(2.1f);
             Assert.True((score == 2 ? plot.sisslime2 : score == 0 ? plot.sisslime1 : plot.no).activeSelf);
             Assert.Equal(score != 1, Game.Achieved(13));

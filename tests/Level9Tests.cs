@@ -13,38 +13,48 @@ public class Level9Tests
 
     static string Bar(int slot) => GameObject.Find("itemMount").GetComponent<itemControl>().itemList[slot].transform.GetChild(0).name;
 
-    static void Use(string item, string method)
+    static void TakePlug()
     {
-        complexTrigger trigger = Game.Place<complexTrigger>(method + "Trigger", t => { t.needItem = item; t.aniName = method; });
-        Host.Drop(GameObject.Find(item), trigger.gameObject);
+        Game.Pick("itemKnife");
+        Program.Drop("itemKnife", "box");
+        Host.Run(2.1f);
+        Host.Tap("OnGetPlug");
+        Host.Tap("itemMask");
+    }
+
+    static void TakeCoin(plot9 plot)
+    {
+        Host.Run(0.5f);
+        Game.Pick("itemIceCola");
+        Program.Drop("itemIceCola", "redGirl");
+        Assert.True(plot.drink.gameObject.activeSelf);
+        Host.Run(1.1f);
+        Host.Tap("itemMask");
+        Assert.True(plot.normal.gameObject.activeSelf);
+        Program.Drop("itemColaEmpty", "junkCollector");
+        Host.Tap("OnGetCoin");
+        Host.Tap("itemMask");
     }
 
     [Fact]
     public void ColdColaForRedBuysTheIceCreamSheLikes()
     {
         plot9 plot = Open();
-        Host.Tap("OnCupOpen");
+        Game.Pick("itemKnife");
+        Program.Drop("itemKnife", "box");
         Host.Run(2.1f);
         Assert.True(plot.boxopen.gameObject.activeSelf);
         Assert.False(plot.mask.gameObject.activeSelf);
         Host.Tap("OnGetPlug");
         Host.Tap("itemMask");
         Assert.True(plot.boxopennone.gameObject.activeSelf);
-        Use("itemPlug", "OnWire");
+        Program.Drop("itemPlug", "socket");
         Assert.True(plot.wire.gameObject.activeSelf);
         Game.Pick("itemCola");
-        Use("itemCola", "OnPutCola");
+        Program.Drop("itemCola", "fridge");
         Assert.True(plot.coldCola.gameObject.activeSelf && plot.door1.gameObject.activeSelf);
-        Game.Pick("itemIceCola");
-        Use("itemIceCola", "OnRedDrink");
-        Assert.True(plot.drink.gameObject.activeSelf);
-        Host.Run(1.1f);
-        Host.Tap("itemMask");
-        Assert.True(plot.normal.gameObject.activeSelf);
-        Use("itemEmpty", "OnShowCoin");
-        Host.Tap("OnGetCoin");
-        Host.Tap("itemMask");
-        Use("itemCoin", "OnPlayIceCream");
+        TakeCoin(plot);
+        Program.Drop("itemCoin", "redGirl");
         Assert.True(plot.playLang.gameObject.activeSelf);
         Host.Tap("OnToShort");
         Assert.True(plot.playShort.gameObject.activeSelf && plot.shortShadow.gameObject.activeSelf);
@@ -55,9 +65,9 @@ public class Level9Tests
         Host.Tap("OnGetIcecream");
         Host.Tap("itemMask");
         Assert.True(plot.redShy.gameObject.activeSelf);
-        Assert.Equal("itemIceCream", Bar(0));
+        Assert.Equal("itemIcecream", Bar(0));
 
-        Game.Serve("itemIceCream", 3);
+        Program.Drop("itemIcecream", "sisMount");
         Host.Run(1.6f);
         Assert.True(plot.sisYes.gameObject.activeSelf);
         Host.Run(2.1f);
@@ -70,18 +80,19 @@ public class Level9Tests
     {
         plot9 plot = Open();
         Game.Pick("itemCola");
-        Use("itemCola", "OnRedDeny");
+        Program.Drop("itemCola", "redGirl");
         Assert.Equal("itemCola", Bar(0));
         Assert.True(plot.shakingHead.gameObject.activeSelf);
         Host.Run(1.1f);
         Assert.True(plot.hot.gameObject.activeSelf);
-        Use("itemCola", "OnPutCola");
+        Program.Drop("itemCola", "fridge");
         Assert.True(plot.normalCola.gameObject.activeSelf);
-        Game.Pick("itemPlug");
-        Use("itemPlug", "OnWire");
+        TakePlug();
+        Program.Drop("itemPlug", "socket");
         Assert.True(plot.coldCola.gameObject.activeSelf && !plot.normalCola.gameObject.activeSelf);
 
-        Game.Serve("itemCoin", 2);
+        TakeCoin(plot);
+        Program.Drop("itemCoin", "sisMount");
         Host.Run(1.6f);
         Assert.True(plot.sisNo.gameObject.activeSelf);
         Assert.True(Game.Achieved(15));
