@@ -470,7 +470,7 @@ public static partial class Scene
         typeof(Scene).GetMethod("Level" + n, BindingFlags.Static | BindingFlags.NonPublic)?.Invoke(null, new object[] { plot.transform });
         Fill(plotScript);
         Fill(end);
-        HashSet<string> triggered = new HashSet<string>(Tree(level.transform).Select(t => t.GetComponent<complexTrigger>()).Where(t => t != null).Select(t => t.aniName));
+        HashSet<string> triggered = new HashSet<string>(Tree(level.transform).SelectMany(t => t.GetComponents<complexTrigger>()).Select(t => t.aniName));
         foreach (MethodInfo m in plotType.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
         {
             if (m.GetParameters().Length > 0 || m.IsSpecialName || triggered.Contains(m.Name)) continue;
