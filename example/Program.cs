@@ -1,14 +1,14 @@
 /*
  * The start: does the host's part of Unity for the game. It builds the scene, starts it with init
  * and runs the loop, reading commands until the end of its input:
- *   click NAME     tap the active button NAME
+ *   click NAME     tap the active object NAME
  *   drag NAME DX   a finger drags the scene object NAME sideways by DX and lets go
  *   drop ITEM NAME drag the bar's ITEM onto the scene object NAME and let go there
  *   look NAME      print the active objects under NAME, with their texts and sprites
  *   wait SECONDS   let the game run
  *   pause, resume  the app goes to the background and back
  * It prints the game's log, sounds and ads, and after each command the objects that appeared (+)
- * and disappeared (-).
+ * and disappeared (-), each subtree once by its topmost object.
  */
 using System;
 using System.Collections.Generic;
@@ -76,16 +76,13 @@ public static class Program
 
     static void Look(string name)
     {
-        foreach (Transform t in Under(Active(name).transform))
+        foreach (Transform t in Scene.Tree(Active(name).transform).Where(t => t.gameObject.activeInHierarchy))
         {
             Text text = t.GetComponent<Text>();
             Image image = t.GetComponent<Image>();
             Console.WriteLine(Path(t.gameObject) + (text != null ? " \"" + text.text + "\"" : "") + (image != null && image.sprite != null ? " [" + image.sprite.name + "]" : ""));
         }
     }
-
-    static IEnumerable<Transform> Under(Transform t) =>
-        t.gameObject.activeSelf ? new[] { t }.Concat(t.Cast<Transform>().SelectMany(Under)) : Enumerable.Empty<Transform>();
 
     static GameObject Active(string name) => GameObject.Find(name) ?? throw new InvalidOperationException("no active object " + name);
 

@@ -154,7 +154,8 @@ public static partial class Scene
         return trigger;
     }
 
-    static IEnumerable<Transform> Tree(Transform t) => new[] { t }.Concat(t.Cast<Transform>().SelectMany(Tree));
+    /// <summary>An object and all below it.</summary>
+    public static IEnumerable<Transform> Tree(Transform t) => new[] { t }.Concat(t.Cast<Transform>().SelectMany(Tree));
 
     static GameObject ItemPrefab(string name)
     {

@@ -1,5 +1,4 @@
 using System;
-using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -15,11 +14,6 @@ public class AnimationTests
         Game.Start();
         Game.OpenLevel(1);
         Transform red = GameObject.Find("tipBookHand/red").transform, hand = GameObject.Find("tipBookHand/hand").transform;
-        Assert.Equal(100, GameObject.Find("itemMount").GetComponent<RectTransform>().anchoredPosition.y, 0);
-        Transform eye = Game.Place<chickenEye>("chickenEye", c => { c.r = 5; c.speed = 2; }).transform;
-        Transform fence = Game.Place<fenceMove>("fence").transform;
-        double from = Angle(eye) - 2 * Time.time;
-
         Host.Run(0.25f);
         Assert.InRange(red.localScale.x, 1.01f, 1.49f);
         Assert.InRange(red.GetComponent<Image>().color.a, 0.01f, 0.99f);
@@ -29,13 +23,24 @@ public class AnimationTests
         Assert.InRange(hand.localPosition.y, 0.1f, 9.9f);
         Host.Run(0.5f);
         Assert.InRange(red.localScale.x, 0.51f, 1.49f);
+        Host.Run(1.5f);
+        Assert.Equal(100, GameObject.Find("itemMount").GetComponent<RectTransform>().anchoredPosition.y, 0);
 
+        Game.Start();
+        Game.OpenLevel(15);
+        Transform bush = GameObject.Find("bush").transform;
+        Host.Run(1.5f);
+        Assert.InRange(bush.localScale.y, 1.09f, 1.1f);
+        Host.Run(2);
+        Assert.InRange(bush.localScale.y, 1, 1.01f);
+
+        Game.Start();
+        Game.OpenLevel(17);
+        Transform eye = Game.Plot().GetComponent<plot17>().ceye;
+        double from = Angle(eye) - 2 * Time.time;
         Host.Run(0.9f);
         Assert.Equal(-9 + 5 * Math.Cos(from + 2 * Time.time), eye.localPosition.x, 3);
         Assert.Equal(38 + 5 * Math.Sin(from + 2 * Time.time), eye.localPosition.y, 3);
-        Assert.InRange(fence.localScale.y, 1.09f, 1.1f);
-        Host.Run(2);
-        Assert.InRange(fence.localScale.y, 1, 1.01f);
         Assert.Empty(Host.errors);
     }
 

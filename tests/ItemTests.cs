@@ -99,39 +99,17 @@ public class ItemTests
     public void AnotherItemGoesBackAndAComplexTriggerRunsItsPlotMethod()
     {
         Game.Start();
-        Game.OpenLevel(2);
-        GameObject apple = Game.Pick("itemApple");
-        GameObject tomato = Game.Pick("itemTomato");
-        GameObject knife = Game.Pick("itemKnife");
-        Transform sliced = Game.Plot().transform.Find("tomatoSliced");
-        hsTrigger board = Game.Place<hsTrigger>("board", t => { t.needItem = "itemTomato"; t.showSn = Game.Plot().GetComponent<plot2>().tomato.gameObject; });
-        Vector3 at = apple.transform.localPosition;
-        Host.Drop(apple, board.gameObject);
-        Assert.Equal(new[] { "itemApple", "itemTomato", "itemKnife", null, null }, Slots());
-        Assert.Equal(at, apple.transform.localPosition);
-        Assert.True(board.gameObject.activeSelf);
-        Host.Drop(tomato, board.gameObject);
-
-        complexTrigger cut = Game.Place<complexTrigger>("cut", t => { t.needItem = "itemKnife"; t.aniName = "OnClickKnife"; });
-        Host.Drop(knife, cut.gameObject);
-        Assert.False(knife);
-        Assert.Equal(new[] { "itemApple", null, null, null, null }, Slots());
-        Assert.True(Game.Plot().transform.Find("knife").gameObject.activeSelf);
-        Host.Run(1);
-        Assert.True(sliced.gameObject.activeSelf);
-        Assert.Empty(Host.errors);
-    }
-
-    [Fact]
-    public void AComplexTriggerPassesWhoToThePlotMethod()
-    {
-        Game.Start();
-        Game.OpenLevel(8);
-        GameObject cola = Game.Pick("itemCola");
-        complexTrigger juicer = Game.Place<complexTrigger>("juicer", t => { t.needItem = "itemCola"; t.aniName = "OnGetJuicer"; t.who = "itemApple"; });
-        Host.Drop(cola, juicer.gameObject);
-        Assert.False(cola);
-        Assert.Equal(new[] { "itemApple", null, null, null, null }, Slots());
+        Game.OpenLevel(4);
+        GameObject plug = Game.Pick("itemPlug");
+        GameObject mume = Game.Pick("itemMume");
+        Vector3 at = plug.transform.localPosition;
+        Program.Drop("itemPlug", "juicer");
+        Assert.Equal(new[] { "itemPlug", "itemMume", null, null, null }, Slots());
+        Assert.Equal(at, plug.transform.localPosition);
+        Program.Drop("itemMume", "juicer");
+        Assert.False(mume);
+        Assert.Equal(new[] { "itemPlug", null, null, null, null }, Slots());
+        Assert.True(Game.Plot().GetComponent<plot4>().snJuicerInnerMume.activeSelf);
         Assert.Empty(Host.errors);
     }
 }

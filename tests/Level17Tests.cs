@@ -15,11 +15,6 @@ public class Level17Tests
     {
         Game.Start(() => PlayerPrefs.SetInt("level", 16));
         Game.OpenLevel(17);
-        Transform eye = Game.Plot().transform.Find("ceye");
-        Vector3 was = eye.localPosition;
-        Host.Run(0.5f);
-        Assert.NotEqual(was, eye.localPosition);
-        Assert.Equal(25, (eye.localPosition - new Vector3(-9, 38, 0)).sqrMagnitude, 2);
         Host.Tap("OnCutWatermelan");
         Host.Run(0.7f);
         Assert.True(Shown("w1") && Shown("w2") && !Shown("snw"));

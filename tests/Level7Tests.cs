@@ -54,9 +54,6 @@ public class Level7Tests
     public void IceLensLightsTheSweptLeavesAndTheBakedPotatoMakesHerHappy()
     {
         plot7 plot = Open();
-        Program.Drag("curtain", -640);
-        Host.Run(1);
-        Assert.Equal(2, GameObject.Find("Scroll View").GetComponent<SliderControl>().roomNow);
         TakeIcicle(plot);
         BakePotato(plot);
         Program.Drop("itemBroom", "nutTree");

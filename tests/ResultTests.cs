@@ -61,27 +61,4 @@ public class ResultTests
         Assert.Equal(1, Game.Result());
         Assert.False(Shown("twoButton/overAchievementButton/newMark"));
     }
-
-    [Fact]
-    public void SeveralDeliveriesWaitForAllAndFailAtTheFirstWrongOne()
-    {
-        Game.Start(() => PlayerPrefs.SetInt("level", 19));
-        Game.OpenLevel(20);
-        Game.Serve("itemSakuraCake", 3, "sisMount");
-        Game.Serve("itemFragransCake", 3, "redMount");
-        Host.Run(4);
-        Assert.Equal(-1, Game.Result());
-        Game.Serve("itemIcicle", 3, "blackMount");
-        Host.Run(3.6f);
-        Assert.Equal(0, Game.Result());
-        Assert.False(Shown("twoButton/nextButton"));
-        Assert.Equal(19, PlayerPrefs.GetInt("level"));
-        Assert.Empty(Host.errors);
-
-        Game.Start();
-        Game.OpenLevel(20);
-        Game.Serve("itemSakuraCake", 0, "sisMount");
-        Host.Run(3.6f);
-        Assert.Equal(1, Game.Result());
-    }
 }

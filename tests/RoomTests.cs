@@ -74,42 +74,37 @@ public class RoomTests
         Assert.Empty(Host.errors);
     }
 
+    /// <summary>Opens a level, taps its forwarder during a drag (refused), swipes to room 2 on it and taps it again.</summary>
+    static void TapAfterDrag(int level, string name, Func<bool> acted)
+    {
+        Game.Start();
+        Game.OpenLevel(level);
+        GameObject button = GameObject.Find(name);
+        Host.BeginDrag(button);
+        Host.Tap(button);
+        Host.Run(0.6f);
+        Assert.False(acted());
+        Host.DragBy(button, new Vector2(-160, 0));
+        Host.EndDrag(button);
+        Host.Run(1);
+        Assert.Equal(2, Room);
+        Host.Tap(button);
+        Host.Run(0.6f);
+        Assert.True(acted());
+        Assert.Empty(Host.errors);
+    }
+
     [Fact]
     public void ForwardersScrollTheRoomsAndActOnlyOnTapsAfterADrag()
     {
-        Game.Start();
-        Game.OpenLevel(4);
-        GameObject shown = Game.Place<Image>("shown").gameObject, hidden = Game.Place<Image>("hidden").gameObject;
-        shown.SetActive(false);
-        shock shaker = Game.Place<shock>("shaker");
-        iceboxClick icebox = Game.Place<iceboxClick>("icebox", b => b.itemShow = shown);
-        switchClick switcher = Game.Place<switchClick>("switcher", b => b.itemClose = hidden);
-        materialMove mover = Game.Place<materialMove>("mover", b => b.moveX = -60);
-        Func<bool>[] acted = { () => shaker.transform.localPosition != Vector3.zero, () => shown.activeSelf,
-            () => !hidden.activeSelf, () => mover.transform.localPosition.x == -60 };
-        MonoBehaviour[] forwarders = { shaker, icebox, switcher, mover };
-        for (int i = 0; i < 4; i++)
-        {
-            GameObject button = forwarders[i].gameObject;
-            Host.BeginDrag(button);
-            Host.Tap(button);
-            Host.Run(0.6f);
-            Assert.False(acted[i]());
-            Host.DragBy(button, new Vector2(i % 2 == 0 ? -160 : 160, 0));
-            Host.EndDrag(button);
-            Host.Run(1);
-            Assert.Equal(i % 2 == 0 ? 2 : 1, Room);
-            Host.Tap(button);
-            Host.Run(i == 0 ? 0.5f : 0.6f);
-            Assert.True(acted[i]());
-        }
-        Assert.False(icebox.gameObject.activeSelf);
-        GameObject through = Game.Place<penetration>("through").gameObject;
-        Host.BeginDrag(through);
-        Host.DragBy(through, new Vector2(-160, 0));
-        Host.EndDrag(through);
+        TapAfterDrag(5, "cupboard", () => GameObject.Find("cupboard").transform.localPosition != Vector3.zero);
+        TapAfterDrag(17, "icebox", () => GameObject.Find("iceboxD") != null);
+        TapAfterDrag(19, "lightSwitch", () => GameObject.Find("lampLight") == null);
+        Assert.NotNull(GameObject.Find("lightSwitch"));
+        TapAfterDrag(7, "windowLeft", () => GameObject.Find("windowLeft").transform.localPosition.x == 100);
+        Program.Drag("curtain", 160);
         Host.Run(1);
-        Assert.Equal(2, Room);
+        Assert.Equal(1, Room);
         Assert.Empty(Host.errors);
     }
 }
