@@ -2,12 +2,19 @@ using UnityEngine;
 
 public static partial class Scene
 {
-    /// <summary>Level 18's switch starts off, with the water, the brother's moves, the spell's after-states, the dug-up bag and the sister's happy pose hidden; the running water fills a cup once.</summary>
+    /// <summary>
+    /// Level 18's switch starts off, with the water, the brother's moves, the spell's after-states, the dug-up bag
+    /// and the sister's happy pose hidden. The melon seeds dug up are given to Black, who casts; the running water
+    /// fills a cup once, and the cup is given to the sister.
+    /// </summary>
     static void Level18(Transform plot)
     {
         plot18 script = plot.GetComponent<plot18>();
         Hidden(script, "start", "water", "bigWater", "bro", "broMove", "broScared", "shovel", "openBag", "Magatama", "shadowani1", "shadowani2", "shadowafter1", "shadowafter2",
             "SunflowerFront", "blackMethod", "blackHold", "sisHappy", "snCupWater");
+        Fill(script);
+        Use(script.blackNormal.gameObject, "itemMelonSeeds", "OnMethod");
         Giver(Make("waterCup", script.water), "itemCupWater");
+        Use(script.sisNormal.gameObject, "itemCupWater", "OnSendWater");
     }
 }

@@ -4,10 +4,11 @@ public static partial class Scene
 {
     /// <summary>
     /// Level 19: in the sister's room the light switch turns the lamp's glow (light1, light2) off, and
-    /// milk given to her at her Switch makes her cook; in the kitchen the branches hide the lighter, the
-    /// stone pot goes on the stove, and the monkey takes the milk and the mushroom. The soup is her meal,
-    /// the roast mushroom and the milk are not. The food is carried in the hand and put on the table, one
-    /// child per dish; the fire, the pot's states, the monkey's and the sister's other poses start hidden.
+    /// milk given to her at her Switch makes her cook; in the kitchen the branches hide the lighter that
+    /// lights the hearth, the stone pot goes on the stove, the caterpillar under it can be picked, and the
+    /// monkey takes the milk, the mushroom and the caterpillar. The soup is her meal, the roast mushroom
+    /// and the milk are not. The food is carried in the hand and put on the table, one child per dish; the
+    /// fire, the pot's states, the monkey's and the sister's other poses start hidden.
     /// </summary>
     static void Level19(Transform plot)
     {
@@ -15,6 +16,7 @@ public static partial class Scene
         script.itemNameList.AddRange(new[] { "itemStonepotSoup", "itemMushroomFire", "itemMilk" });
         Hidden(script, "fire", "StonePotMask", "insertCook", "StonePotUse", "StonePotMilk", "StonePotMilkM", "monkeyFall", "monkeyRead", "monkeyCook", "toastm", "dumpmilk", "dumpm",
             "sisdirect", "sisswitch", "sisScared", "sisOk", "sisNo", "sisfall", "sisVomit", "plant", "handMilk", "handM");
+        Fill(script);
         GameObject lampLight = Prop(plot, "lampLight");
         script.light1 = Make("light1", lampLight.transform).transform;
         script.light2 = Make("light2", lampLight.transform).transform;
@@ -27,11 +29,14 @@ public static partial class Scene
         Giver(Prop(plot, "branch", 2), "itemBranch").showSn = lighter;
         Giver(Prop(plot, "milk", 2), "itemMilk");
         Giver(Prop(plot, "mushroom", 2), "itemMushroom");
+        Giver(script.insert.gameObject, "itemCaterpillar").justHide = true;
+        Use(Prop(plot, "hearth", 2), "itemLighter", "OnFire");
         hsTrigger stove = Script<hsTrigger>(Prop(plot, "stove", 2));
         stove.needItem = "itemStonepot";
         stove.showSn = script.StonePotUse.gameObject;
         GameObject monkey = Prop(plot, "monkey", 2);
         Use(monkey, "itemMilk", "OnPourMilk");
         Use(monkey, "itemMushroom", "OnCookMushroom", "itemMushroom");
+        Use(monkey, "itemCaterpillar", "OnCookInsert");
     }
 }

@@ -6,8 +6,8 @@ public static partial class Scene
     /// <summary>
     /// Level 3: the poses, the poured water, the egg, the steaming and the brothers start hidden; the
     /// thrown egg sits in the playing brother's hand. The kitchen gives the empty cup, which the faucet
-    /// fills, and the raw egg. The egg steamed with water is her meal, the dry one is thrown, the raw one
-    /// is not eaten.
+    /// fills, and the raw egg; the steamer takes the cup's water and then the egg, which it steams. The
+    /// egg steamed with water is her meal, the dry one is thrown, the raw one is not eaten.
     /// </summary>
     static void Level3(Transform plot)
     {
@@ -17,11 +17,14 @@ public static partial class Scene
         script.playBro = Make("playBro", plot, false).transform;
         script.egg = Make("egg", script.playBro).transform;
         script.itemNameList = new List<string> { "itemBowlEggWater", "itemBowlEggNoWater", "itemEgg" };
+        Fill(script);
         Giver(Prop(plot, "cup", 2), "itemCupEmpty");
         hsTrigger faucet = Script<hsTrigger>(Prop(plot, "faucet", 2));
         faucet.needItem = "itemCupEmpty";
         faucet.showItem = "itemCupWater";
         Giver(Prop(plot, "eggs", 2), "itemEgg");
+        Use(script.snSteamer, "itemCupWater", "OnPourWater");
+        Use(script.snSteamer, "itemEgg", "OnShake");
         Serving(Prop(plot, "sisMount"), ("itemBowlEggWater", 3), ("itemBowlEggNoWater", 1), ("itemEgg", 0));
     }
 }

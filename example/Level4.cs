@@ -4,9 +4,10 @@ public static partial class Scene
 {
     /// <summary>
     /// Level 4: someone knocks every half second; the open door, the juicer's working parts, the plug,
-    /// the mume and the sister's poses start hidden. The key, the plug, the mume, the milk and the beer
-    /// are given; the plug goes into the socket and the mume into the juicer. She drinks the juice, the
-    /// milk, the mume or the beer, and only the juice agrees with her.
+    /// the mume, the key in the bag she brings in and the sister's poses start hidden. The key, the
+    /// plug, the mume, the milk and the beer are given; the plug goes into the socket and the mume into
+    /// the juicer. She drinks the juice, the milk, the mume or the beer, and only the juice agrees with
+    /// her.
     /// </summary>
     static void Level4(Transform plot)
     {
@@ -14,7 +15,8 @@ public static partial class Scene
         script.nockDoorInterval = 0.5f;
         Hidden(script, "nockDoor", "doorOpen", "shake", "snJuicerLampGreen", "snJuicerInnerMume", "snJuicerInnerMumeJuice",
             "snJuicerPlugInstall", "juicerMask", "drink", "sit", "unWell", "vomit");
-        Giver(Prop(plot, "key"), "itemKey");
+        script.handBag = Make("handBag", plot);
+        Giver(Make("key", script.handBag.transform, false), "itemKey");
         Giver(Prop(plot, "plug", 2), "itemPlug");
         Giver(Prop(plot, "mume", 2), "itemMume");
         Giver(Prop(plot, "milk", 2), "itemMilk");

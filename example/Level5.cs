@@ -4,12 +4,12 @@ using UnityEngine;
 public static partial class Scene
 {
     /// <summary>
-    /// Level 5: the steamer cooks the rice bowl and the fish, the rod knocks the walnut down, the cabinet
-    /// holds its seed; red, black and the sister wait, each with a waiting, pleased and displeased pose.
-    /// The rod, the walnut and the rice bowl are given; the two steamer triggers cook. Red wants the
-    /// rice, black the fish, the sister the seed; the empty bowl and the live fish fail with anyone. The
-    /// food is carried and served one child per dish, the live fish with its struggling picture. The
-    /// cupboard is stuck and only shakes.
+    /// Level 5: the steamer cooks the rice bowl and the fish, the rod dropped on the walnut tree knocks
+    /// the walnut down, the walnut dropped into the cabinet is cracked for its seed; red, black and the
+    /// sister wait, each with a waiting, pleased and displeased pose. The rod, the walnut and the rice
+    /// bowl are given; the two steamer triggers cook. Red wants the rice, black the fish, the sister the
+    /// seed; the empty bowl and the live fish fail with anyone. The food is carried and served one child
+    /// per dish, the live fish with its struggling picture. The cupboard is stuck and only shakes.
     /// </summary>
     static void Level5(Transform plot)
     {
@@ -39,7 +39,9 @@ public static partial class Scene
         }
         Fill(script);
         Giver(Prop(plot, "rod"), "itemRod");
+        Use(Prop(plot, "walnutTree"), "itemRod", "OnGetWalnut");
         Giver(script.snWalnut, "itemWalnut").justHide = true;
+        Use(Prop(plot, "cabinet"), "itemWalnut", "OnGetWalnutSeed");
         Giver(Prop(plot, "riceBowl", 2), "itemBowlRice");
         Use(Prop(plot, "riceSteamer", 2), "itemBowlRice", "OnRiceShake");
         Use(Prop(plot, "fishSteamer", 2), "itemFish", "OnFishShake");

@@ -4,16 +4,21 @@ public static partial class Scene
 {
     /// <summary>
     /// Level 6: the brother stands bareheaded by the plant; his other poses, the barrel, the dead plant
-    /// and the cola hand start hidden. The iced can is given and the dumped barrel gives the empty can,
-    /// which the brother wears on his head. The sister likes the popcorn, is cross at the raw corn and
-    /// dislikes the iced can.
+    /// and the cola hand start hidden. The iced can is given: dumped into the tub it gives the empty
+    /// can, which the brother wears on his head, and dropped on the brother it freezes him. The corn
+    /// that the plant leaves when the zombie brother beats it goes into the popcorn machine. The sister
+    /// likes the popcorn, is cross at the raw corn and dislikes the iced can.
     /// </summary>
     static void Level6(Transform plot)
     {
         plot6 script = plot.GetComponent<plot6>();
         Hidden(script, "barrel", "broIce", "broStayHead", "broWalk", "broWalkHead", "broWalkSad", "broAttack", "broDie", "cornMonDead", "mask", "coloHand");
         script.itemBarrel = "itemIroncan";
+        Fill(script);
         Giver(Prop(plot, "icedCan", 2), "itemIroncanIce");
+        Use(Prop(plot, "tub", 2), "itemIroncanIce", "OnDump");
+        Use(script.broStay, "itemIroncanIce", "OnBroice");
+        Use(script.machine, "itemCorn", "OnPopcorn");
         hsTrigger head = Script<hsTrigger>(Prop(plot, "broHead", 3));
         head.needItem = "itemIroncan";
         head.showSn = script.broStayHead;

@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -42,8 +41,7 @@ public static class Game
     /// <summary>Taps the open level's giver of an item and the pop-up's mask; returns the item in the bar.</summary>
     public static GameObject Pick(string item)
     {
-        uiLimitItem giver = Host.SceneObjects().Select(go => go.GetComponent<uiLimitItem>()).FirstOrDefault(g => g != null && g.isActiveAndEnabled && g.itemName == item);
-        if (giver == null) return OldPick(item); // TRANSITION
+        uiLimitItem giver = Host.SceneObjects().Select(go => go.GetComponent<uiLimitItem>()).First(g => g != null && g.isActiveAndEnabled && g.itemName == item);
         Host.Tap(giver.gameObject);
         Host.Run(0.5f);
         Host.Tap("itemMask");
@@ -55,47 +53,6 @@ public static class Game
     {
         Pick(item);
         Program.Drop(item, mount);
-    }
-
-    // TRANSITION: the old helpers, until every test uses the scene's own objects.
-    /// <summary>
-    /// Puts a scene object of the test's choosing into the open level, as the level's designer
-    /// would have: a button or trigger with its script, wired to the plot where it has a plot field.
-    /// </summary>
-    public static T Place<T>(string name, Action<T> wire = null) where T : Component
-    {
-        GameObject go = Scene.Make(name, GameObject.Find("Scroll View").transform.Find("Content"));
-        go.AddComponent<Button>();
-        T script = go.AddComponent<T>();
-        typeof(T).GetField("plot")?.SetValue(script, Plot());
-        wire?.Invoke(script);
-        Host.Frame();
-        return script;
-    }
-
-    /// <summary>Picks an item up from the scene through an item button and the pop-up's mask; returns the item in the bar.</summary>
-    public static GameObject OldPick(string item)
-    {
-        uiLimitItem button = Place<uiLimitItem>("pick " + item, b => b.itemName = item);
-        Host.Tap(button.gameObject);
-        Host.Run(0.5f);
-        Host.Tap("itemMask");
-        return GameObject.Find("itemMount").GetComponent<itemControl>().itemList[itemControl.itemNum - 1].transform.GetChild(0).gameObject;
-    }
-
-    /// <summary>Serves an item at an endTrigger named after the one it stands for ("sisMount", "redMount", ...), with the score the level gives it.</summary>
-    public static void Serve(string item, int score, string mount = "sisMount") => Deliver(OldPick(item), mount, score);
-
-    /// <summary>Serves an item already in the bar, as Serve does.</summary>
-    public static void Deliver(GameObject served, string mount, int score)
-    {
-        string item = served.name;
-        endTrigger trigger = Place<endTrigger>(mount, t =>
-        {
-            t.strList.Add(item);
-            t.intList.Add(score);
-        });
-        Host.Drop(served, trigger.gameObject);
     }
 
     /// <summary>The item in bar slot i.</summary>

@@ -13,9 +13,9 @@ public class Level10Tests
 
     static string Bar(int slot) => GameObject.Find("itemMount").GetComponent<itemControl>().itemList[slot].transform.GetChild(0).name;
 
-    static void Pour(string method, string cup)
+    static void Pour(string teapot, string cup)
     {
-        Host.Tap(method);
+        Program.Drop("itemCupEmpty", teapot);
         Host.Run(1.6f);
         Host.Tap("itemMask");
         Assert.Equal(cup, Bar(itemControl.itemNum - 1));
@@ -41,25 +41,31 @@ public class Level10Tests
             Program.Drop("itemStone", "pitcher");
         }
         Assert.True(plot.water4.gameObject.activeSelf && plot.stone3.gameObject.activeSelf);
-        Game.Pick("itemCup");
-        Program.Drop("itemCup", "pitcher");
-        Assert.Equal("itemCup", Bar(0));
+        Game.Pick("itemCupEmpty");
+        Pour("teapotWater", "itemCupWater");
+        Program.Drop("itemCupWater", "pitcher");
+        Assert.Equal("itemCupEmpty", Bar(0));
         Host.Run(3.8f);
         Assert.Contains(plot.crow.GetComponent<UnityEngine.UI.Image>().sprite, new[] { plot.fly1, plot.fly2 });
         Assert.True(plot.key.gameObject.activeSelf);
-        Host.Tap("OnUnLock");
+        Game.Pick("itemKey");
+        Program.Drop("itemKey", "snlock");
         Assert.False(plot.snlock.gameObject.activeSelf || plot.lockMask.gameObject.activeSelf);
         Brew();
-        Pour("OnWaterPour", "itemWaterCup");
+        Pour("teapotWater", "itemCupWater");
         Program.Drop("itemTea", "teapotWater");
         Assert.True(plot.teapotTea.gameObject.activeSelf);
         Host.Run(0.2f);
-        Pour("OnTeaPour", "itemTeaCup");
-        Host.Tap("OnToAsamu");
+        Game.Pick("itemCupEmpty");
+        Pour("teapotTea", "itemTeaCup");
+        Game.Pick("itemMilk");
+        Program.Drop("itemMilk", "teapotTea");
+        Assert.True(plot.teapotAsamu.gameObject.activeSelf);
         Host.Run(0.2f);
-        Pour("OnAsamuPour", "itemAsamuCup");
+        Game.Pick("itemCupEmpty");
+        Pour("teapotAsamu", "itemAsamuCup");
 
-        foreach ((string who, string cup) in new[] { ("red", "itemAsamuCup"), ("black", "itemTeaCup"), ("sis", "itemWaterCup") })
+        foreach ((string who, string cup) in new[] { ("red", "itemAsamuCup"), ("black", "itemTeaCup"), ("sis", "itemCupWater") })
         {
             Program.Drop(cup, who);
             Host.Run(1.6f);
@@ -97,7 +103,8 @@ public class Level10Tests
         Brew();
         Program.Drop("itemTea", "teapotWater");
         Host.Run(0.2f);
-        Pour("OnTeaPour", "itemTeaCup");
+        Game.Pick("itemCupEmpty");
+        Pour("teapotTea", "itemTeaCup");
         Program.Drop("itemTeaCup", "sis");
         Host.Run(1.6f);
         Assert.True(plot.sisno.gameObject.activeSelf);

@@ -23,7 +23,8 @@ public class Level15Tests
         Host.Run(1.6f);
         Assert.False(Shown(plot.snAppleMask));
         Assert.Equal(new Vector3(100, 50, 0), plot.snApple.localPosition);
-        Host.Tap("OnPutApple");
+        Game.Pick("itemApple");
+        Program.Drop("itemApple", "juicer");
         Assert.True(Shown(plot.innerApple));
         Assert.False(Shown(plot.inner));
         Host.Tap("OnJuicer");

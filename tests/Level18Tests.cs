@@ -21,7 +21,7 @@ public class Level18Tests
         Host.Tap("OnGetSeed");
         Assert.False(GameObject.Find("itemMask"));
         Assert.Equal("itemMelonSeeds", GameObject.Find("itemMount").GetComponent<itemControl>().itemList[0].transform.GetChild(0).name);
-        Host.Tap("OnMethod");
+        Program.Drop("itemMelonSeeds", "blackNormal");
         Assert.True(Shown("blackMethod") && Shown("shadowani1"));
         Host.Run(1.1f);
         Assert.True(Shown("shadowafter1") && Shown("shadowafter2") && Shown("SunflowerFront") && !Shown("SunflowerBack") && Shown("blackHold"));
@@ -32,7 +32,7 @@ public class Level18Tests
         Game.Pick("itemCupWater");
         Host.Tap("OnOpenWater");
         Assert.False(Shown("water"));
-        Host.Tap("OnSendWater");
+        Program.Drop("itemCupWater", "sisNormal");
         Assert.True(Shown("sisHappy") && Shown("snCupWater") && Shown("bro"));
         Host.Run(2.1f);
         Assert.Equal(0, Game.Result());

@@ -9,6 +9,13 @@ public class Level19Tests
     static string Bar() => string.Join(",", GameObject.Find("itemMount").GetComponent<itemControl>().itemList
         .Where(s => s.transform.childCount > 0).Select(s => s.transform.GetChild(0).name));
 
+    static void LightTheHearth()
+    {
+        Game.Pick("itemBranch");
+        Game.Pick("itemLighter");
+        Program.Drop("itemLighter", "hearth");
+    }
+
     [Fact]
     public void StonePotMilkFireAndMushroomMakeTheSoupTheSisterLikes()
     {
@@ -34,7 +41,7 @@ public class Level19Tests
         Assert.True(Shown("monkeyCook") && Shown("dumpmilk"));
         Host.Run(1.1f);
         Assert.True(Shown("StonePotMilk") && !Shown("StonePotUse") && plot.isMilk);
-        Host.Tap("OnFire");
+        LightTheHearth();
         Host.Run(1.1f);
         Assert.True(Shown("fire"));
         Game.Pick("itemMushroom");
@@ -42,7 +49,7 @@ public class Level19Tests
         Assert.True(Shown("dumpm"));
         Host.Run(1.5f);
         Host.Tap("itemMask");
-        Assert.Equal("itemStonepotSoup", Bar());
+        Assert.Equal("itemBranch,itemStonepotSoup", Bar());
         Program.Drop("itemStonepotSoup", "sisMount");
         Host.Run(1.6f);
         Assert.True(Shown("sisOk") && !Shown("sisswitch") && plot.tablefood.GetChild(0).gameObject.activeSelf);
@@ -74,15 +81,16 @@ public class Level19Tests
         Game.Pick("itemMilk");
         Program.Drop("itemMilk", "monkey");
         Assert.Equal("itemMushroom,itemMilk", Bar());
-        Host.Tap("OnFire");
+        LightTheHearth();
         Program.Drop("itemMushroom", "monkey");
         Assert.True(Shown("toastm"));
         Host.Run(1.5f);
         Host.Tap("itemMask");
-        Host.Tap("OnCookInsert");
+        Game.Pick("itemCaterpillar");
+        Program.Drop("itemCaterpillar", "monkey");
         Host.Run(1.5f);
         Host.Tap("itemMask");
-        Assert.Equal("itemMilk,itemMushroomFire,itemCaterpillarFire", Bar());
+        Assert.Equal("itemMilk,itemBranch,itemMushroomFire,itemCaterpillarFire", Bar());
         Program.Drop("itemMushroomFire", "sisMount");
         Host.Run(1.6f);
         Assert.True(Shown("sisNo") && Game.Plot().GetComponent<plot19>().tablefood.GetChild(1).gameObject.activeSelf);

@@ -13,12 +13,13 @@ public class Level3Tests
 
     static GameObject Steam(plot3 plot)
     {
-        Host.Tap("OnShake");
+        Game.Pick("itemEgg");
+        Program.Drop("itemEgg", "snSteamer");
         Assert.True(plot.snEgg.activeSelf);
         Host.Run(0.6f);
         Assert.False(plot.snEgg.activeSelf || plot.snSteamer.activeSelf);
         Assert.True(plot.stemerMount.activeSelf && plot.steam.activeSelf);
-        Host.Run(3.2f);
+        Host.Run(3.5f);
         Assert.False(plot.steamBowlMount.activeSelf);
         Host.Tap("itemMask");
         return GameObject.Find("slot0").transform.GetChild(0).gameObject;
@@ -28,7 +29,11 @@ public class Level3Tests
     public void TheEggSteamedWithWaterWins()
     {
         plot3 plot = Open();
-        Host.Tap("OnPourWater");
+        Game.Pick("itemCupEmpty");
+        Program.Drop("itemCupEmpty", "faucet");
+        Host.Run(0.5f);
+        Host.Tap("itemMask");
+        Program.Drop("itemCupWater", "snSteamer");
         Assert.True(plot.cupWater.activeSelf);
         Host.Run(0.6f);
         Assert.False(plot.cupWater.activeSelf);

@@ -32,6 +32,7 @@ public class Level4Tests
         Assert.False(people.GetChild(0).gameObject.activeSelf || Shown(plot.nockDoor));
         Assert.True(people.GetChild(1).gameObject.activeSelf && plot.handBag.transform.GetChild(0).gameObject.activeSelf);
         Assert.Equal(0, people.GetChild(2).GetComponent<Image>().color.a, 3);
+        Assert.Equal("itemKey", Game.Pick("itemKey").name);
 
         Game.Pick("itemPlug");
         Program.Drop("itemPlug", "socket");
@@ -49,8 +50,7 @@ public class Level4Tests
         Assert.False(Shown(plot.snJuicerInnerMumeJuice));
         Host.Run(0.5f);
         Host.Tap("itemMask");
-        GameObject juice = GameObject.Find("slot0").transform.GetChild(0).gameObject;
-        Assert.Equal("itemJuice", juice.name);
+        Assert.Equal("itemJuice", Game.Slot(1).name);
 
         Program.Drop("itemJuice", "sisMount");
         Assert.Equal(plot.juicerDrink, plot.drink.GetComponent<Image>().sprite);

@@ -17,11 +17,13 @@ public class Level5Tests
     public void ThreeDishesForRedBlackAndTheSisterWin()
     {
         plot5 plot = Open();
-        Host.Tap("OnGetWalnut");
+        Game.Pick("itemRod");
+        Program.Drop("itemRod", "walnutTree");
         Assert.True(plot.snRod.activeSelf);
         Host.Run(4.6f);
         Assert.False(plot.snRod.activeSelf || plot.snWalnutMask.activeSelf);
-        Host.Tap("OnGetWalnutSeed");
+        Game.Pick("itemWalnut");
+        Program.Drop("itemWalnut", "cabinet");
         Assert.True(plot.snItemWalnut.activeSelf && plot.snWalnutSeedMask.activeSelf);
         Host.Run(1);
         Assert.False(plot.snItemWalnut.activeSelf || plot.snWalnutSeedMask.activeSelf);

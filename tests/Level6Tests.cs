@@ -18,15 +18,12 @@ public class Level6Tests
     public void ItemsFromTheBarrelPopcornAndZombieThenServedThreeMakeHerHappy()
     {
         plot6 plot = Open();
-        Host.Tap("OnDump");
+        Game.Pick("itemIroncanIce");
+        Program.Drop("itemIroncanIce", "tub");
         Host.Run(1.5f);
         Host.Tap("itemMask");
         Program.Drop("itemIroncan", "broHead");
         Assert.True(plot.broStayHead.activeSelf);
-        Host.Tap("OnPopcorn");
-        Host.Run(3);
-        Host.Tap("itemMask");
-        Assert.Equal("itemPopcorn", Bar(0));
         Host.Tap("OnZombies");
         Assert.True(plot.broWalk.activeSelf && plot.broWalkHead.activeSelf);
         Host.Run(0.6f);
@@ -39,9 +36,13 @@ public class Level6Tests
         Assert.True(plot.cornMonDead.activeSelf);
         Host.Run(2.6f);
         Host.Tap("itemMask");
-        Assert.Equal("itemCorn", Bar(1));
+        Assert.Equal("itemCorn", Bar(0));
         Assert.True(plot.broStay.activeSelf);
         Assert.False(plot.broAttack.activeSelf);
+        Program.Drop("itemCorn", "machine");
+        Host.Run(3);
+        Host.Tap("itemMask");
+        Assert.Equal("itemPopcorn", Bar(0));
 
         Assert.Equal(plot.tv2, plot.TV.GetComponent<Image>().sprite);
         Host.Run(4);
@@ -61,7 +62,8 @@ public class Level6Tests
     public void FrozenBrotherTvClosedOrBrotherDefeatedFailWithTheirAchievements()
     {
         plot6 plot = Open();
-        Host.Tap("OnBroice");
+        Game.Pick("itemIroncanIce");
+        Program.Drop("itemIroncanIce", "broStay");
         Assert.True(plot.broIce.activeSelf);
         Assert.False(plot.broStay.activeSelf);
         Host.Run(2.1f);
