@@ -4,7 +4,7 @@
  *   click NAME     tap the active object NAME
  *   drag NAME DX   a finger drags the scene object NAME sideways by DX and lets go
  *   drop ITEM NAME drag the bar's ITEM onto the scene object NAME and let go there
- *   look NAME      print the active objects under NAME, with their texts and sprites
+ *   look NAME      print the active objects under NAME, with their texts, sprites and places
  *   wait SECONDS   let the game run
  *   pause, resume  the app goes to the background and back
  * It prints the game's log, sounds and ads, and after each command the objects that appeared (+)
@@ -80,8 +80,18 @@ public static class Program
         {
             Text text = t.GetComponent<Text>();
             Image image = t.GetComponent<Image>();
-            Console.WriteLine(Path(t.gameObject) + (text != null ? " \"" + text.text + "\"" : "") + (image != null && image.sprite != null ? " [" + image.sprite.name + "]" : ""));
+            Console.WriteLine(Path(t.gameObject) + (text != null ? " \"" + text.text + "\"" : "") + (image != null && image.sprite != null ? " [" + image.sprite.name + "]" : "") + Placed(t));
         }
+    }
+
+    /// <summary>Where an object has moved, grown or turned to, so that a player can see it animate.</summary>
+    static string Placed(Transform t)
+    {
+        Vector3 at = t.localPosition, scale = t.localScale;
+        float turned = t.localEulerAngles.z;
+        return (at.x != 0 || at.y != 0 ? FormattableString.Invariant($" at ({at.x:0.#}, {at.y:0.#})") : "")
+            + (scale != Vector3.one ? FormattableString.Invariant($" scale ({scale.x:0.##}, {scale.y:0.##})") : "")
+            + (turned != 0 ? FormattableString.Invariant($" turned {turned:0.#}") : "");
     }
 
     static GameObject Active(string name) => GameObject.Find(name) ?? throw new InvalidOperationException("no active object " + name);
