@@ -22,12 +22,9 @@ public static partial class Scene
         script.itemNameList = new List<string> { "itemFriedCicada", "itemFritters", "itemCupWater" };
         GameObject basinFlour = Prop(plot, "basinFlour", 1, false), basinDough = Prop(plot, "basinDough", 1, false);
         Giver(Prop(plot, "cup"), "itemCupWater").showSn = basinFlour;
-        hsTrigger water = Script<hsTrigger>(basinFlour);
-        water.needItem = "itemCupWater";
-        water.showSn = basinDough;
+        Shows(basinFlour, "itemCupWater", basinDough);
         Giver(Prop(plot, "rollingPin"), "itemDoughPole");
-        hsTrigger roll = Script<hsTrigger>(basinDough);
-        roll.needItem = "itemDoughPole";
+        hsTrigger roll = Shows(basinDough, "itemDoughPole");
         roll.showItem = "itemDough";
         Use(Prop(plot, "pan"), "itemCicada", "OnFriedCicada");
         Use(Prop(plot, "pan2"), "itemDough", "OnFriedFritters");

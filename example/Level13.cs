@@ -22,9 +22,7 @@ public static partial class Scene
         Use(script.steamer, "itemBowlRice", "OnRiceShake");
         Giver(Prop(plot, "bowl"), "itemBowl");
         Giver(Prop(plot, "cylinderRice"), "itemCylinderRice");
-        hsTrigger green = Script<hsTrigger>(script.potRice);
-        green.needItem = "itemCylinderRice";
-        green.showSn = potRiceGreen;
+        Shows(script.potRice, "itemCylinderRice", potRiceGreen);
         Use(script.potRice, "itemBowl", "OnChange", "normal");
         Use(potRiceGreen, "itemBowl", "OnChange", "mustard");
         Giver(Prop(plot, "triangleRice"), "itemTriangleRice");

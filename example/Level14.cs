@@ -19,9 +19,7 @@ public static partial class Scene
         Giver(script.coin.gameObject, "itemCoin");
         Giver(Prop(plot, "suit"), "itemSuit");
         Giver(Prop(plot, "sister"), "itemSis");
-        hsTrigger comfort = Script<hsTrigger>(Prop(plot, "comfort"));
-        comfort.needItem = "itemSis";
-        comfort.showSn = script.comfortSis.gameObject;
+        hsTrigger comfort = Shows(Prop(plot, "comfort"), "itemSis", script.comfortSis.gameObject);
         comfort.hideSn = script.normalSis.gameObject;
         Use(Prop(plot, "black"), "itemSuit", "OnBlackSuit");
     }

@@ -20,9 +20,7 @@ public static partial class Scene
         Giver(script.snApple.gameObject, "itemApple").justHide = true;
         Use(Prop(plot, "juicer"), "itemApple", "OnPutApple");
         Giver(Prop(plot, "cord"), "itemPlug");
-        hsTrigger socket = Script<hsTrigger>(Prop(plot, "socket"));
-        socket.needItem = "itemPlug";
-        socket.showSn = script.plug.gameObject;
+        Shows(Prop(plot, "socket"), "itemPlug", script.plug.gameObject);
         Giver(script.innerJuice.gameObject, "itemCupTea").justHide = true;
         Giver(Prop(plot, "emptyCan"), "itemColaEmpty");
         Serving(Prop(plot, "sisMount"), ("itemCupTea", 3), ("itemCola", 1));

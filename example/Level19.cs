@@ -31,9 +31,7 @@ public static partial class Scene
         Giver(Prop(plot, "mushroom", 2), "itemMushroom");
         Giver(script.insert.gameObject, "itemCaterpillar").justHide = true;
         Use(Prop(plot, "hearth", 2), "itemLighter", "OnFire");
-        hsTrigger stove = Script<hsTrigger>(Prop(plot, "stove", 2));
-        stove.needItem = "itemStonepot";
-        stove.showSn = script.StonePotUse.gameObject;
+        Shows(Prop(plot, "stove", 2), "itemStonepot", script.StonePotUse.gameObject);
         GameObject monkey = Prop(plot, "monkey", 2);
         Use(monkey, "itemMilk", "OnPourMilk");
         Use(monkey, "itemMushroom", "OnCookMushroom", "itemMushroom");

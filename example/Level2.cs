@@ -16,9 +16,7 @@ public static partial class Scene
         script.tomato = Make("snTomato", plot, false).transform;
         script.tomatoSliced = Make("tomatoSliced", plot, false).transform;
         Giver(Prop(plot, "tomato"), "itemTomato");
-        hsTrigger board = Script<hsTrigger>(Prop(plot, "board"));
-        board.needItem = "itemTomato";
-        board.showSn = script.tomato.gameObject;
+        Shows(Prop(plot, "board"), "itemTomato", script.tomato.gameObject);
         Giver(script.tomatoSliced.gameObject, "itemTomatoSliced");
         Serving(Prop(plot, "sisMount"), ("itemTomatoSliced", 3), ("itemTomato", 1));
     }

@@ -27,9 +27,7 @@ public static partial class Scene
         Fill(script);
 
         Giver(script.twig.gameObject, "itemBranch").justHide = true;
-        hsTrigger stones = Script<hsTrigger>(Prop(plot, "stones"));
-        stones.needItem = "itemBranch";
-        stones.showSn = script.stoneBranch.gameObject;
+        Shows(Prop(plot, "stones"), "itemBranch", script.stoneBranch.gameObject);
         Use(script.stoneBranch.gameObject, "itemIcicle", "OnFire");
         Use(script.fire.gameObject, "itemPine", "OnSmoke");
         uiLimitItem water = Giver(script.stoneBranchWater.gameObject, "itemCupWater");
@@ -37,12 +35,8 @@ public static partial class Scene
         water.showSn = script.grill.gameObject;
         GameObject dough = Prop(plot, "basinDough", 1, false);
         Giver(dough, "itemDough");
-        hsTrigger basin = Script<hsTrigger>(Prop(plot, "basin"));
-        basin.needItem = "itemCupWater";
-        basin.showSn = dough;
-        hsTrigger grill = Script<hsTrigger>(script.grill.gameObject);
-        grill.needItem = "itemDough";
-        grill.showSn = cakes;
+        Shows(Prop(plot, "basin"), "itemCupWater", dough);
+        hsTrigger grill = Shows(script.grill.gameObject, "itemDough", cakes);
         grill.destroySelf = false;
         Use(cakes, "itemHoney", "OnPutHoney");
         Use(script.sbutton.gameObject, "itemSakura", "OnPutS");

@@ -19,8 +19,7 @@ public static partial class Scene
         script.itemNameList = new List<string> { "itemBowlEggWater", "itemBowlEggNoWater", "itemEgg" };
         Fill(script);
         Giver(Prop(plot, "cup", 2), "itemCupEmpty");
-        hsTrigger faucet = Script<hsTrigger>(Prop(plot, "faucet", 2));
-        faucet.needItem = "itemCupEmpty";
+        hsTrigger faucet = Shows(Prop(plot, "faucet", 2), "itemCupEmpty");
         faucet.showItem = "itemCupWater";
         Giver(Prop(plot, "eggs", 2), "itemEgg");
         Use(script.snSteamer, "itemCupWater", "OnPourWater");

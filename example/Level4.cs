@@ -21,9 +21,7 @@ public static partial class Scene
         Giver(Prop(plot, "mume", 2), "itemMume");
         Giver(Prop(plot, "milk", 2), "itemMilk");
         Giver(Prop(plot, "beer", 2), "itemBeer");
-        hsTrigger socket = Script<hsTrigger>(Prop(plot, "socket", 2));
-        socket.needItem = "itemPlug";
-        socket.showSn = script.snJuicerPlugInstall;
+        Shows(Prop(plot, "socket", 2), "itemPlug", script.snJuicerPlugInstall);
         Use(Prop(plot, "juicer", 2), "itemMume", "OnPutMume");
         Serving(Prop(plot, "sisMount"), ("itemJuice", 3), ("itemMilk", 2), ("itemMume", 1), ("itemBeer", 0));
     }

@@ -19,9 +19,7 @@ public static partial class Scene
         Use(Prop(plot, "tub", 2), "itemIroncanIce", "OnDump");
         Use(script.broStay, "itemIroncanIce", "OnBroice");
         Use(script.machine, "itemCorn", "OnPopcorn");
-        hsTrigger head = Script<hsTrigger>(Prop(plot, "broHead", 3));
-        head.needItem = "itemIroncan";
-        head.showSn = script.broStayHead;
+        Shows(Prop(plot, "broHead", 3), "itemIroncan", script.broStayHead);
         Serving(Prop(plot, "sisMount"), ("itemPopcorn", 3), ("itemCorn", 1), ("itemIroncanIce", 0));
     }
 }

@@ -132,6 +132,15 @@ public static partial class Scene
         return giver;
     }
 
+    /// <summary>Makes a scene object take the needed item when it is dropped on it, and show showSn if given.</summary>
+    static hsTrigger Shows(GameObject on, string needItem, GameObject showSn = null)
+    {
+        hsTrigger trigger = Script<hsTrigger>(on);
+        trigger.needItem = needItem;
+        trigger.showSn = showSn;
+        return trigger;
+    }
+
     /// <summary>Makes a scene object run a plot method, with or without who, when the needed item is dropped on it.</summary>
     static complexTrigger Use(GameObject on, string needItem, string aniName, string who = "")
     {

@@ -45,7 +45,7 @@ public static class Game
         Host.Tap(giver.gameObject);
         Host.Run(0.5f);
         Host.Tap("itemMask");
-        return GameObject.Find("itemMount").GetComponent<itemControl>().itemList[itemControl.itemNum - 1].transform.GetChild(0).gameObject;
+        return Slot(itemControl.itemNum - 1);
     }
 
     /// <summary>Picks an item up and serves it at the level's endTrigger of that name.</summary>
