@@ -7,7 +7,8 @@ public static partial class Scene
     /// and the cola hand start hidden. The iced can is given: dumped into the tub it gives the empty
     /// can, which the brother wears on his head, and dropped on the brother it freezes him. The corn
     /// that the plant leaves when the zombie brother beats it goes into the popcorn machine. The sister
-    /// likes the popcorn, is cross at the raw corn and dislikes the iced can.
+    /// likes the popcorn, is cross at the raw corn and dislikes the iced can. The ladle's corns, shot when the
+    /// brother walks, hurt him where they hit him, unless he wears the can.
     /// </summary>
     static void Level6(Transform plot)
     {
@@ -15,6 +16,15 @@ public static partial class Scene
         Hidden(script, "barrel", "broIce", "broStayHead", "broWalk", "broWalkHead", "broWalkSad", "broAttack", "broDie", "cornMonDead", "mask", "coloHand");
         script.itemBarrel = "itemIroncan";
         Fill(script);
+        foreach (Transform corn in script.ladle.transform)
+        {
+            corn.name = "snCorn";
+            corn.gameObject.AddComponent<BoxCollider2D>();
+            drag flying = Add<drag>(corn.gameObject);
+            flying.endFlag = true;
+            flying.mountPoint = -1;
+        }
+        Use(script.broWalk, "snCorn", "OnCornHead");
         Giver(Prop(plot, "icedCan", 2), "itemIroncanIce");
         Use(Prop(plot, "tub", 2), "itemIroncanIce", "OnDump");
         Use(script.broStay, "itemIroncanIce", "OnBroice");

@@ -4,6 +4,7 @@
  *   click NAME     tap the active object NAME
  *   drag NAME DX   a finger drags the scene object NAME sideways by DX and lets go
  *   drop ITEM NAME drag the bar's ITEM onto the scene object NAME and let go there
+ *   hit NAME TARGET the flying scene object NAME reaches the trigger TARGET
  *   look NAME      print the active objects under NAME, with their texts, sprites and places
  *   wait SECONDS   let the game run
  *   pause, resume  the app goes to the background and back
@@ -37,12 +38,13 @@ public static class Program
                     case "click": Host.Tap(name); break;
                     case "drag": Drag(name.Substring(0, last), float.Parse(name.Substring(last + 1), CultureInfo.InvariantCulture)); break;
                     case "drop": Drop(name.Substring(0, first), name.Substring(first + 1)); break;
+                    case "hit": Hit(name.Substring(0, first), name.Substring(first + 1)); break;
                     case "look": Look(name); continue;
                     case "wait": Host.Run(float.Parse(name, CultureInfo.InvariantCulture)); break;
                     case "pause": Host.Pause(true); break;
                     case "resume": Host.Pause(false); break;
                     case "": continue;
-                    default: Console.WriteLine("commands: click NAME, drag NAME DX, drop ITEM NAME, look NAME, wait SECONDS, pause, resume"); continue;
+                    default: Console.WriteLine("commands: click NAME, drag NAME DX, drop ITEM NAME, hit NAME TARGET, look NAME, wait SECONDS, pause, resume"); continue;
                 }
             }
             catch (InvalidOperationException e)
@@ -73,6 +75,9 @@ public static class Program
         if (carried == null) throw new InvalidOperationException("no " + item + " in the item bar");
         Host.Drop(carried, Active(target));
     }
+
+    /// <summary>The active flying object reaches the active trigger, as the engine's physics would tell it.</summary>
+    public static void Hit(string flying, string target) => Host.Hit(Active(flying), Active(target));
 
     static void Look(string name)
     {

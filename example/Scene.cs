@@ -151,6 +151,19 @@ public static partial class Scene
         return trigger;
     }
 
+    /// <summary>Makes a scene object run a plot method when tapped, as the prefab's complexUiItem does: the object is the method's button.</summary>
+    static complexUiItem Click(GameObject on, string aniName)
+    {
+        complexUiItem item = Script<complexUiItem>(on);
+        item.aniName = aniName;
+        return item;
+    }
+
+    /// <summary>Plot methods that only the plot's own code calls, or that do nothing: the layout gives them no button.</summary>
+    static void NoButton(params string[] methods) => unbuttoned.UnionWith(methods);
+
+    static readonly HashSet<string> unbuttoned = new HashSet<string>();
+
     /// <summary>Makes a scene object take the level's dishes, each with the score the plot's endAni reads.</summary>
     static endTrigger Serving(GameObject on, params (string item, int score)[] dishes)
     {
@@ -452,7 +465,7 @@ public static partial class Scene
     /// <summary>
     /// The prefab "levelN": "plot" with plotManager, plotN and endControl, the "Scroll View" with
     /// its rooms and the level's own layout, and a button with complexUiItem for each of the plot's
-    /// public methods without parameters that no complexTrigger of the layout reaches.
+    /// public methods without parameters that the layout neither reaches nor leaves without one.
     /// </summary>
     static GameObject Level(int n)
     {
@@ -477,13 +490,15 @@ public static partial class Scene
         end.triggerNum = n == 5 || n == 10 || n == 13 || n == 20 ? 3 : n == 12 || n == 15 || n == 17 ? 2 : 1;
         foreach (FieldInfo f in plotType.GetFields())
             if (f.FieldType == typeof(string) && (string)f.GetValue(plotScript) == "") f.SetValue(plotScript, f.Name);
+        unbuttoned.Clear();
         typeof(Scene).GetMethod("Level" + n, BindingFlags.Static | BindingFlags.NonPublic)?.Invoke(null, new object[] { plot.transform });
         Fill(plotScript);
         Fill(end);
-        HashSet<string> triggered = new HashSet<string>(Tree(level.transform).SelectMany(t => t.GetComponents<complexTrigger>()).Select(t => t.aniName));
+        unbuttoned.UnionWith(Tree(level.transform).SelectMany(t => t.GetComponents<complexTrigger>()).Select(t => t.aniName));
+        unbuttoned.UnionWith(Tree(level.transform).SelectMany(t => t.GetComponents<complexUiItem>()).Select(t => t.aniName));
         foreach (MethodInfo m in plotType.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
         {
-            if (m.GetParameters().Length > 0 || m.IsSpecialName || triggered.Contains(m.Name)) continue;
+            if (m.GetParameters().Length > 0 || m.IsSpecialName || unbuttoned.Contains(m.Name)) continue;
             GameObject button = Make(m.Name, scrollRect.content);
             button.AddComponent<Button>();
             complexUiItem item = Add<complexUiItem>(button);

@@ -27,7 +27,7 @@ public class Level6Tests
         Host.Tap("OnZombies");
         Assert.True(plot.broWalk.activeSelf && plot.broWalkHead.activeSelf);
         Host.Run(0.6f);
-        Host.Tap("OnCornHead");
+        Program.Hit("snCorn", "broWalk");
         Assert.False(plot.broWalkSad.activeSelf);
         Host.Run(4.6f);
         Assert.True(plot.broAttack.activeSelf);
@@ -81,10 +81,10 @@ public class Level6Tests
         plot = Open();
         Host.Tap("OnZombies");
         Host.Run(0.6f);
-        Host.Tap("OnCornHead");
+        Program.Hit("snCorn", "broWalk");
         Assert.True(plot.broWalkSad.activeSelf);
         Host.Run(0.6f);
-        Host.Tap("OnCornHead");
+        Program.Hit("snCorn", "broWalk");
         Assert.True(plot.broDie.activeSelf);
         Assert.False(plot.broWalk.activeSelf);
         Host.Run(2.1f);
