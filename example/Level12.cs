@@ -5,9 +5,11 @@ public static partial class Scene
 {
     /// <summary>
     /// Level 12: the rods, the pan's contents and the reactions start hidden; the oil bubbles, shown from the start so that
-    /// its animation is built, play once a restart. Taking the cup of water shows the basin of flour, the water poured in
-    /// makes dough and the rolling pin rolls it out; the pan fries the cicada, pan2 the dough. The sister's meal is the
-    /// fried cicada, Red's the fritters; the water puzzles both.
+    /// its animation is built, play once a restart. The cicada sits in room 2, where its chirps sound: tapped, it is caught
+    /// (and gone); its song chirps; poked, it flies at the brother. Taking the cup of water shows the basin of flour, the
+    /// water poured in makes dough and the rolling pin rolls it out; the pan fries the cicada, pan2 the dough. The sister's
+    /// meal is the fried cicada, Red's the fritters; the water puzzles both, and each refuses the other's meal. The pans and
+    /// the two stand in room 1, where the frying and their reactions sound.
     /// </summary>
     static void Level12(Transform plot)
     {
@@ -20,6 +22,12 @@ public static partial class Scene
         oil.spriteInterval = 0.2f;
         oil.loop = 1;
         script.itemNameList = new List<string> { "itemFriedCicada", "itemFritters", "itemCupWater" };
+        script.cicadaFly = Prop(plot, "cicadaFly", 2).transform;
+        Fill(script);
+        Click(script.cicadaFly.gameObject, "OnGetCicada");
+        Click(Make("cicadaSong", script.cicadaFly), "OnVoice");
+        Click(Make("cicadaPoke", script.cicadaFly), "OnCicadaFly");
+        NoButton("MyVector");
         GameObject basinFlour = Prop(plot, "basinFlour", 1, false), basinDough = Prop(plot, "basinDough", 1, false);
         Giver(Prop(plot, "cup"), "itemCupWater").showSn = basinFlour;
         Shows(basinFlour, "itemCupWater", basinDough);
@@ -28,7 +36,7 @@ public static partial class Scene
         roll.showItem = "itemDough";
         Use(Prop(plot, "pan"), "itemCicada", "OnFriedCicada");
         Use(Prop(plot, "pan2"), "itemDough", "OnFriedFritters");
-        Serving(Prop(plot, "sisMount", 2), ("itemFriedCicada", 3), ("itemCupWater", 2));
-        Serving(Prop(plot, "redMount", 2), ("itemFritters", 3), ("itemCupWater", 1));
+        Serving(Prop(plot, "sisMount"), ("itemFriedCicada", 3), ("itemCupWater", 2), ("itemFritters", 0));
+        Serving(Prop(plot, "redMount"), ("itemFritters", 3), ("itemCupWater", 1), ("itemFriedCicada", 0));
     }
 }

@@ -23,14 +23,15 @@ public class Level12Tests
         TextWriter console = Console.Out;
         StringWriter heard = new StringWriter();
         Console.SetOut(heard);
-        Host.Tap("OnVoice");
-        Host.Tap("OnVoice");
+        Host.Tap("cicadaSong");
+        Host.Tap("cicadaSong");
         Host.Run(3.1f);
-        Host.Tap("OnVoice");
+        Host.Tap("cicadaSong");
         Console.SetOut(console);
         Assert.Equal(2, Regex.Matches(heard.ToString(), "蝉鸣").Count);
 
-        Host.Tap("OnGetCicada");
+        Assert.Null(GameObject.Find("MyVector"));
+        Host.Tap("cicadaFly");
         Host.Run(2);
         Assert.False(Shown(plot.cicadaFly));
         Assert.True(Shown(plot.catchc));
@@ -72,7 +73,7 @@ public class Level12Tests
     public void TheFlyingCicadaAndTheWrongMealsFail()
     {
         plot12 plot = Open();
-        Host.Tap("OnCicadaFly");
+        Host.Tap("cicadaPoke");
         Host.Run(4);
         Assert.True(Game.Achieved(22) && Shown(plot.bro));
         Assert.Equal(1, Game.Result());
@@ -86,6 +87,28 @@ public class Level12Tests
         Game.Serve("itemCupWater");
         Host.Run(4);
         Assert.True(Game.Achieved(23) && Shown(plot.siscrazy));
+        Assert.Equal(1, Game.Result());
+
+        plot = Open();
+        Host.Tap("cicadaFly");
+        Host.Run(2);
+        Host.Tap("itemMask");
+        Program.Drop("itemCicada", "pan");
+        Host.Run(2.2f);
+        Host.Tap("itemMask");
+        Game.Pick("itemCupWater");
+        Program.Drop("itemCupWater", "basinFlour");
+        Game.Pick("itemDoughPole");
+        Program.Drop("itemDoughPole", "basinDough");
+        Host.Tap("itemMask");
+        Program.Drop("itemDough", "pan2");
+        Host.Run(2.2f);
+        Host.Tap("itemMask");
+        Program.Drop("itemFritters", "sisMount");
+        Program.Drop("itemFriedCicada", "redMount");
+        Host.Run(4);
+        Assert.True(Shown(plot.sisno) && Shown(plot.endSis.transform.GetChild(1)));
+        Assert.True(Shown(plot.redno) && Shown(plot.endRed.transform.GetChild(0)));
         Assert.Equal(1, Game.Result());
         Assert.Equal(11, PlayerPrefs.GetInt("level"));
         Assert.Empty(Host.errors);
