@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 public static partial class Scene
@@ -6,7 +7,8 @@ public static partial class Scene
     /// <summary>
     /// Level 13: the reactions, the brother's kneading poses, the steam and the cooked rice start hidden. The bowl of rice
     /// cooks in the steamer; a bowl dropped on the cooked rice is kneaded into a rice ball, on the rice turned green by the
-    /// cylinder rice into a mustard one. The sister's meal is the plain ball, Black's the mustard one, Red's the triangle rice.
+    /// cylinder rice into a mustard one. The sister's meal is the plain ball, Black's the mustard one, Red's the triangle rice;
+    /// each takes the other two dishes too and says no to them. The three stand in room 1, where their reactions sound.
     /// </summary>
     static void Level13(Transform plot)
     {
@@ -26,8 +28,7 @@ public static partial class Scene
         Use(script.potRice, "itemBowl", "OnChange", "normal");
         Use(potRiceGreen, "itemBowl", "OnChange", "mustard");
         Giver(Prop(plot, "triangleRice"), "itemTriangleRice");
-        Serving(Prop(plot, "sisMount", 2), ("itemBallRice", 3), ("itemBallRiceMustard", 0));
-        Serving(Prop(plot, "redMount", 2), ("itemTriangleRice", 3));
-        Serving(Prop(plot, "blackMount", 2), ("itemBallRiceMustard", 3));
+        foreach ((string mount, string meal) in new[] { ("sisMount", "itemBallRice"), ("redMount", "itemTriangleRice"), ("blackMount", "itemBallRiceMustard") })
+            Serving(Prop(plot, mount), script.itemNameList.Select(dish => (dish, dish == meal ? 3 : 0)).ToArray());
     }
 }

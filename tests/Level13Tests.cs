@@ -77,9 +77,14 @@ public class Level13Tests
         Host.Run(3.5f);
         TurnGreen();
         Knead("potRiceGreen");
+        Game.Pick("itemBowl");
+        Knead("potRiceGreen");
         Program.Drop("itemBallRiceMustard", "sisMount");
+        Program.Drop("itemBallRiceMustard", "redMount");
+        Game.Serve("itemTriangleRice", "blackMount");
         Host.Run(4);
-        Assert.True(Shown(plot.sisNo));
+        Assert.True(Shown(plot.sisNo) && Shown(plot.redNo) && Shown(plot.blackNo));
+        Assert.True(Shown(plot.endRed.transform.GetChild(1)) && Shown(plot.endBlack.transform.GetChild(2)));
         Assert.False(Shown(plot.sisNormal));
         Assert.Equal(1, Game.Result());
         Assert.Equal(12, PlayerPrefs.GetInt("level"));
