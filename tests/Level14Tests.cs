@@ -18,7 +18,9 @@ public class Level14Tests
     public void TheSuitForBlackAndTheWineWin()
     {
         plot14 plot = Open();
-        Host.Tap("OnBubble1");
+        Assert.Null(GameObject.Find("OnSuccess"));
+        Assert.Null(GameObject.Find("SetBroN"));
+        Host.Tap("normalSis");
         Host.Run(0.25f);
         Assert.True(Shown(plot.sisBubble));
         Assert.Equal("bubble1", plot.sisBubble.GetComponent<Image>().sprite.name);
@@ -30,7 +32,7 @@ public class Level14Tests
         Host.Run(2.5f);
         Assert.False(Shown(plot.sisBubbleR) || Shown(plot.imageCandy) || Shown(plot.otherBubbleR));
 
-        Host.Tap("OnGetRice");
+        Host.Tap("riceBowl");
         Assert.True(Shown(plot.prayerBro));
         Assert.False(Shown(plot.riceBowl));
         Host.Run(0.5f);
@@ -48,14 +50,14 @@ public class Level14Tests
         Program.Drop("itemSis", "comfort");
         Assert.True(Shown(plot.comfortSis));
         SliderControl rooms = GameObject.Find("Scroll View").GetComponent<SliderControl>();
-        Program.Drag("OnSuccess", -400);
+        Program.Drag("Scroll View", -400);
         Assert.Equal(2, rooms.roomNow);
         Program.Drop("itemSuit", "black");
         Assert.Equal(1, rooms.roomNow);
         Assert.True(Shown(plot.suitBlack) && Shown(plot.normalSis));
         Assert.False(Shown(plot.comfortSis));
 
-        Host.Tap("OnSuccess");
+        Host.Tap("suitBlack");
         Host.Run(3.1f);
         Assert.True(Shown(plot.Wine) && Shown(plot.hp2));
         Assert.False(Shown(plot.np2));
@@ -69,10 +71,11 @@ public class Level14Tests
     public void TheGodBlackAndTheBrothersSuitFail()
     {
         plot14 plot = null;
-        foreach ((string method, int achievement) in new[] { ("OnHit", 26), ("OnBlackPaper", 25), ("OnBroSuit", 38) })
+        foreach ((System.Action play, int achievement) in new (System.Action, int)[]
+            { (() => Host.Tap("normalBro"), 26), (() => Host.Tap("normalBlack"), 25), (() => Game.Serve("itemSuit", "brother"), 38) })
         {
             plot = Open();
-            Host.Tap(method);
+            play();
             Host.Run(4);
             Assert.True(Game.Achieved(achievement));
             Assert.Equal(1, Game.Result());
