@@ -25,7 +25,7 @@ public class ItemTests
     {
         Game.Start();
         Game.OpenLevel(2);
-        Host.Tap("OnClickKnife");
+        Host.Tap("knife");
         GameObject tomato = GameObject.Find("tomato");
         Host.Tap(tomato);
         Host.Run(0.5f);
@@ -49,7 +49,7 @@ public class ItemTests
     {
         Game.Start();
         Game.OpenLevel(2);
-        for (int i = 0; i < 5; i++) Host.Tap("OnClickKnife");
+        for (int i = 0; i < 5; i++) Host.Tap("knife");
         Host.Run(2);
         Vector3 rest = Bar().transform.localPosition;
         Host.Tap("tomato");
@@ -83,9 +83,9 @@ public class ItemTests
     {
         Game.Start();
         Game.OpenLevel(2);
-        Host.Tap("OnClickKnife");
+        Host.Tap("knife");
         GameObject tomato = Game.Pick("itemTomato");
-        Host.Tap("OnClickKnife");
+        Host.Tap("knife");
         Program.Drop("itemTomato", "board");
         Assert.False(tomato);
         Assert.Equal(new[] { "itemKnife", "itemKnife", null, null, null }, Slots());

@@ -17,6 +17,7 @@ public class Level1Tests
     {
         plot1 plot = Open();
         Assert.True(plot.read.activeSelf);
+        Assert.Null(GameObject.Find("stop") ?? GameObject.Find("start"));
         Host.Run(19.5f);
         Assert.True(plot.read.activeSelf);
         Host.Run(1);

@@ -21,7 +21,7 @@ public class Level2Tests
         Game.Pick("itemTomato");
         Program.Drop("itemTomato", "board");
         Assert.True(Shown(plot.tomato));
-        Host.Tap("OnClickKnife");
+        Host.Tap("knife");
         Assert.True(Shown(plot.knife));
         Host.Run(2.3f);
         Assert.False(plot.tomato);
@@ -53,9 +53,9 @@ public class Level2Tests
     public void TheKnifeWithoutATomatoIsTakenAndAWrongDishFails()
     {
         plot2 plot = Open();
-        Host.Tap("OnClickKnife");
+        Host.Tap("knife");
         Assert.Equal("itemKnife", GameObject.Find("slot0").transform.GetChild(0).name);
-        Assert.False(Shown(plot.knife) || Shown(plot.tomato));
+        Assert.True(Shown(plot.knife) && !Shown(plot.tomato));
         Assert.Null(GameObject.Find("itemMask"));
         Game.Serve("itemTomato");
         Host.Run(1.6f);
