@@ -24,7 +24,7 @@ public class Level4Tests
         Assert.False(Shown(plot.nockDoor));
         Host.Run(4.6f);
         Assert.True(Shown(plot.nockDoor));
-        Host.Tap("OnOpenDoor");
+        Host.Tap("doorClose");
         Assert.False(Shown(plot.nockDoor) || Shown(plot.doorClose) || Shown(plot.doorMask));
         Assert.True(Shown(plot.doorOpen) && plot.people.transform.GetChild(0).gameObject.activeSelf);
         Host.Run(3.6f);
@@ -40,12 +40,12 @@ public class Level4Tests
         Program.Drop("itemMume", "juicer");
         Assert.True(Shown(plot.snJuicerPlugInstall) && Shown(plot.snJuicerInnerMume));
         Assert.False(Shown(plot.snJuicerInner));
-        Host.Tap("OnJuicer");
+        Host.Tap("snJuicerInnerMume");
         Assert.True(Shown(plot.snJuicerLampGreen) && Shown(plot.juicerMask) && Shown(plot.snJuicerInnerMumeJuice) && Shown(plot.shake));
         Host.Run(3.1f);
         Assert.False(Shown(plot.snJuicerInnerMume) || Shown(plot.juicerMask) || Shown(plot.snJuicerLampGreen));
         Assert.True(Shown(plot.snJuicerLampRed));
-        Host.Tap("OnGetJuicer");
+        Host.Tap("snJuicerInnerMumeJuice");
         Assert.True(Shown(plot.snJuicerInner));
         Assert.False(Shown(plot.snJuicerInnerMumeJuice));
         Host.Run(0.5f);
@@ -67,10 +67,14 @@ public class Level4Tests
     public void TheJuicerNeedsItsPlugAndAnotherDrinkMakesHerSick()
     {
         plot4 plot = Open();
+        Assert.Null(GameObject.Find("OnGetJuicer"));
         Game.Pick("itemMume");
         Program.Drop("itemMume", "juicer");
-        Host.Tap("OnJuicer");
+        Host.Tap("snJuicerInnerMume");
         Assert.False(Shown(plot.snJuicerLampGreen) || Shown(plot.snJuicerInnerMumeJuice));
+        Assert.Null(GameObject.Find("sisMount"));
+        Host.Tap("doorClose");
+        Host.Run(1.6f);
         Game.Serve("itemBeer");
         Assert.Equal(plot.beerDrink, plot.drink.GetComponent<Image>().sprite);
         Host.Run(0.8f);
