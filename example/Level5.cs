@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 public static partial class Scene
@@ -7,9 +8,12 @@ public static partial class Scene
     /// Level 5: the steamer cooks the rice bowl and the fish, the rod dropped on the walnut tree knocks
     /// the walnut down, the walnut dropped into the cabinet is cracked for its seed; red, black and the
     /// sister wait, each with a waiting, pleased and displeased pose. The rod, the walnut and the rice
-    /// bowl are given; the two steamer triggers cook. Red wants the rice, black the fish, the sister the
-    /// seed; the empty bowl and the live fish fail with anyone. The food is carried and served one child
-    /// per dish, the live fish with its struggling picture. The cupboard is stuck and only shakes.
+    /// bowl are given; the two steamer triggers, in the first room, cook. OnFishJump, a button of its
+    /// own, gives an empty bowl at each tap and makes the fish jump; the fish is caught by a tap while
+    /// it is in the air. Red wants the rice, black the fish, the sister the seed, and each takes the
+    /// others' dishes as wrong ones; the empty bowl and the live fish fail with anyone. The food is
+    /// carried and served one child per dish, the live fish with its struggling picture. The cupboard
+    /// is stuck and only shakes.
     /// </summary>
     static void Level5(Transform plot)
     {
@@ -42,12 +46,13 @@ public static partial class Scene
         Use(Prop(plot, "walnutTree"), "itemRod", "OnGetWalnut");
         Giver(script.snWalnut, "itemWalnut").justHide = true;
         Use(Prop(plot, "cabinet"), "itemWalnut", "OnGetWalnutSeed");
+        Click(script.fish, "OnGetFish");
+        NoButton("findScroll");
         Giver(Prop(plot, "riceBowl", 2), "itemBowlRice");
-        Use(Prop(plot, "riceSteamer", 2), "itemBowlRice", "OnRiceShake");
-        Use(Prop(plot, "fishSteamer", 2), "itemFish", "OnFishShake");
-        Serving(script.red, ("itemBowlRiceCook", 3), ("itemBowl", 0), ("itemFish", -3));
-        Serving(script.black, ("itemFishCook", 3), ("itemBowl", 0), ("itemFish", -3));
-        Serving(script.sis, ("itemWalnutSeed", 3), ("itemBowl", 0), ("itemFish", -3));
+        Use(Prop(plot, "riceSteamer"), "itemBowlRice", "OnRiceShake");
+        Use(Prop(plot, "fishSteamer"), "itemFish", "OnFishShake");
+        foreach ((GameObject who, string meal) in new[] { (script.red, "itemBowlRiceCook"), (script.black, "itemFishCook"), (script.sis, "itemWalnutSeed") })
+            Serving(who, script.itemNameList.Select(dish => (dish, dish == meal ? 3 : dish == "itemBowl" ? 0 : dish == "itemFish" ? -3 : 1)).ToArray());
         Script<shock>(Prop(plot, "cupboard", 2));
     }
 }

@@ -31,12 +31,8 @@ public class Level5Tests
         Host.Tap("OnFishJump");
         Assert.NotNull(GameObject.Find("itemBowl"));
         Assert.True(plot.fish.activeSelf);
-        Host.Run(2.1f);
-        Assert.True(plot.spray.activeSelf);
-        Assert.False(plot.fish.activeSelf);
-        Host.Run(0.7f);
-        Assert.False(plot.spray.activeSelf);
-        Host.Tap("OnGetFish");
+        Host.Run(1);
+        Host.Tap("fish");
         Host.Tap("itemMask");
         Game.Pick("itemBowlRice");
         Program.Drop("itemBowlRice", "riceSteamer");
@@ -73,9 +69,21 @@ public class Level5Tests
     public void AnEmptyAndAnAwfulDishFailWithTheirAchievements()
     {
         plot5 plot = Open();
-        Host.Tap("OnGetFish");
+        Assert.Null(GameObject.Find("OnGetFish") ?? GameObject.Find("findScroll"));
+        Game.Pick("itemBowlRice");
+        Program.Drop("itemBowlRice", "riceSteamer");
+        Host.Run(3.5f);
         Host.Tap("itemMask");
         Host.Tap("OnFishJump");
+        Host.Run(2.1f);
+        Assert.True(plot.spray.activeSelf);
+        Assert.Null(GameObject.Find("fish"));
+        Host.Run(0.7f);
+        Assert.False(plot.spray.activeSelf);
+        Host.Tap("OnFishJump");
+        Host.Run(1);
+        Host.Tap("fish");
+        Host.Tap("itemMask");
         Program.Drop("itemBowl", "red");
         Host.Run(1.6f);
         Assert.True(Pose(plot.red, 2) && Game.Achieved(5));
@@ -84,7 +92,9 @@ public class Level5Tests
         Host.Run(1.6f);
         Assert.True(Pose(plot.black, 2) && Game.Achieved(6));
         Assert.False(Pose(plot.black, 1));
-        Host.Run(0.5f);
+        Program.Drop("itemBowlRiceCook", "sis");
+        Host.Run(1.6f);
+        Assert.True(Pose(plot.sis, 2) && Pose(plot.endSis, 0));
         Assert.Equal(1, Game.Result());
         Assert.Equal(4, PlayerPrefs.GetInt("level"));
         Assert.Empty(Host.errors);
