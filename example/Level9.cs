@@ -3,11 +3,14 @@ using UnityEngine;
 public static partial class Scene
 {
     /// <summary>
-    /// Level 9: the fridge stands open and unplugged, Red is hot. The knife cuts the box open for the
-    /// plug, which goes into the socket; the cola put into the fridge comes out cold. Red refuses the
-    /// warm cola, drinks the cold one and leaves the empty can, which the junk collector pays a coin
-    /// for; the coin buys her ice cream. The ice cream is the sister's meal, the coin second best, the
-    /// can the worst. What the plot shows later starts hidden; the food is carried one child per dish.
+    /// Level 9: the fridge stands open and unplugged, Red is hot. The knife cuts the box open; the plug,
+    /// taken from the open box, goes into the socket; the cola put into the fridge comes out cold. Red
+    /// refuses the warm cola, drinks the cold one and leaves the empty can, which the junk collector
+    /// pays a coin for, taken from his hand; the coin buys her ice cream. While she plays with it, a tap
+    /// on her long pose makes it short and on the short one long; a tap on the ice cream in either pose
+    /// makes her hold it out, to be taken from her. The ice cream is the sister's meal, the coin second
+    /// best, the can the worst. What the plot shows later starts hidden; the food is carried one child
+    /// per dish.
     /// </summary>
     static void Level9(Transform plot)
     {
@@ -28,5 +31,12 @@ public static partial class Scene
         Use(red, "itemIceCola", "OnRedDrink");
         Use(red, "itemCoin", "OnPlayIceCream");
         Use(Prop(plot, "junkCollector", 2), "itemColaEmpty", "OnShowCoin");
+        Click(script.boxopen.gameObject, "OnGetPlug");
+        Click(script.poenHand.gameObject, "OnGetCoin");
+        Click(script.playLang.gameObject, "OnToShort");
+        Click(script.playShort.gameObject, "OnToLang");
+        foreach (Transform play in new[] { script.playLang, script.playShort })
+            Click(Make("iceCream", play), "OnSize");
+        Click(script.sizeMount.gameObject, "OnGetIcecream");
     }
 }

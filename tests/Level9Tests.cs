@@ -18,7 +18,7 @@ public class Level9Tests
         Game.Pick("itemKnife");
         Program.Drop("itemKnife", "box");
         Host.Run(2.1f);
-        Host.Tap("OnGetPlug");
+        Host.Tap("boxopen");
         Host.Tap("itemMask");
     }
 
@@ -32,22 +32,25 @@ public class Level9Tests
         Host.Tap("itemMask");
         Assert.True(plot.normal.gameObject.activeSelf);
         Program.Drop("itemColaEmpty", "junkCollector");
-        Host.Tap("OnGetCoin");
+        Host.Tap("poenHand");
         Host.Tap("itemMask");
+        Assert.Null(GameObject.Find("poenHand"));
     }
 
     [Fact]
     public void ColdColaForRedBuysTheIceCreamSheLikes()
     {
         plot9 plot = Open();
+        Assert.Null(GameObject.Find("boxopen") ?? GameObject.Find("sizeMount"));
         Game.Pick("itemKnife");
         Program.Drop("itemKnife", "box");
         Host.Run(2.1f);
         Assert.True(plot.boxopen.gameObject.activeSelf);
         Assert.False(plot.mask.gameObject.activeSelf);
-        Host.Tap("OnGetPlug");
+        Host.Tap("boxopen");
         Host.Tap("itemMask");
         Assert.True(plot.boxopennone.gameObject.activeSelf);
+        Assert.Null(GameObject.Find("boxopen"));
         Program.Drop("itemPlug", "socket");
         Assert.True(plot.wire.gameObject.activeSelf);
         Game.Pick("itemCola");
@@ -56,13 +59,14 @@ public class Level9Tests
         TakeCoin(plot);
         Program.Drop("itemCoin", "redGirl");
         Assert.True(plot.playLang.gameObject.activeSelf);
-        Host.Tap("OnToShort");
+        Host.Tap("playLang");
         Assert.True(plot.playShort.gameObject.activeSelf && plot.shortShadow.gameObject.activeSelf);
-        Host.Tap("OnToLang");
+        Host.Tap("playShort");
         Assert.True(plot.playLang.gameObject.activeSelf && !plot.playShort.gameObject.activeSelf);
-        Host.Tap("OnSize");
+        Host.Tap("iceCream");
         Assert.True(plot.sizeMount.gameObject.activeSelf);
-        Host.Tap("OnGetIcecream");
+        Assert.Null(GameObject.Find("iceCream"));
+        Host.Tap("sizeMount");
         Host.Tap("itemMask");
         Assert.True(plot.redShy.gameObject.activeSelf);
         Assert.Equal("itemIcecream", Bar(0));
