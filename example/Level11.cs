@@ -4,15 +4,18 @@ using UnityEngine;
 public static partial class Scene
 {
     /// <summary>
-    /// Level 11: the sister's poses and the wrench's effects start hidden; her workout plays twice,
-    /// then she wipes her sweat. The wrench breaks the melon into pieces to pick up and, dropped on
-    /// the scales, breaks them; the water after her workout is her meal, the melon and the mume are not.
+    /// Level 11: the sister's poses and the wrench's effects start hidden; a tap on her makes her work
+    /// out, twice, then she wipes her sweat. A tap on the melon smashes it with the wrench, which then
+    /// goes into the bar, and leaves pieces to pick up; the wrench dropped on the scales breaks them,
+    /// dropped on the sister hurts her. The water after her workout is her meal, the melon and the mume
+    /// are not.
     /// </summary>
     static void Level11(Transform plot)
     {
         plot11 script = plot.GetComponent<plot11>();
         Hidden(script, "workout", "sad", "success", "angry", "pimple", "wiping", "eat", "lemon", "lemonMask", "afterLemon",
             "watermelon", "wrench1", "melons", "melonMask", "wrench2", "bad", "shock", "smoke", "wrench3", "Trajectory");
+        Fill(script);
         DGTAni workout = Add<DGTAni>(script.workout.gameObject);
         workout.spriteList = new List<Sprite> { Sprite.Create("workout0"), Sprite.Create("workout1") };
         workout.spriteInterval = 0.3f;
@@ -22,7 +25,11 @@ public static partial class Scene
         Giver(Prop(plot, "cup"), "itemCupWater");
         Giver(Prop(plot, "mume"), "itemMume");
         Giver(script.melons.gameObject, "itemWatermelons");
+        Click(script.normal.gameObject, "OnWork");
+        Click(script.melon.gameObject, "OnAttackWatermelon");
         Use(Prop(plot, "scales"), "itemWrench", "OnAttackScales");
-        Serving(Prop(plot, "sisMount"), ("itemCupWater", 3), ("itemWatermelons", 2), ("itemMume", 1));
+        GameObject sis = Prop(plot, "sisMount");
+        Serving(sis, ("itemCupWater", 3), ("itemWatermelons", 2), ("itemMume", 1));
+        Use(sis, "itemWrench", "OnAttackSis");
     }
 }

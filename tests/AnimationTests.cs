@@ -52,7 +52,7 @@ public class AnimationTests
         plot11 plot = Game.Plot().GetComponent<plot11>();
         DGTAni ani = plot.workout.GetComponent<DGTAni>();
         Image image = ani.GetComponent<Image>();
-        Host.Tap("OnWork");
+        Host.Tap("normal");
         Host.Run(0.35f);
         Assert.Same(ani.spriteList[1], image.sprite);
         Host.Run(0.3f);

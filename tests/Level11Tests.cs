@@ -17,7 +17,7 @@ public class Level11Tests
     public void WaterAfterTheWorkoutWins()
     {
         plot11 plot = Open();
-        Host.Tap("OnWork");
+        Host.Tap("normal");
         Assert.True(Shown(plot.workout) && Shown(plot.Trajectory));
         Assert.False(Shown(plot.normal));
         Host.Run(0.4f);
@@ -38,11 +38,13 @@ public class Level11Tests
     public void TheWrenchAndTheOtherMealsFail()
     {
         plot11 plot = Open();
-        Host.Tap("OnAttackWatermelon");
+        Assert.Null(GameObject.Find("OnAttackSis"));
+        Host.Tap("melon");
         Assert.True(Shown(plot.wrench1) && Shown(plot.melonMask));
         Host.Run(1.2f);
         Assert.True(Shown(plot.melons));
         Assert.False(plot.melon);
+        Assert.Null(GameObject.Find("melon"));
         Assert.Equal("itemWrench", Game.Slot(0).name);
         Program.Drop("itemWrench", "scales");
         Assert.True(Shown(plot.wrench2));
@@ -52,7 +54,9 @@ public class Level11Tests
         Assert.Equal(10, PlayerPrefs.GetInt("level"));
 
         plot = Open();
-        Host.Tap("OnAttackSis");
+        Host.Tap("melon");
+        Host.Run(1.2f);
+        Program.Drop("itemWrench", "sisMount");
         Host.Run(3.5f);
         Assert.True(Game.Achieved(20) && Shown(plot.pimple));
         Assert.Equal(1, Game.Result());
@@ -63,7 +67,7 @@ public class Level11Tests
             plot = Open();
             if (meal.item == "itemWatermelons")
             {
-                Host.Tap("OnAttackWatermelon");
+                Host.Tap("melon");
                 Host.Run(1.2f);
             }
             Game.Serve(meal.item);
