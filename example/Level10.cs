@@ -5,11 +5,13 @@ public static partial class Scene
 {
     /// <summary>
     /// Level 10: the pebbles and a cup of water poured into the pitcher raise its water until the crow
-    /// drinks, flies off and drops the key, which opens the lock; the pitcher hands the cup back empty.
+    /// drinks, flies off and drops the key; the pitcher, by the crow in the second room, hands the cup
+    /// back empty. The key opens the lock whose mask covers the tea tree, whose leaves a tap then cuts.
     /// The three empty cups fill at the water teapot; the roasted tea leaves turn it into the tea teapot
-    /// and the milk turns that into the Assam one, each filling a cup in turn. Red, black and the sister
-    /// each like one drink (Assam, tea, water) and not the others; a stone thrown at them or at the crow
-    /// fails. What the plot shows later starts hidden; each drink is carried and shown one child per dish.
+    /// and the milk turns that into the Assam one, each filling a cup in turn. Red, black and the sister,
+    /// in the second room, each like one drink (Assam, tea, water) and not the others; a stone thrown at
+    /// them or at the crow fails. What the plot shows later starts hidden; each drink is carried and
+    /// shown one child per dish.
     /// </summary>
     static void Level10(Transform plot)
     {
@@ -25,12 +27,15 @@ public static partial class Scene
             Giver(Prop(plot, "cup" + i), "itemCupEmpty");
         }
         Giver(Prop(plot, "milk"), "itemMilk");
-        GameObject pitcher = Prop(plot, "pitcher");
+        GameObject pitcher = Prop(plot, "pitcher", 2);
         Use(pitcher, "itemStone", "OnPutStone");
         Use(pitcher, "itemCupWater", "OnPutWater");
         Use(script.crow.gameObject, "itemStone", "OnStoneAttack", "crow");
         Giver(script.key.gameObject, "itemKey");
         Use(script.snlock.gameObject, "itemKey", "OnUnLock");
+        GameObject teaTree = Prop(plot, "teaTree");
+        Click(teaTree, "OnGetTeaFresh");
+        Behind(teaTree, script.lockMask.gameObject);
         Use(script.pan.gameObject, "itemTeaFresh", "OnGetTea");
         Use(script.teapotWater.gameObject, "itemCupEmpty", "OnWaterPour");
         Use(script.teapotWater.gameObject, "itemTea", "OnToTea");
@@ -39,7 +44,7 @@ public static partial class Scene
         Use(script.teapotAsamu.gameObject, "itemCupEmpty", "OnAsamuPour");
         foreach ((string who, string drink) in new[] { ("red", "itemAsamuCup"), ("black", "itemTeaCup"), ("sis", "itemCupWater") })
         {
-            GameObject mount = Prop(plot, who);
+            GameObject mount = Prop(plot, who, 2);
             Serving(mount, script.itemNameList.Select(dish => (dish, dish == drink ? 3 : 1)).ToArray());
             Use(mount, "itemStone", "OnStoneAttack", who);
         }

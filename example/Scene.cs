@@ -159,6 +159,19 @@ public static partial class Scene
         return item;
     }
 
+    /// <summary>
+    /// Puts a scene object behind a mask of the plot, as the prefab's image over it that takes the taps:
+    /// out of reach (here hidden) while the mask shows, and there once the plot hides the mask.
+    /// </summary>
+    static void Behind(GameObject on, GameObject mask) => Add<Cover>(mask).covered = on;
+
+    class Cover : MonoBehaviour
+    {
+        public GameObject covered;
+        void OnEnable() => covered.SetActive(false);
+        void OnDisable() => covered.SetActive(true);
+    }
+
     /// <summary>Plot methods that only the plot's own code calls, or that do nothing: the layout gives them no button.</summary>
     static void NoButton(params string[] methods) => unbuttoned.UnionWith(methods);
 

@@ -23,7 +23,7 @@ public class Level10Tests
 
     static void Brew()
     {
-        Host.Tap("OnGetTeaFresh");
+        Host.Tap("teaTree");
         Host.Run(2.1f);
         Host.Tap("itemMask");
         Program.Drop("itemTeaFresh", "pan");
@@ -48,6 +48,7 @@ public class Level10Tests
         Host.Run(3.8f);
         Assert.Contains(plot.crow.GetComponent<UnityEngine.UI.Image>().sprite, new[] { plot.fly1, plot.fly2 });
         Assert.True(plot.key.gameObject.activeSelf);
+        Assert.Null(GameObject.Find("teaTree"));
         Game.Pick("itemKey");
         Program.Drop("itemKey", "snlock");
         Assert.False(plot.snlock.gameObject.activeSelf || plot.lockMask.gameObject.activeSelf);
@@ -100,14 +101,11 @@ public class Level10Tests
         Assert.Equal(1, Game.Result());
 
         plot = Open();
-        Brew();
-        Program.Drop("itemTea", "teapotWater");
-        Host.Run(0.2f);
         Game.Pick("itemCupEmpty");
-        Pour("teapotTea", "itemTeaCup");
-        Program.Drop("itemTeaCup", "sis");
+        Pour("teapotWater", "itemCupWater");
+        Program.Drop("itemCupWater", "red");
         Host.Run(1.6f);
-        Assert.True(plot.sisno.gameObject.activeSelf);
+        Assert.True(plot.redno.gameObject.activeSelf);
         Host.Run(2.1f);
         Assert.Equal(1, Game.Result());
         Assert.Empty(Host.errors);
