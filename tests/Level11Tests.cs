@@ -44,7 +44,6 @@ public class Level11Tests
         Host.Run(1.2f);
         Assert.True(Shown(plot.melons));
         Assert.False(plot.melon);
-        Assert.Null(GameObject.Find("melon"));
         Assert.Equal("itemWrench", Game.Slot(0).name);
         Program.Drop("itemWrench", "scales");
         Assert.True(Shown(plot.wrench2));

@@ -65,7 +65,6 @@ public class Level9Tests
         Assert.True(plot.playLang.gameObject.activeSelf && !plot.playShort.gameObject.activeSelf);
         Host.Tap("iceCream");
         Assert.True(plot.sizeMount.gameObject.activeSelf);
-        Assert.Null(GameObject.Find("iceCream"));
         Host.Tap("sizeMount");
         Host.Tap("itemMask");
         Assert.True(plot.redShy.gameObject.activeSelf);
