@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -13,12 +14,14 @@ public class Level15Tests
     }
 
     static bool Shown(Component c) => c.gameObject.activeSelf;
+    static bool Offered(string method) => Host.SceneObjects().Any(go => go.activeInHierarchy && go.GetComponent<complexUiItem>()?.aniName == method);
 
     [Fact]
     public void JuiceAndColaPleaseBoth()
     {
         plot15 plot = Open();
-        Host.Tap("OnAppleFall");
+        Assert.False(Offered("OnRideBicycle") || Offered("OnCola"));
+        Host.Tap("snAppleMask");
         Assert.True(Shown(plot.snBook));
         Host.Run(1.6f);
         Assert.False(Shown(plot.snAppleMask));
@@ -27,24 +30,24 @@ public class Level15Tests
         Program.Drop("itemApple", "juicer");
         Assert.True(Shown(plot.innerApple));
         Assert.False(Shown(plot.inner));
-        Host.Tap("OnJuicer");
+        Host.Tap("buttonRed");
         Assert.False(Shown(plot.innerJuice));
         Game.Pick("itemPlug");
         Program.Drop("itemPlug", "socket");
-        Host.Tap("OnJuicer");
+        Host.Tap("buttonRed");
         Assert.True(Shown(plot.innerJuice) && Shown(plot.buttonGreen) && Shown(plot.shake));
         Host.Run(3.1f);
         Assert.False(Shown(plot.innerApple) || Shown(plot.buttonGreen) || Shown(plot.innerMask));
         Assert.Equal(1f, plot.innerJuice.GetComponent<Image>().color.a);
 
-        Host.Tap("OnCheerup");
+        Host.Tap("broNormal");
         Host.Run(1.6f);
         Assert.True(Shown(plot.snBicycle) && Shown(plot.tyrepump));
-        Assert.False(Shown(plot.snBicycleB));
-        Host.Tap("OnRideBicycle");
+        Assert.False(Shown(plot.snBicycleB) || Offered("OnCola"));
+        Host.Tap("snBicycle");
         Host.Run(3.1f);
         Assert.True(Shown(plot.goods) && Shown(plot.snBicycleGoods) && Shown(plot.broNormal));
-        Host.Tap("OnCola");
+        Host.Tap("goods");
         Assert.True(Shown(plot.cola));
         Host.Run(1.6f);
         Host.Tap("itemMask");
@@ -63,7 +66,7 @@ public class Level15Tests
     public void TheFallAndTheWrongDrinksFail()
     {
         plot15 plot = Open();
-        Host.Tap("OnRideBicycleB");
+        Host.Tap("snBicycleB");
         Host.Run(2.9f);
         Assert.Equal(500f, plot.snRideBicycleB.localPosition.x);
         Assert.Equal(-1, Game.Result());
@@ -72,7 +75,11 @@ public class Level15Tests
         Assert.Equal(1, Game.Result());
 
         plot = Open();
-        Host.Tap("OnCola");
+        Host.Tap("broNormal");
+        Host.Run(1.6f);
+        Host.Tap("snBicycle");
+        Host.Run(3.1f);
+        Host.Tap("goods");
         Host.Run(1.6f);
         Host.Tap("itemMask");
         Game.Serve("itemColaEmpty", "redMount");
@@ -81,6 +88,23 @@ public class Level15Tests
         Program.Drop("itemCola", "sisMount");
         Host.Run(4);
         Assert.True(Game.Achieved(28) && Shown(plot.spray2) && Shown(plot.sisQuestion));
+        Assert.Equal(1, Game.Result());
+
+        plot = Open();
+        Host.Tap("snAppleMask");
+        Host.Run(1.6f);
+        Game.Pick("itemApple");
+        Program.Drop("itemApple", "juicer");
+        Game.Pick("itemPlug");
+        Program.Drop("itemPlug", "socket");
+        Host.Tap("buttonRed");
+        Host.Run(3.1f);
+        Game.Serve("itemCupTea", "redMount");
+        Host.Run(1.6f);
+        Assert.True(Shown(plot.redCrazy) && Shown(plot.spray));
+        Game.Serve("itemColaEmpty");
+        Host.Run(4);
+        Assert.True(Shown(plot.sisNo));
         Assert.Equal(1, Game.Result());
         Assert.Equal(14, PlayerPrefs.GetInt("level"));
         Assert.Empty(Host.errors);
