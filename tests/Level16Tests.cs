@@ -8,13 +8,15 @@ public class Level16Tests
     static bool Shown(string name) => Game.Plot().transform.Find(name).gameObject.activeSelf;
     static string Bar() => string.Join(",", GameObject.Find("itemMount").GetComponent<itemControl>().itemList
         .Where(s => s.transform.childCount > 0).Select(s => s.transform.GetChild(0).name));
+    static bool Offered(string method) => Host.SceneObjects().Any(go => go.activeInHierarchy && go.GetComponent<complexUiItem>()?.aniName == method);
 
     [Fact]
     public void BubbleWellColaCameraAndCrossingThenTheLollipopWins()
     {
         Game.Start(() => PlayerPrefs.SetInt("level", 15));
         Game.OpenLevel(16);
-        Host.Tap("OnBubble1");
+        Assert.False(Offered("OnCrossing") || Offered("OnTwoHappy") || Offered("OnRedNo"));
+        Host.Tap("sisNormal");
         Host.Run(0.5f);
         Assert.True(Shown("sisBubble"));
         Host.Run(3);
@@ -32,10 +34,15 @@ public class Level16Tests
         Program.Drop("itemCamera", "sleepingSis");
         Host.Run(2);
         Host.Tap("itemMask");
-        Host.Tap("OnCrossing");
+        Assert.False(Offered("OnCrossing"));
+        Program.Drop("itemPictureSis", "blackNormal");
+        Assert.True(Shown("redHappy") && Shown("blackHappy"));
+        Host.Run(2.1f);
+        Assert.True(Shown("redhead2"));
+        Host.Tap("blackHappy");
         Host.Run(2.1f);
         Assert.True(Shown("room3") && Shown("head"));
-        Assert.Equal("itemCamera,itemPictureSis,itemJade", Bar());
+        Assert.Equal("itemCamera,itemJade", Bar());
         Game.Serve("itemLollipop");
         Host.Run(9);
         Assert.True(Shown("sisOk") && Shown("endpic2"));
@@ -53,17 +60,13 @@ public class Level16Tests
         Host.Tap("OnWellWater");
         Assert.True(Shown("bucketWater"));
         Host.Tap("OnWellWater");
-        Host.Tap("OnBlackDrink");
+        Program.Drop("itemPot", "blackNormal");
         Host.Run(1);
         Assert.True(Shown("blackNo"));
         Host.Run(1.1f);
-        Host.Tap("OnRedNo");
+        Program.Drop("itemPotWater", "redGirl");
         Host.Run(1.1f);
-        Host.Tap("OnTwoHappy");
-        Assert.True(Shown("redHappy") && Shown("blackHappy"));
-        Host.Run(2.1f);
-        Assert.True(Shown("redhead2"));
-        Assert.Equal("itemPot,itemPotWater,itemCola", Bar());
+        Assert.Equal("itemCola", Bar());
         Program.Drop("itemCola", "redGirl");
         Host.Tap("itemMask");
         Program.Drop("itemCamera", "sleepingSis");
@@ -78,7 +81,7 @@ public class Level16Tests
 
         Game.Start();
         Game.OpenLevel(16);
-        Host.Tap("OnRush");
+        Host.Tap("sbroNormal");
         Assert.True(Game.Achieved(30) && Shown("sbroCry"));
         Host.Run(3.1f);
         Assert.Equal(1, Game.Result());
