@@ -8,6 +8,7 @@ public class Level17Tests
     static bool Shown(string name) => Game.Plot().transform.Find(name).gameObject.activeSelf;
     static string Bar() => string.Join(",", GameObject.Find("itemMount").GetComponent<itemControl>().itemList
         .Where(s => s.transform.childCount > 0).Select(s => s.transform.GetChild(0).name));
+    static bool Offered(string method) => Host.SceneObjects().Any(go => go.activeInHierarchy && go.GetComponent<complexUiItem>()?.aniName == method);
     static string Playing(string name) => Game.Plot().transform.Find(name).GetComponent<Animation>().playing;
 
     [Fact]
@@ -15,29 +16,28 @@ public class Level17Tests
     {
         Game.Start(() => PlayerPrefs.SetInt("level", 16));
         Game.OpenLevel(17);
-        Host.Tap("OnCutWatermelan");
+        Host.Tap("snw");
         Host.Run(0.7f);
         Assert.True(Shown("w1") && Shown("w2") && !Shown("snw"));
         Program.Drop("itemExcalibur", "snw2");
         Host.Run(0.7f);
         Assert.True(Shown("w12") && Shown("w22") && !Shown("snw2"));
-        Host.Tap("OnCEat");
-        Host.Tap("OnWushuS");
+        Host.Tap("cnormal");
         Host.Run(5.1f);
         Assert.True(Shown("fat") && !Shown("cchange"));
         Program.Drop("itemExcalibur", "fat");
         Host.Run(1.6f);
         Assert.True(Shown("cry") && Shown("bronormal"));
-        Host.Tap("OnWushuS");
+        Host.Tap("ceye");
         Assert.Equal("chickenWushu", Playing("wushuS"));
         Host.Run(1.5f);
         Assert.True(Shown("afterswitch") && !Shown("wushuS"));
-        Host.Tap("OnSisGet");
-        Host.Tap("OnRedGet");
+        Host.Tap("sisplay");
+        Host.Tap("redplay");
         Assert.True(Shown("sisnormal") && !Shown("redplay"));
         Program.Drop("itemSwitch", "switchtable");
         Assert.True(Shown("eyes") && Shown("siseye") && !Shown("rednormal"));
-        Assert.Equal("itemExcalibur,itemSwitch", Bar());
+        Assert.Equal("itemSwitch", Bar());
         Game.Serve("itemWatermelons", "redMount");
         Host.Run(1.6f);
         Assert.True(Shown("redok") && Shown("sisnormal") && !Shown("eyes"));
@@ -59,12 +59,15 @@ public class Level17Tests
     {
         Game.Start();
         Game.OpenLevel(17);
-        Host.Tap("OnAttackC");
+        Assert.False(Offered("OnAttackC") || Offered("OnBroAttack"));
+        Host.Tap("snw");
+        Host.Run(0.7f);
+        Program.Drop("itemExcalibur", "cnormal");
         Host.Run(0.6f);
         Assert.Equal("chickenJump", Playing("jump"));
         Host.Run(2.5f);
         Assert.Equal("itemExcalibur", Bar());
-        Host.Tap("OnAttackC");
+        Program.Drop("itemExcalibur", "bronormal");
         Host.Run(3);
         Assert.True(Game.Achieved(32) && Shown("brosweat") && Shown("big"));
         Host.Run(1.5f);
@@ -74,7 +77,7 @@ public class Level17Tests
 
         Game.Start();
         Game.OpenLevel(17);
-        Host.Tap("OnWushuW");
+        Host.Tap("bronormal");
         Host.Run(1.5f);
         Assert.True(Shown("broorz") && Shown("afterwm"));
         Host.Run(2);
@@ -82,7 +85,8 @@ public class Level17Tests
 
         Game.Start();
         Game.OpenLevel(17);
-        Host.Tap("OnBroPlay");
+        Host.Tap("sisplay");
+        Program.Drop("itemSwitch", "bronormal");
         Assert.True(Game.Achieved(31) && CameraFilterPack_Color_RGB.cameraColor);
         Host.Run(2.1f);
         Assert.True(Shown("broshock"));
@@ -92,7 +96,7 @@ public class Level17Tests
 
         Game.Start();
         Game.OpenLevel(17);
-        Host.Tap("OnCutWatermelan");
+        Host.Tap("snw");
         Host.Run(0.7f);
         Host.Tap("icebox");
         Game.Serve("itemIcecream", "redMount");
