@@ -70,7 +70,7 @@ public static class Program
     /// <summary>Drags the item of the bar onto the active object and lets go there.</summary>
     public static void Drop(string item, string target)
     {
-        GameObject carried = GameObject.Find("itemMount").transform.Cast<Transform>().Where(slot => slot.childCount > 0)
+        GameObject carried = Active("itemMount").transform.Cast<Transform>().Where(slot => slot.childCount > 0)
             .Select(slot => slot.GetChild(0).gameObject).FirstOrDefault(go => go.name == item);
         if (carried == null) throw new InvalidOperationException("no " + item + " in the item bar");
         Host.Drop(carried, Active(target));
