@@ -18,13 +18,15 @@ public class Level6Tests
     public void ItemsFromTheBarrelPopcornAndZombieThenServedThreeMakeHerHappy()
     {
         plot6 plot = Open();
+        Assert.Null(GameObject.Find("OnCornHead"));
+        Assert.Null(GameObject.Find("shoot"));
         Game.Pick("itemIroncanIce");
         Program.Drop("itemIroncanIce", "tub");
         Host.Run(1.5f);
         Host.Tap("itemMask");
         Program.Drop("itemIroncan", "broHead");
         Assert.True(plot.broStayHead.activeSelf);
-        Host.Tap("OnZombies");
+        Host.Tap("broStay");
         Assert.True(plot.broWalk.activeSelf && plot.broWalkHead.activeSelf);
         Host.Run(0.6f);
         Program.Hit("snCorn", "broWalk");
@@ -71,7 +73,7 @@ public class Level6Tests
         Assert.True(Game.Achieved(8));
 
         plot = Open();
-        Host.Tap("OnTvClose");
+        Host.Tap("TV");
         Host.Run(2.1f);
         Assert.Equal(0f, plot.TV.localScale.y);
         Assert.Equal(plot.angry, plot.mood.GetComponent<Image>().sprite);
@@ -79,7 +81,7 @@ public class Level6Tests
         Assert.True(Game.Achieved(7));
 
         plot = Open();
-        Host.Tap("OnZombies");
+        Host.Tap("broStay");
         Host.Run(0.6f);
         Program.Hit("snCorn", "broWalk");
         Assert.True(plot.broWalkSad.activeSelf);
