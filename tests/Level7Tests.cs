@@ -20,13 +20,13 @@ public class Level7Tests
         Host.Run(1.6f);
         Assert.Equal("itemBroom", Bar(0));
         Assert.True(plot.ropeTwo.gameObject.activeSelf);
-        Host.Tap("OnGetIce");
+        Host.Tap("snIce");
         Host.Tap("itemMask");
     }
 
     static void BakePotato(plot7 plot)
     {
-        Host.Tap("OnLeafDrop");
+        Host.Tap("leafMount");
         Host.Run(2.1f);
         Program.Drop("itemBroom", "yard");
         Host.Run(2.1f);
@@ -36,7 +36,7 @@ public class Level7Tests
         Assert.True(plot.sunShine.gameObject.activeSelf && plot.doll.activeSelf);
         for (int i = 0; i < 3; i++)
         {
-            Host.Tap("OnGetPotato");
+            Host.Tap("cane");
             Host.Run(0.4f);
         }
         Assert.True(plot.potato.gameObject.activeSelf);
@@ -58,7 +58,7 @@ public class Level7Tests
         BakePotato(plot);
         Program.Drop("itemBroom", "nutTree");
         Host.Run(4.6f);
-        Host.Tap("OnGetPistachio");
+        Host.Tap("snNut");
         Host.Tap("itemMask");
         Assert.Equal(new[] { "itemSweetPotatoBaked", "itemBroom", "itemPistachio" }, new[] { Bar(0), Bar(1), Bar(2) });
 
@@ -79,12 +79,16 @@ public class Level7Tests
         TakeIcicle(plot);
         Program.Drop("itemIcicle", "yard");
         Assert.Equal("itemIcicle", Bar(1));
-        Host.Tap("windowLeft");
-        Host.Tap("windowRight");
+        Assert.Contains("[sound] 关开窗" + System.Environment.NewLine, Game.Heard(() => Host.Tap("leftWindow")));
         Host.Run(0.6f);
         Assert.True(plot.windLeft.gameObject.activeSelf);
         Assert.True(plot.tremblesis.gameObject.activeSelf);
         Assert.False(plot.sis.gameObject.activeSelf);
+        Host.Tap("leftWindow");
+        Host.Tap("rightWindow");
+        Host.Run(0.6f);
+        Assert.False(plot.windLeft.gameObject.activeSelf);
+        Assert.True(plot.windRight.gameObject.activeSelf);
         BakePotato(plot);
         Program.Drop("itemSweetPotatoBaked", "sisMount");
         Host.Run(3.6f);

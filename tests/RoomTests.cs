@@ -101,7 +101,7 @@ public class RoomTests
         TapAfterDrag(17, "icebox", () => GameObject.Find("iceboxD") != null);
         TapAfterDrag(19, "lightSwitch", () => GameObject.Find("lampLight") == null);
         Assert.NotNull(GameObject.Find("lightSwitch"));
-        TapAfterDrag(7, "windowLeft", () => GameObject.Find("windowLeft").transform.localPosition.x == 100);
+        TapAfterDrag(7, "leftWindow", () => GameObject.Find("leftWindow").transform.localPosition.x == 100);
         Program.Drag("curtain", 160);
         Host.Run(1);
         Assert.Equal(1, Room);
