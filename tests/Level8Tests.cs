@@ -15,19 +15,19 @@ public class Level8Tests
 
     static void TakeApple()
     {
-        Host.Tap("OnGetExcalibur");
+        Host.Tap("snExcalibur");
         Host.Run(1.1f);
         Host.Tap("itemMask");
         Program.Drop("itemExcalibur", "appleTree");
         Host.Run(4.5f);
-        Host.Tap("OnGetApple");
+        Host.Tap("snApple");
         Host.Tap("itemMask");
     }
 
     static void PressJuice()
     {
         Program.Drop("itemApple", "juicer");
-        Host.Tap("OnJuicer");
+        Host.Tap("buttonRed");
         Host.Run(3.1f);
     }
 
@@ -46,15 +46,15 @@ public class Level8Tests
         Assert.Equal(new[] { "itemExcalibur", "itemApple" }, new[] { Bar(0), Bar(1) });
         Program.Drop("itemApple", "juicer");
         Assert.True(plot.innerApple.gameObject.activeSelf);
-        Host.Tap("OnJuicer");
+        Host.Tap("buttonRed");
         Assert.True(plot.buttonGreen.gameObject.activeSelf);
         Host.Run(3.1f);
         Assert.True(plot.buttonRed.gameObject.activeSelf);
-        Host.Tap("OnSlimeJump");
+        Host.Tap("slime");
         Host.Run(0.6f);
         Assert.True(plot.snbasinSlime.gameObject.activeSelf);
         Assert.False(plot.slime.gameObject.activeSelf);
-        Host.Tap("OnPut");
+        Host.Tap("open1");
         Assert.True(plot.snBasinSlimeice.gameObject.activeSelf && plot.close1.gameObject.activeSelf);
         Game.Pick("itemBasinEmpty");
         Program.Drop("itemBasinEmpty", "juicer");
@@ -76,10 +76,14 @@ public class Level8Tests
     public void TheSwordAttackAndTheWrongDishesFailWithTheirAchievements()
     {
         plot8 plot = Open();
+        Assert.Null(GameObject.Find("OnAttack"));
         Game.Pick("itemBasinEmpty");
         Program.Drop("itemBasinEmpty", "juicer");
         Assert.Equal("itemBasinEmpty", Bar(0));
-        Host.Tap("OnAttack");
+        Host.Tap("snExcalibur");
+        Host.Run(1.1f);
+        Host.Tap("itemMask");
+        Program.Drop("itemExcalibur", "slime");
         Assert.True(Game.Achieved(12));
         Host.Run(3.1f);
         Assert.True(plot.attacked.activeSelf);
@@ -94,7 +98,7 @@ public class Level8Tests
             if (score != 1)
             {
                 PressJuice();
-                if (score == 2) Host.Tap("OnSlimeJump");
+                if (score == 2) Host.Tap("slime");
                 FillBasin();
             }
             Program.Drop(item, "sisMount");
