@@ -6,9 +6,9 @@ public static partial class Scene
     /// Level 6: the brother stands bareheaded by the plant; his other poses, the barrel, the dead plant
     /// and the cola hand start hidden. The iced can is given: dumped into the tub it gives the empty
     /// can, which the brother wears on his head, and dropped on the brother it freezes him. Tapped, the
-    /// brother walks as a zombie and beats the plant; the corn it leaves goes into the popcorn machine.
-    /// The sister likes the popcorn, is cross at the raw corn and dislikes the iced can; tapping the TV
-    /// off angers her. The ladle's corns, shot when the brother walks, hurt him where they hit him,
+    /// brother walks as a zombie and beats the plant, once: the mask shown then keeps him from a second
+    /// walk. The corn the plant leaves goes into the popcorn machine. The sister likes the popcorn, is
+    /// cross at the raw corn and dislikes the iced can; tapping the TV off angers her. The ladle's corns, shot when the brother walks, hurt him where they hit him,
     /// unless he wears the can. She drinks her cola and the ladle shoots by the plot's own calls.
     /// </summary>
     static void Level6(Transform plot)
@@ -28,6 +28,7 @@ public static partial class Scene
         Use(script.broWalk, "snCorn", "OnCornHead");
         NoButton("OnDrinkCola", "shoot");
         Click(script.broStay, "OnZombies");
+        Behind(script.broStay, script.mask);
         Click(script.TV.gameObject, "OnTvClose");
         Giver(Prop(plot, "icedCan", 2), "itemIroncanIce");
         Use(Prop(plot, "tub", 2), "itemIroncanIce", "OnDump");

@@ -160,16 +160,16 @@ public static partial class Scene
     }
 
     /// <summary>
-    /// Puts a scene object behind a mask of the plot, as the prefab's image over it that takes the taps:
-    /// out of reach (here hidden) while the mask shows, and there once the plot hides the mask.
+    /// Puts a scene button behind a mask of the plot, as the prefab's image over it that takes the taps:
+    /// out of reach while the mask shows, and there again once the plot hides the mask.
     /// </summary>
-    static void Behind(GameObject on, GameObject mask) => Add<Cover>(mask).covered = on;
+    static void Behind(GameObject on, GameObject mask) => Add<Cover>(mask).covered = on.GetComponent<Button>();
 
     class Cover : MonoBehaviour
     {
-        public GameObject covered;
-        void OnEnable() => covered.SetActive(false);
-        void OnDisable() => covered.SetActive(true);
+        public Button covered;
+        void OnEnable() => covered.enabled = false;
+        void OnDisable() => covered.enabled = true;
     }
 
     /// <summary>Plot methods that only the plot's own code calls, or that do nothing: the layout gives them no button.</summary>

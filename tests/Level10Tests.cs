@@ -48,7 +48,8 @@ public class Level10Tests
         Host.Run(3.8f);
         Assert.Contains(plot.crow.GetComponent<UnityEngine.UI.Image>().sprite, new[] { plot.fly1, plot.fly2 });
         Assert.True(plot.key.gameObject.activeSelf);
-        Assert.Null(GameObject.Find("teaTree"));
+        Host.Tap("teaTree");
+        Assert.False(plot.scissors.gameObject.activeSelf);
         Game.Pick("itemKey");
         Program.Drop("itemKey", "snlock");
         Assert.False(plot.snlock.gameObject.activeSelf || plot.lockMask.gameObject.activeSelf);

@@ -41,6 +41,8 @@ public class Level6Tests
         Assert.Equal("itemCorn", Bar(0));
         Assert.True(plot.broStay.activeSelf);
         Assert.False(plot.broAttack.activeSelf);
+        Host.Tap("broStay");
+        Assert.False(plot.broWalk.activeSelf);
         Program.Drop("itemCorn", "machine");
         Host.Run(3);
         Host.Tap("itemMask");
