@@ -11,21 +11,22 @@ public class Level18Tests
     {
         Game.Start(() => PlayerPrefs.SetInt("level", 17));
         Game.OpenLevel(18);
-        Host.Tap("OnExcavate");
+        Assert.True(GameObject.Find("OnGetSeed") == null && GameObject.Find("OnC") == null && !Shown("openBag") && !Shown("SunflowerFront"));
+        Host.Tap("earthBag");
         Assert.True(Shown("shovel"));
         Host.Run(1.6f);
         Assert.True(!Shown("shovel") && !Shown("earthBag") && Shown("openBag") && Shown("Magatama"));
-        Host.Tap("OnGetSeed");
+        Host.Tap("openBag");
         Host.Run(0.5f);
         Host.Tap("itemMask");
-        Host.Tap("OnGetSeed");
+        Host.Tap("openBag");
         Assert.False(GameObject.Find("itemMask"));
         Assert.Equal("itemMelonSeeds", GameObject.Find("itemMount").GetComponent<itemControl>().itemList[0].transform.GetChild(0).name);
         Program.Drop("itemMelonSeeds", "blackNormal");
         Assert.True(Shown("blackMethod") && Shown("shadowani1"));
         Host.Run(1.1f);
         Assert.True(Shown("shadowafter1") && Shown("shadowafter2") && Shown("SunflowerFront") && !Shown("SunflowerBack") && Shown("blackHold"));
-        Host.Tap("OnC");
+        Host.Tap("SunflowerFront");
         Assert.True(Shown("start") && !Shown("stop"));
         Host.Tap("OnOpenWater");
         Assert.True(Shown("water"));
