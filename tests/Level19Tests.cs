@@ -21,16 +21,23 @@ public class Level19Tests
     {
         Game.Start(() => PlayerPrefs.SetInt("level", 18));
         Game.OpenLevel(19);
-        Host.Tap("OnPlaySwitch");
-        Host.Tap("OnFall");
-        Host.Tap("OnVoice");
+        Host.Tap("sisback");
+        Host.Tap("monkeySit");
         Host.Run(1.1f);
         Assert.True(Shown("sisswitch") && !Shown("sisback") && Shown("monkeyRead") && !Shown("monkeySit"));
-        Host.Tap("OnStonePot");
+        Host.Tap("monkeyRead");
+        LightTheHearth();
+        Host.Run(1.1f);
+        Assert.True(Shown("fire"));
+        Game.Pick("itemMushroom");
+        Program.Drop("itemMushroom", "monkey");
+        Host.Run(1.5f);
+        Host.Tap("itemMask");
+        Host.Tap("StonePot");
         Assert.True(Shown("StonePotMask"));
         Host.Run(1.1f);
         Assert.False(Shown("StonePotMask"));
-        Host.Tap("OnStonePot");
+        Host.Tap("StonePot");
         Host.Run(0.5f);
         Host.Tap("itemMask");
         Assert.False(Shown("StonePot"));
@@ -41,11 +48,7 @@ public class Level19Tests
         Assert.True(Shown("monkeyCook") && Shown("dumpmilk"));
         Host.Run(1.1f);
         Assert.True(Shown("StonePotMilk") && !Shown("StonePotUse") && plot.isMilk);
-        LightTheHearth();
-        Host.Run(1.1f);
-        Assert.True(Shown("fire"));
-        Game.Pick("itemMushroom");
-        Program.Drop("itemMushroom", "monkey");
+        Program.Drop("itemMushroomFire", "monkey");
         Assert.True(Shown("dumpm"));
         Host.Run(1.5f);
         Host.Tap("itemMask");
@@ -64,7 +67,7 @@ public class Level19Tests
     {
         Game.Start();
         Game.OpenLevel(19);
-        Host.Tap("OnPlaySwitch");
+        Host.Tap("sisback");
         Host.Run(1.1f);
         Game.Pick("itemMilk");
         Program.Drop("itemMilk", "sisswitch");
