@@ -3,14 +3,16 @@ using UnityEngine;
 public static partial class Scene
 {
     /// <summary>
-    /// Level 20: the twig's branch goes on the hearth's stones, the icicle lights it and the pine on the
-    /// fire smokes the bee away; the rod knocks the nest down for the honey. The pot of water taken off
-    /// the fire leaves the grill, the water makes the basin's dough, and the dough bakes the two plain
-    /// cakes there, which take the honey and each its flower. The sister likes the sakura cake, Red the
-    /// fragrans cake and Black the icicle; another cake disappoints them, the icicle puzzles the sister
-    /// and Red. The food is carried in the hand and put before them, one child per dish; the cakes and
-    /// their toppings, the other poses and seasons, the bee's fates, the ice, the hearth, fire and smoke
-    /// start hidden.
+    /// Level 20: Black tapped changes the season; the icicle tapped is knocked down with the
+    /// rod and picked up once it has fallen. The twig's branch goes on the hearth's stones, the icicle
+    /// lights it and the pine on the fire smokes the bee away; then the sakura and the fragrans are picked,
+    /// and the rod knocks the nest down for the honey. The pot of water taken off the fire leaves the grill,
+    /// the water makes the basin's dough, and the dough bakes the two plain cakes there, which take the
+    /// honey and each its flower. The sister likes the sakura cake, Red the fragrans cake and Black the
+    /// icicle; the other cake disappoints the sister and Red, and the icicle puzzles them; the fragrans cake
+    /// disappoints Black and the sakura cake puzzles him. The food is carried in the hand and put before
+    /// them, one child per dish; the cakes and their toppings, the other poses and seasons, the bee's fates,
+    /// the ice, the hearth, fire and smoke start hidden.
     /// </summary>
     static void Level20(Transform plot)
     {
@@ -26,6 +28,11 @@ public static partial class Scene
         script.fbutton = Make("fbutton", cakes.transform).transform;
         Fill(script);
 
+        Click(script.blackNormal.gameObject, "OnChangeSeason");
+        Click(script.snIce.gameObject, "OnFallIce");
+        Click(script.snIceF.gameObject, "OnGetIce");
+        Click(script.sFlower.gameObject, "OnGetSakura");
+        Click(script.fFlower.gameObject, "OnGetFragrans");
         Giver(script.twig.gameObject, "itemBranch").justHide = true;
         Shows(Prop(plot, "stones"), "itemBranch", script.stoneBranch.gameObject);
         Use(script.stoneBranch.gameObject, "itemIcicle", "OnFire");
@@ -46,6 +53,6 @@ public static partial class Scene
 
         Serving(Prop(plot, "sisMount"), ("itemSakuraCake", 3), ("itemFragransCake", 1), ("itemIcicle", 0));
         Serving(Prop(plot, "redMount"), ("itemFragransCake", 3), ("itemSakuraCake", 1), ("itemIcicle", 0));
-        Serving(Prop(plot, "blackMount"), ("itemIcicle", 3), ("itemSakuraCake", 1), ("itemFragransCake", 1));
+        Serving(Prop(plot, "blackMount"), ("itemIcicle", 3), ("itemSakuraCake", 0), ("itemFragransCake", 1));
     }
 }

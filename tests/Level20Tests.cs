@@ -15,27 +15,9 @@ public class Level20Tests
         Host.Tap("itemMask");
     }
 
-    [Fact]
-    public void SeasonsIceFireSmokeFlowersAndHoneyMakeThreeDishesThatWin()
+    /// <summary>In spring with the icicle: the fire, the smoke that kills the bee, the dough and the two plain cakes.</summary>
+    static void Bake()
     {
-        Game.Start(() => PlayerPrefs.SetInt("level", 19));
-        Game.OpenLevel(20);
-        Host.Tap("OnChangeSeason");
-        Assert.True(Shown("summerTree") && !Shown("springTree") && !Shown("beeNormal") && Shown("blackMagic"));
-        Host.Run(0.6f);
-        Host.Tap("OnChangeSeason");
-        Assert.True(Shown("autumnTree") && Shown("beeNormal"));
-        Host.Run(0.6f);
-        Host.Tap("OnChangeSeason");
-        Assert.True(Shown("winterTree") && Shown("winterS") && Shown("winterEaves") && !Shown("twig"));
-        Host.Run(0.6f);
-        Host.Tap("OnFallIce");
-        Host.Run(1.7f);
-        Get("OnGetIce");
-        Assert.Equal("itemRod,itemIcicle", Bar());
-        Host.Tap("OnChangeSeason");
-        Assert.True(Shown("springTree") && Shown("twig") && Shown("snIce") && !Shown("snIceF") && !Shown("winterS"));
-        Host.Run(0.6f);
         Game.Pick("itemBranch");
         Program.Drop("itemBranch", "stones");
         Program.Drop("itemIcicle", "stoneBranch");
@@ -51,8 +33,33 @@ public class Level20Tests
         Host.Run(0.1f);
         Game.Pick("itemDough");
         Program.Drop("itemDough", "grill");
-        Get("OnGetSakura");
-        Get("OnGetFragrans");
+    }
+
+    [Fact]
+    public void SeasonsIceFireSmokeFlowersAndHoneyMakeThreeDishesThatWin()
+    {
+        Game.Start(() => PlayerPrefs.SetInt("level", 19));
+        Game.OpenLevel(20);
+        Host.Tap("blackNormal");
+        Assert.True(Shown("summerTree") && !Shown("springTree") && !Shown("beeNormal") && Shown("blackMagic"));
+        Host.Run(0.6f);
+        Host.Tap("blackNormal");
+        Assert.True(Shown("autumnTree") && Shown("beeNormal"));
+        Host.Run(0.6f);
+        Host.Tap("blackNormal");
+        Assert.True(Shown("winterTree") && Shown("winterS") && Shown("winterEaves") && !Shown("twig"));
+        Host.Run(0.6f);
+        Host.Tap("snIce");
+        Host.Run(1.7f);
+        Get("snIceF");
+        Assert.Equal("itemRod,itemIcicle", Bar());
+        Host.Tap("blackNormal");
+        Assert.True(Shown("springTree") && Shown("twig") && Shown("snIce") && !Shown("snIceF") && !Shown("winterS"));
+        Host.Run(0.6f);
+        Bake();
+        Get("sFlower");
+        Get("fFlower");
+        Assert.True(GameObject.Find("OnFallIce") == null && GameObject.Find("OnGetIce") == null && GameObject.Find("OnGetSakura") == null && !Shown("sFlower"));
         Program.Drop("itemRod", "snHoneycomb1");
         Host.Run(1.6f);
         Assert.True(Shown("snHoney") && Shown("snHoneycomb2"));
@@ -82,7 +89,7 @@ public class Level20Tests
     {
         Game.Start();
         Game.OpenLevel(20);
-        Host.Tap("OnGetSakura");
+        Host.Tap("sFlower");
         Host.Run(1.1f);
         Assert.True(Game.Achieved(35) && Shown("beeAngry") && Shown("broCry"));
         Host.Run(2);
@@ -90,9 +97,9 @@ public class Level20Tests
 
         Game.Start();
         Game.OpenLevel(20);
-        Host.Tap("OnChangeSeason");
+        Host.Tap("blackNormal");
         Host.Run(0.6f);
-        Host.Tap("OnFallIce");
+        Host.Tap("snIce");
         Host.Run(0.6f);
         Program.Drop("itemRod", "snHoneycomb1");
         Host.Run(1.6f);
@@ -102,9 +109,9 @@ public class Level20Tests
 
         Game.Start();
         Game.OpenLevel(20);
-        Host.Tap("OnFallIce");
+        Host.Tap("snIce");
         Host.Run(1.7f);
-        Get("OnGetIce");
+        Get("snIceF");
         Host.Tap("OnThrowMeat");
         Host.Run(0.6f);
         Assert.True(Shown("meat2") && !Shown("meat"));
@@ -115,6 +122,25 @@ public class Level20Tests
         Program.Drop("itemIcicle", "sisMount");
         Host.Run(1.6f);
         Assert.True(Game.Achieved(37) && Shown("sisQuestion"));
+        Host.Run(2);
+        Assert.Equal(1, Game.Result());
+
+        Game.Start();
+        Game.OpenLevel(20);
+        Host.Tap("snIce");
+        Host.Run(1.7f);
+        Get("snIceF");
+        Bake();
+        Get("sFlower");
+        Program.Drop("itemRod", "snHoneycomb1");
+        Host.Run(1.6f);
+        Game.Pick("itemHoney");
+        Program.Drop("itemHoney", "twoOriginCake");
+        Program.Drop("itemSakura", "sbutton");
+        Host.Tap("itemMask");
+        Program.Drop("itemSakuraCake", "blackMount");
+        Host.Run(1.6f);
+        Assert.True(Shown("blackQuestion") && !Shown("blackNo"));
         Host.Run(2);
         Assert.Equal(1, Game.Result());
         Assert.Empty(Host.errors);
