@@ -9,8 +9,9 @@ public static partial class Scene
     /// three taps is buried in the pile and the icicle lights it; the baked potato is her meal, the
     /// nut second best, the icicle the worst. The two windows of her room start shut, side by side; a
     /// tap slides one across onto the other's half and the next tap back (materialMove): the left
-    /// one open lets the wind in from the left, the right one from the right. The curtain lets a drag scroll the rooms.
-    /// What the plot shows later starts hidden; the food is carried one child per dish.
+    /// one open lets the wind in from the left, the right one from the right. The curtain lets a
+    /// drag scroll the rooms. What the plot shows later starts hidden; the food is carried one child
+    /// per dish.
     /// </summary>
     static void Level7(Transform plot)
     {
