@@ -507,8 +507,8 @@ public static partial class Scene
         typeof(Scene).GetMethod("Level" + n, BindingFlags.Static | BindingFlags.NonPublic)?.Invoke(null, new object[] { plot.transform });
         Fill(plotScript);
         Fill(end);
-        unbuttoned.UnionWith(Tree(level.transform).SelectMany(t => t.GetComponents<complexTrigger>()).Select(t => t.aniName));
-        unbuttoned.UnionWith(Tree(level.transform).SelectMany(t => t.GetComponents<complexUiItem>()).Select(t => t.aniName));
+        foreach (Transform t in Tree(level.transform))
+            unbuttoned.UnionWith(t.GetComponents<complexTrigger>().Select(c => c.aniName).Concat(t.GetComponents<complexUiItem>().Select(c => c.aniName)));
         foreach (MethodInfo m in plotType.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
         {
             if (m.GetParameters().Length > 0 || m.IsSpecialName || unbuttoned.Contains(m.Name)) continue;

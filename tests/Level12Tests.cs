@@ -16,6 +16,16 @@ public class Level12Tests
 
     static bool Shown(Component c) => c.gameObject.activeSelf;
 
+    /// <summary>The water poured into the flour and the rolling pin make the dough, which goes into the bar.</summary>
+    static void Dough()
+    {
+        Game.Pick("itemCupWater");
+        Program.Drop("itemCupWater", "basinFlour");
+        Game.Pick("itemDoughPole");
+        Program.Drop("itemDoughPole", "basinDough");
+        Host.Tap("itemMask");
+    }
+
     [Fact]
     public void FriedCicadaAndFrittersPleaseBoth()
     {
@@ -39,11 +49,7 @@ public class Level12Tests
         Assert.Equal("itemCicada", Game.Slot(0).name);
         Program.Drop("itemCicada", "pan");
         Assert.True(Shown(plot.cicada) && Shown(plot.oil) && Shown(plot.oil2));
-        Game.Pick("itemCupWater");
-        Program.Drop("itemCupWater", "basinFlour");
-        Game.Pick("itemDoughPole");
-        Program.Drop("itemDoughPole", "basinDough");
-        Host.Tap("itemMask");
+        Dough();
         Program.Drop("itemDough", "pan2");
         Assert.Equal("itemDough", Game.Slot(0).name);
         Assert.False(Shown(plot.fritters));
@@ -96,11 +102,7 @@ public class Level12Tests
         Program.Drop("itemCicada", "pan");
         Host.Run(2.2f);
         Host.Tap("itemMask");
-        Game.Pick("itemCupWater");
-        Program.Drop("itemCupWater", "basinFlour");
-        Game.Pick("itemDoughPole");
-        Program.Drop("itemDoughPole", "basinDough");
-        Host.Tap("itemMask");
+        Dough();
         Program.Drop("itemDough", "pan2");
         Host.Run(2.2f);
         Host.Tap("itemMask");
