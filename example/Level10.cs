@@ -35,7 +35,7 @@ public static partial class Scene
         Use(script.snlock.gameObject, "itemKey", "OnUnLock");
         GameObject teaTree = Prop(plot, "teaTree");
         Click(teaTree, "OnGetTeaFresh");
-        Behind(teaTree, script.lockMask.gameObject);
+        Covers(script.lockMask.gameObject, teaTree);
         Use(script.pan.gameObject, "itemTeaFresh", "OnGetTea");
         Use(script.teapotWater.gameObject, "itemCupEmpty", "OnWaterPour");
         Use(script.teapotWater.gameObject, "itemTea", "OnToTea");

@@ -28,7 +28,7 @@ public static partial class Scene
         Use(script.broWalk, "snCorn", "OnCornHead");
         NoButton("OnDrinkCola", "shoot");
         Click(script.broStay, "OnZombies");
-        Behind(script.broStay, script.mask);
+        Covers(script.mask, script.broStay);
         Click(script.TV.gameObject, "OnTvClose");
         Giver(Prop(plot, "icedCan", 2), "itemIroncanIce");
         Use(Prop(plot, "tub", 2), "itemIroncanIce", "OnDump");

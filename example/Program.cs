@@ -24,7 +24,7 @@ public static class Program
     {
         Host.Reset();
         Host.Load(Scene.Build);
-        HashSet<GameObject> shown = Visible();
+        Dictionary<GameObject, (GameObject parent, string path)> shown = Visible();
         string line;
         while ((line = Console.ReadLine()) != null)
         {
@@ -51,7 +51,7 @@ public static class Program
             {
                 Console.WriteLine(e.Message);
             }
-            HashSet<GameObject> now = Visible();
+            Dictionary<GameObject, (GameObject parent, string path)> now = Visible();
             Print("+ ", now, shown);
             Print("- ", shown, now);
             shown = now;
@@ -101,16 +101,18 @@ public static class Program
 
     static GameObject Active(string name) => GameObject.Find(name) ?? throw new InvalidOperationException("no active object " + name);
 
-    static HashSet<GameObject> Visible() => new HashSet<GameObject>(Host.SceneObjects().Where(go => go.activeInHierarchy));
+    /// <summary>The active objects with their parents and paths, kept for when they are destroyed.</summary>
+    static Dictionary<GameObject, (GameObject parent, string path)> Visible() =>
+        Host.SceneObjects().Where(go => go.activeInHierarchy).ToDictionary(go => go, go => (go.transform.parent?.gameObject, Path(go)));
 
     /// <summary>The topmost of the objects in one set and not the other, by path.</summary>
-    static void Print(string sign, HashSet<GameObject> these, HashSet<GameObject> notThose)
+    static void Print(string sign, Dictionary<GameObject, (GameObject parent, string path)> these, Dictionary<GameObject, (GameObject parent, string path)> notThose)
     {
-        foreach (GameObject go in these)
+        foreach (KeyValuePair<GameObject, (GameObject parent, string path)> shown in these)
         {
-            Transform parent = go.transform.parent;
-            if (notThose.Contains(go) || parent is object && these.Contains(parent.gameObject) && !notThose.Contains(parent.gameObject)) continue;
-            Console.WriteLine(sign + Path(go));
+            GameObject parent = shown.Value.parent;
+            if (notThose.ContainsKey(shown.Key) || parent is object && these.ContainsKey(parent) && !notThose.ContainsKey(parent)) continue;
+            Console.WriteLine(sign + shown.Value.path);
         }
     }
 

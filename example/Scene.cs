@@ -160,17 +160,10 @@ public static partial class Scene
     }
 
     /// <summary>
-    /// Puts a scene button behind a mask of the plot, as the prefab's image over it that takes the taps:
-    /// out of reach while the mask shows, and there again once the plot hides the mask.
+    /// Lays a cover over scene objects, as the prefab's image over them: while the cover shows, the
+    /// host refuses a tap or drag on them and all below them.
     /// </summary>
-    static void Behind(GameObject on, GameObject mask) => Add<Cover>(mask).covered = on.GetComponent<Button>();
-
-    class Cover : MonoBehaviour
-    {
-        public Button covered;
-        void OnEnable() => covered.enabled = false;
-        void OnDisable() => covered.enabled = true;
-    }
+    static void Covers(GameObject cover, params GameObject[] over) => (cover.GetComponent<Cover>() ?? Add<Cover>(cover)).over.AddRange(over);
 
     /// <summary>Plot methods that only the plot's own code calls, or that do nothing: the layout gives them no button.</summary>
     static void NoButton(params string[] methods) => unbuttoned.UnionWith(methods);
@@ -335,7 +328,7 @@ public static partial class Scene
         GameObject itemMask = Make("itemMask", itemLayer.transform, false);
         itemMask.AddComponent<Button>();
         GameObject uiItemList = Make("uiItemList", itemLayer.transform);
-        Make("aniMask", itemLayer.transform, false);
+        Covers(Make("aniMask", itemLayer.transform, false), gameLayer);
         GameObject itemMount = Make("itemMount", itemLayer.transform);
         itemControl bar = Add<itemControl>(itemMount);
         for (int i = 0; i < 5; i++) bar.itemList.Add(Make("slot" + i, itemMount.transform, false));
@@ -506,6 +499,8 @@ public static partial class Scene
         unbuttoned.Clear();
         typeof(Scene).GetMethod("Level" + n, BindingFlags.Static | BindingFlags.NonPublic)?.Invoke(null, new object[] { plot.transform });
         Fill(plotScript);
+        Hidden(end, "maskLayer");
+        Covers(end.maskLayer, scroll);
         Fill(end);
         foreach (Transform t in Tree(level.transform))
             unbuttoned.UnionWith(t.GetComponents<complexTrigger>().Select(c => c.aniName).Concat(t.GetComponents<complexUiItem>().Select(c => c.aniName)));

@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using Xunit;
 
@@ -48,8 +49,7 @@ public class Level10Tests
         Host.Run(3.8f);
         Assert.Contains(plot.crow.GetComponent<UnityEngine.UI.Image>().sprite, new[] { plot.fly1, plot.fly2 });
         Assert.True(plot.key.gameObject.activeSelf);
-        Host.Tap("teaTree");
-        Assert.False(plot.scissors.gameObject.activeSelf);
+        Assert.Equal("teaTree is covered by lockMask", Assert.Throws<InvalidOperationException>(() => Host.Tap("teaTree")).Message);
         Game.Pick("itemKey");
         Program.Drop("itemKey", "snlock");
         Assert.False(plot.snlock.gameObject.activeSelf || plot.lockMask.gameObject.activeSelf);

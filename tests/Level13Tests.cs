@@ -81,6 +81,7 @@ public class Level13Tests
         Knead("potRiceGreen");
         Program.Drop("itemBallRiceMustard", "sisMount");
         Program.Drop("itemBallRiceMustard", "redMount");
+        Host.Run(1.5f);
         Game.Serve("itemTriangleRice", "blackMount");
         Host.Run(4);
         Assert.True(Shown(plot.sisNo) && Shown(plot.redNo) && Shown(plot.blackNo));

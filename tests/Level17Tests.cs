@@ -100,6 +100,7 @@ public class Level17Tests
         Host.Run(0.7f);
         Host.Tap("icebox");
         Game.Serve("itemIcecream", "redMount");
+        Host.Run(1.6f);
         Game.Serve("itemWatermelons");
         Host.Run(4);
         Assert.True(Shown("redno") && Shown("sisquestion"));

@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -41,8 +42,7 @@ public class Level6Tests
         Assert.Equal("itemCorn", Bar(0));
         Assert.True(plot.broStay.activeSelf);
         Assert.False(plot.broAttack.activeSelf);
-        Host.Tap("broStay");
-        Assert.False(plot.broWalk.activeSelf);
+        Assert.Throws<InvalidOperationException>(() => Host.Tap("broStay"));
         Program.Drop("itemCorn", "machine");
         Host.Run(3);
         Host.Tap("itemMask");

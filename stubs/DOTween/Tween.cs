@@ -1,7 +1,8 @@
 /*
  * Working replacement of DOTween's tweens and sequences: real tweening on the engine stand-in's
  * loop, in scaled time. Tweens play from the frame after they are made, sequences own the tweens
- * put into them, and a tween whose target is destroyed stops quietly, as DOTween's safe mode does.
+ * put into them; as DOTween's safe mode does, a tween whose target is destroyed stops quietly, and
+ * one whose start or update throws is logged and killed while the others run on.
  */
 using System;
 using System.Collections.Generic;
@@ -183,7 +184,14 @@ namespace DG.Tweening
             foreach (Tween t in running.ToArray())
             {
                 if (t.completed || t.targetLost) { running.Remove(t); continue; }
-                if (t.timeScale > 0) t.Advance(deltaTime * t.timeScale);
+                if (t.timeScale <= 0) continue;
+                try { t.Advance(deltaTime * t.timeScale); }
+                catch (Exception e)
+                {
+                    UnityEngine.Debug.LogException(e);
+                    t.completed = true;
+                    running.Remove(t);
+                }
             }
         }
     }

@@ -25,6 +25,12 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) => !(a == b);
         public override string ToString() => name + " (" + GetType().Name + ")";
 
+        /// <summary>Reading through a destroyed object throws, as in Unity.</summary>
+        internal void CheckAlive()
+        {
+            if (destroyed) throw new MissingReferenceException("The object of type '" + GetType().Name + "' has been destroyed but you are still trying to access it.");
+        }
+
         public static void Destroy(Object obj)
         {
             if (obj) Host.destroyQueue.Add(obj);
@@ -49,16 +55,23 @@ namespace UnityEngine
             Host.objects.Add(this);
         }
 
-        public Transform transform => (Transform)components[0];
+        internal Transform ownTransform => (Transform)components[0];
+        public Transform transform
+        {
+            get { CheckAlive(); return ownTransform; }
+        }
         public GameObject gameObject => this;
-        public bool activeSelf => active;
+        public bool activeSelf
+        {
+            get { CheckAlive(); return active; }
+        }
         /// <summary>Active itself and up its parents, and part of the scene rather than an asset.</summary>
         public bool activeInHierarchy
         {
             get
             {
                 if (destroyed || !active) return false;
-                Transform p = transform.parent;
+                Transform p = ownTransform.parent;
                 return p == null ? !isAsset : p.gameObject.activeInHierarchy;
             }
         }
@@ -73,7 +86,7 @@ namespace UnityEngine
 
         Component Attach(Component c)
         {
-            c.gameObject = this;
+            c.owner = this;
             c.name = name;
             components.Add(c);
             return c;
@@ -91,6 +104,7 @@ namespace UnityEngine
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
         public Component GetComponent(Type type)
         {
+            CheckAlive();
             foreach (Component c in components)
                 if (type.IsInstanceOfType(c) && !c.destroyed) return c;
             return null;
@@ -127,12 +141,16 @@ namespace UnityEngine
 
     public class Component : Object
     {
-        public GameObject gameObject { get; internal set; }
+        internal GameObject owner;
+        public GameObject gameObject
+        {
+            get { CheckAlive(); return owner; }
+        }
         /// <summary>A component's name is its object's, as in Unity.</summary>
         public override string name
         {
-            get => gameObject != null ? gameObject.name : base.name;
-            set { if (gameObject != null) gameObject.name = value; else base.name = value; }
+            get => owner != null ? owner.name : base.name;
+            set { if (owner != null) owner.name = value; else base.name = value; }
         }
         public Transform transform => gameObject.transform;
         public T GetComponent<T>() => gameObject.GetComponent<T>();
@@ -190,7 +208,7 @@ namespace UnityEngine
             {
                 Transform next = null;
                 foreach (Transform child in t.children)
-                    if (child.name == part && !child.gameObject.destroyed) { next = child; break; }
+                    if (child.name == part && !child.destroyed) { next = child; break; }
                 if (next == null) return null;
                 t = next;
             }
@@ -273,6 +291,11 @@ namespace UnityEngine
         }
         public void Invoke(string methodName, float time) =>
             StartCoroutine(Host.Delayed(time, () => Host.Call(this, methodName)));
+    }
+
+    public class MissingReferenceException : Exception
+    {
+        public MissingReferenceException(string message) : base(message) { }
     }
 
     public class YieldInstruction { }
