@@ -4,12 +4,13 @@ public static partial class Scene
 {
     /// <summary>
     /// Level 19: in the sister's room the light switch turns the lamp's glow (light1, light2) off, the sister
-    /// tapped from behind goes to her Switch, and milk or a mushroom given to her there makes her cook; in the
-    /// kitchen the branches hide the lighter that lights the hearth, the stone pot tapped goes to the stove and
-    /// tapped again is taken, the caterpillar under it can be picked, the sitting monkey tapped falls and reads,
-    /// squeaks when tapped, and takes the milk, the mushroom, raw or roast, and the caterpillar. The soup is her
-    /// meal, the roast mushroom and the milk are not. The food is carried in the hand and put on the table, one
-    /// child per dish; the fire, the pot's states, the monkey's and the sister's other poses start hidden.
+    /// tapped from behind goes to her Switch, where milk or a mushroom given to her makes her cook and the dishes
+    /// are served to her; in the kitchen the branches hide the lighter that lights the hearth, the stone pot
+    /// tapped goes to the stove and tapped again is taken, the caterpillar under it can be picked, the sitting
+    /// monkey tapped falls and reads, and reading squeaks when tapped and takes the milk, the mushroom, raw or
+    /// roast, and the caterpillar. The soup is her meal, the roast mushroom and the milk are not. The food is
+    /// carried in the hand and put on the table, one child per dish; the fire, the pot's states, the monkey's
+    /// and the sister's other poses start hidden.
     /// </summary>
     static void Level19(Transform plot)
     {
@@ -25,7 +26,7 @@ public static partial class Scene
         Click(script.sisback.gameObject, "OnPlaySwitch");
         Use(script.sisswitch.gameObject, "itemMilk", "OnSisCook", "itemMilk");
         Use(script.sisswitch.gameObject, "itemMushroom", "OnSisCook", "itemMushroom");
-        Serving(Prop(plot, "sisMount"), ("itemStonepotSoup", 3), ("itemMushroomFire", 2), ("itemMilk", 1));
+        Serving(Make("sisMount", script.sisswitch), ("itemStonepotSoup", 3), ("itemMushroomFire", 2), ("itemMilk", 1));
 
         GameObject lighter = Prop(plot, "lighter", 2, false);
         Giver(lighter, "itemLighter");
@@ -36,7 +37,7 @@ public static partial class Scene
         Giver(script.insert.gameObject, "itemCaterpillar").justHide = true;
         Use(Prop(plot, "hearth", 2), "itemLighter", "OnFire");
         Shows(Prop(plot, "stove", 2), "itemStonepot", script.StonePotUse.gameObject);
-        GameObject monkey = Prop(plot, "monkey", 2);
+        GameObject monkey = script.monkeyRead.gameObject;
         Use(monkey, "itemMilk", "OnPourMilk");
         Use(monkey, "itemMushroom", "OnCookMushroom", "itemMushroom");
         Use(monkey, "itemMushroomFire", "OnCookMushroom", "itemMushroomFire");

@@ -5,8 +5,9 @@ public static partial class Scene
     /// <summary>
     /// Level 20: Black tapped changes the season; the icicle tapped is knocked down with the
     /// rod and picked up once it has fallen. The twig's branch goes on the hearth's stones, the icicle
-    /// lights it and the pine on the fire smokes the bee away; then the sakura and the fragrans are picked,
-    /// and the rod knocks the nest down for the honey. The pot of water taken off the fire leaves the grill,
+    /// lights it and the pine on the fire smokes the bee away (the fire tapped has the meat thrown on it,
+    /// which puts it out for good); then the sakura and the fragrans are picked, and the rod knocks the
+    /// nest down for the honey. The pot of water taken off the fire leaves the grill,
     /// the water makes the basin's dough, and the dough bakes the two plain cakes there, which take the
     /// honey and each its flower. The sister likes the sakura cake, Red the fragrans cake and Black the
     /// icicle; the other cake disappoints the sister and Red, and the icicle puzzles them; the fragrans cake
@@ -37,6 +38,7 @@ public static partial class Scene
         Shows(Prop(plot, "stones"), "itemBranch", script.stoneBranch.gameObject);
         Use(script.stoneBranch.gameObject, "itemIcicle", "OnFire");
         Use(script.fire.gameObject, "itemPine", "OnSmoke");
+        Click(script.fire.gameObject, "OnThrowMeat");
         uiLimitItem water = Giver(script.stoneBranchWater.gameObject, "itemCupWater");
         water.justHide = true;
         water.showSn = script.grill.gameObject;

@@ -103,7 +103,7 @@ public class plot19 : MonoBehaviour {
             handMilk.gameObject.SetActive(true);
         }
         else {
-            handM.gameObject.SetActive(false);
+            handM.gameObject.SetActive(true);
         }
         sisback.DOLocalMoveX(250, 1);
         StartCoroutine(waitSis());
@@ -217,7 +217,7 @@ public class plot19 : MonoBehaviour {
     }
     public void OnCookMushroom(string who) {
         if(monkeyUse) {
-            itemMount.transform.GetComponent<itemControl>().newItem("itemMushroom",true,false);
+            itemMount.transform.GetComponent<itemControl>().newItem(who,true,false);
         }
         else {
             soundManager.Instance.PlayAudioEffect("猴子叫声",2);

@@ -21,6 +21,7 @@ public class Level19Tests
     {
         Game.Start(() => PlayerPrefs.SetInt("level", 18));
         Game.OpenLevel(19);
+        Assert.Null(GameObject.Find("sisMount"));
         Host.Tap("sisback");
         Host.Tap("monkeySit");
         Host.Run(1.1f);
@@ -30,7 +31,7 @@ public class Level19Tests
         Host.Run(1.1f);
         Assert.True(Shown("fire"));
         Game.Pick("itemMushroom");
-        Program.Drop("itemMushroom", "monkey");
+        Program.Drop("itemMushroom", "monkeyRead");
         Host.Run(1.5f);
         Host.Tap("itemMask");
         Host.Tap("StonePot");
@@ -44,11 +45,11 @@ public class Level19Tests
         plot19 plot = Game.Plot().GetComponent<plot19>();
         Program.Drop("itemStonepot", "stove");
         Game.Pick("itemMilk");
-        Program.Drop("itemMilk", "monkey");
+        Program.Drop("itemMilk", "monkeyRead");
         Assert.True(Shown("monkeyCook") && Shown("dumpmilk"));
         Host.Run(1.1f);
         Assert.True(Shown("StonePotMilk") && !Shown("StonePotUse") && plot.isMilk);
-        Program.Drop("itemMushroomFire", "monkey");
+        Program.Drop("itemMushroomFire", "monkeyRead");
         Assert.True(Shown("dumpm"));
         Host.Run(1.5f);
         Host.Tap("itemMask");
@@ -79,34 +80,57 @@ public class Level19Tests
 
         Game.Start();
         Game.OpenLevel(19);
+        Host.Tap("sisback");
+        Host.Tap("monkeySit");
+        Host.Run(1.1f);
         Game.Pick("itemMushroom");
-        Program.Drop("itemMushroom", "monkey");
+        Program.Drop("itemMushroom", "monkeyRead");
         Game.Pick("itemMilk");
-        Program.Drop("itemMilk", "monkey");
+        Program.Drop("itemMilk", "monkeyRead");
         Assert.Equal("itemMushroom,itemMilk", Bar());
         LightTheHearth();
-        Program.Drop("itemMushroom", "monkey");
+        Program.Drop("itemMushroom", "monkeyRead");
         Assert.True(Shown("toastm"));
         Host.Run(1.5f);
         Host.Tap("itemMask");
+        plot19 plot = Game.Plot().GetComponent<plot19>();
+        plot.monkeyUse = true;
+        Program.Drop("itemMushroomFire", "monkeyRead");
+        Assert.Equal("itemMilk,itemBranch,itemMushroomFire", Bar());
+        plot.monkeyUse = false;
         Game.Pick("itemCaterpillar");
-        Program.Drop("itemCaterpillar", "monkey");
+        Program.Drop("itemCaterpillar", "monkeyRead");
         Host.Run(1.5f);
         Host.Tap("itemMask");
         Assert.Equal("itemMilk,itemBranch,itemMushroomFire,itemCaterpillarFire", Bar());
         Program.Drop("itemMushroomFire", "sisMount");
         Host.Run(1.6f);
-        Assert.True(Shown("sisNo") && Game.Plot().GetComponent<plot19>().tablefood.GetChild(1).gameObject.activeSelf);
+        Assert.True(Shown("sisNo") && plot.tablefood.GetChild(1).gameObject.activeSelf);
         Host.Run(2);
         Assert.Equal(1, Game.Result());
 
         Game.Start();
         Game.OpenLevel(19);
+        Host.Tap("sisback");
+        Host.Run(1.1f);
         Game.Serve("itemMilk");
         Host.Run(1.6f);
         Assert.True(Shown("sisScared") && !Shown("sisOk"));
         Host.Run(2);
         Assert.Equal(1, Game.Result());
+        Assert.Empty(Host.errors);
+    }
+
+    [Fact]
+    public void TheSisterCarriesTheMushroomSheCooks()
+    {
+        Game.Start();
+        Game.OpenLevel(19);
+        Host.Tap("sisback");
+        Host.Run(1.1f);
+        Game.Pick("itemMushroom");
+        Program.Drop("itemMushroom", "sisswitch");
+        Assert.True(Shown("handM") && !Shown("handMilk"));
         Assert.Empty(Host.errors);
     }
 }

@@ -112,9 +112,14 @@ public class Level20Tests
         Host.Tap("snIce");
         Host.Run(1.7f);
         Get("snIceF");
-        Host.Tap("OnThrowMeat");
+        Assert.True(GameObject.Find("OnThrowMeat") == null && GameObject.Find("fire") == null);
+        Game.Pick("itemBranch");
+        Program.Drop("itemBranch", "stones");
+        Program.Drop("itemIcicle", "stoneBranch");
+        Host.Run(2.1f);
+        Host.Tap("fire");
         Host.Run(0.6f);
-        Assert.True(Shown("meat2") && !Shown("meat"));
+        Assert.True(Shown("meat2") && !Shown("meat") && !Shown("fire") && Shown("stoneBranch"));
         Program.Drop("itemIcicle", "stoneBranch");
         Assert.False(Shown("fire"));
         Assert.Equal("itemRod,itemIcicle", Bar());
