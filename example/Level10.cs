@@ -36,6 +36,7 @@ public static partial class Scene
         GameObject teaTree = Prop(plot, "teaTree");
         Click(teaTree, "OnGetTeaFresh");
         Covers(script.lockMask.gameObject, teaTree);
+        Covers(script.maskAll.gameObject, plot.parent.gameObject);
         Use(script.pan.gameObject, "itemTeaFresh", "OnGetTea");
         Use(script.teapotWater.gameObject, "itemCupEmpty", "OnWaterPour");
         Use(script.teapotWater.gameObject, "itemTea", "OnToTea");

@@ -27,6 +27,8 @@ public static partial class Scene
         Giver(script.melons.gameObject, "itemWatermelons");
         Click(script.normal.gameObject, "OnWork");
         Click(script.melon.gameObject, "OnAttackWatermelon");
+        Covers(script.melonMask.gameObject, script.melon.gameObject);
+        Covers(script.lemonMask.gameObject, script.lemon.gameObject);
         Use(Prop(plot, "scales"), "itemWrench", "OnAttackScales");
         GameObject sis = Prop(plot, "sisMount");
         Serving(sis, ("itemCupWater", 3), ("itemWatermelons", 2), ("itemMume", 1));

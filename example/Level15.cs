@@ -22,11 +22,13 @@ public static partial class Scene
         script.itemNameList = new List<string> { "itemCupTea", "itemCola", "itemColaEmpty" };
         Click(script.snAppleMask.gameObject, "OnAppleFall");
         Giver(script.snApple.gameObject, "itemApple").justHide = true;
+        Covers(script.snAppleMask.gameObject, script.snApple.gameObject);
         Use(Prop(plot, "juicer"), "itemApple", "OnPutApple");
         Giver(Prop(plot, "cord"), "itemPlug");
         Shows(Prop(plot, "socket"), "itemPlug", script.plug.gameObject);
         Click(script.buttonRed.gameObject, "OnJuicer");
         Giver(script.innerJuice.gameObject, "itemCupTea").justHide = true;
+        Covers(script.innerMask.gameObject, script.innerApple.gameObject, script.innerJuice.gameObject);
         Click(script.broNormal.gameObject, "OnCheerup");
         Click(script.snBicycleB.gameObject, "OnRideBicycleB");
         Click(script.snBicycle.gameObject, "OnRideBicycle");

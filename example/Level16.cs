@@ -15,8 +15,9 @@ public static partial class Scene
     {
         plot16 script = plot.GetComponent<plot16>();
         script.itemNameList.AddRange(new[] { "itemLollipop", "itemCola" });
-        Hidden(script, "bucketCola", "bucketWater", "sisBubble", "sisBubbleR", "imageCandy", "room3", "head", "sisOk", "sisAngry", "sisAwake", "sbroCry", "blackNo", "redHappy", "blackHappy", "redhead2");
+        Hidden(script, "bucketCola", "bucketWater", "sisBubble", "sisBubbleR", "imageCandy", "room3", "head", "sisOk", "sisAngry", "sisAwake", "sbroCry", "blackNo", "redHappy", "blackHappy", "redhead2", "roomMask");
         Fill(script);
+        Covers(script.roomMask.gameObject, plot.parent.gameObject);
         Click(script.sisNormal.gameObject, "OnBubble1");
         Click(script.sbroNormal.gameObject, "OnRush");
         GameObject red = Prop(plot, "redGirl", 2);

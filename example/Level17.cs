@@ -27,6 +27,7 @@ public static partial class Scene
         eye.speed = 2;
         Click(script.snw.gameObject, "OnCutWatermelan");
         Use(script.snw2.gameObject, "itemExcalibur", "OnCutWatermelan2");
+        Covers(script.snw2Mask.gameObject, script.snw2.gameObject);
         Use(script.cnormal.gameObject, "itemExcalibur", "OnAttackC");
         Click(script.cnormal.gameObject, "OnCEat");
         Click(script.ceye.gameObject, "OnWushuS");

@@ -34,6 +34,7 @@ public static partial class Scene
         Giver(Prop(plot, "milk", 2), "itemMilk");
         Giver(Prop(plot, "mushroom", 2), "itemMushroom");
         Click(script.StonePot.gameObject, "OnStonePot");
+        Covers(script.StonePotMask.gameObject, script.StonePot.gameObject);
         Giver(script.insert.gameObject, "itemCaterpillar").justHide = true;
         Use(Prop(plot, "hearth", 2), "itemLighter", "OnFire");
         Shows(Prop(plot, "stove", 2), "itemStonepot", script.StonePotUse.gameObject);

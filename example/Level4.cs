@@ -21,6 +21,8 @@ public static partial class Scene
         Click(script.doorClose, "OnOpenDoor");
         Click(script.snJuicerInnerMume, "OnJuicer");
         Click(script.snJuicerInnerMumeJuice, "OnGetJuicer");
+        Covers(script.juicerMask, script.snJuicerInnerMume, script.snJuicerInnerMumeJuice);
+        Covers(script.doorMask, script.people);
         Giver(Make("key", script.handBag.transform, false), "itemKey");
         Giver(Prop(plot, "plug", 2), "itemPlug");
         Giver(Prop(plot, "mume", 2), "itemMume");

@@ -45,6 +45,8 @@ public static partial class Scene
         Giver(Prop(plot, "rod"), "itemRod");
         Use(Prop(plot, "walnutTree"), "itemRod", "OnGetWalnut");
         Giver(script.snWalnut, "itemWalnut").justHide = true;
+        Covers(script.snWalnutMask, script.snWalnut);
+        Covers(script.snWalnutSeedMask, script.snItemWalnut);
         Use(Prop(plot, "cabinet"), "itemWalnut", "OnGetWalnutSeed");
         Click(script.fish, "OnGetFish");
         NoButton("findScroll");

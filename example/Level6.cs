@@ -29,6 +29,8 @@ public static partial class Scene
         NoButton("OnDrinkCola", "shoot");
         Click(script.broStay, "OnZombies");
         Covers(script.mask, script.broStay);
+        Covers(script.coloHandMask, script.coloHand);
+        Covers(script.coloDeskMask, script.coloDesk);
         Click(script.TV.gameObject, "OnTvClose");
         Giver(Prop(plot, "icedCan", 2), "itemIroncanIce");
         Use(Prop(plot, "tub", 2), "itemIroncanIce", "OnDump");

@@ -45,6 +45,7 @@ public static partial class Scene
         Use(yard, "itemSweetPotato", "OnBuriedPotato");
         Use(yard, "itemIcicle", "OnFire");
         Giver(script.potato.gameObject, "itemSweetPotato");
+        Covers(script.potatoMask.gameObject, script.potato.gameObject);
         Click(script.snIce.gameObject, "OnGetIce");
         Click(script.leafMount.gameObject, "OnLeafDrop");
         Click(script.cane.gameObject, "OnGetPotato");

@@ -29,6 +29,7 @@ public static partial class Scene
         Click(script.snApple.gameObject, "OnGetApple");
         Click(script.buttonRed.gameObject, "OnJuicer");
         Click(script.slime.gameObject, "OnSlimeJump");
+        Covers(script.jumpMask.gameObject, script.snbasinEmpty.gameObject, script.snbasinApple.gameObject);
         Use(script.slime.gameObject, "itemExcalibur", "OnAttack");
         Click(script.open1.gameObject, "OnPut");
     }

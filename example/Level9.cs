@@ -32,6 +32,7 @@ public static partial class Scene
         Use(red, "itemCoin", "OnPlayIceCream");
         Use(Prop(plot, "junkCollector", 2), "itemColaEmpty", "OnShowCoin");
         Click(script.boxopen.gameObject, "OnGetPlug");
+        Covers(script.mask.gameObject, script.boxopen.gameObject);
         Click(script.poenHand.gameObject, "OnGetCoin");
         Click(script.playLang.gameObject, "OnToShort");
         Click(script.playShort.gameObject, "OnToLang");

@@ -500,7 +500,7 @@ public static partial class Scene
         typeof(Scene).GetMethod("Level" + n, BindingFlags.Static | BindingFlags.NonPublic)?.Invoke(null, new object[] { plot.transform });
         Fill(plotScript);
         Hidden(end, "maskLayer");
-        Covers(end.maskLayer, scroll);
+        Covers(end.maskLayer, level);
         Fill(end);
         foreach (Transform t in Tree(level.transform))
             unbuttoned.UnionWith(t.GetComponents<complexTrigger>().Select(c => c.aniName).Concat(t.GetComponents<complexUiItem>().Select(c => c.aniName)));
