@@ -9,6 +9,16 @@ public class Level19Tests
     static string Bar() => string.Join(",", GameObject.Find("itemMount").GetComponent<itemControl>().itemList
         .Where(s => s.transform.childCount > 0).Select(s => s.transform.GetChild(0).name));
 
+    /// <summary>Opens level 19 afresh and turns the sister to her switch, and the monkey to its book if asked.</summary>
+    static void Open(bool monkeyToo = false)
+    {
+        Game.Start();
+        Game.OpenLevel(19);
+        Host.Tap("sisback");
+        if (monkeyToo) Host.Tap("monkeySit");
+        Host.Run(1.1f);
+    }
+
     static void LightTheHearth()
     {
         Game.Pick("itemBranch");
@@ -66,10 +76,7 @@ public class Level19Tests
     [Fact]
     public void TheSisterCookingAndOtherDishesFail()
     {
-        Game.Start();
-        Game.OpenLevel(19);
-        Host.Tap("sisback");
-        Host.Run(1.1f);
+        Open();
         Game.Pick("itemMilk");
         Program.Drop("itemMilk", "sisswitch");
         Assert.True(Game.Achieved(34) && Shown("handMilk") && !Shown("handBook"));
@@ -78,11 +85,7 @@ public class Level19Tests
         Host.Run(3);
         Assert.Equal(1, Game.Result());
 
-        Game.Start();
-        Game.OpenLevel(19);
-        Host.Tap("sisback");
-        Host.Tap("monkeySit");
-        Host.Run(1.1f);
+        Open(monkeyToo: true);
         Game.Pick("itemMushroom");
         Program.Drop("itemMushroom", "monkeyRead");
         Game.Pick("itemMilk");
@@ -109,10 +112,7 @@ public class Level19Tests
         Host.Run(2);
         Assert.Equal(1, Game.Result());
 
-        Game.Start();
-        Game.OpenLevel(19);
-        Host.Tap("sisback");
-        Host.Run(1.1f);
+        Open();
         Game.Serve("itemMilk");
         Host.Run(1.6f);
         Assert.True(Shown("sisScared") && !Shown("sisOk"));
@@ -124,10 +124,7 @@ public class Level19Tests
     [Fact]
     public void TheSisterCarriesTheMushroomSheCooks()
     {
-        Game.Start();
-        Game.OpenLevel(19);
-        Host.Tap("sisback");
-        Host.Run(1.1f);
+        Open();
         Game.Pick("itemMushroom");
         Program.Drop("itemMushroom", "sisswitch");
         Assert.True(Shown("handM") && !Shown("handMilk"));
