@@ -8,7 +8,8 @@ public static partial class Scene
     /// Level 13: the reactions, the brother's kneading poses, the steam and the cooked rice start hidden. The bowl of rice
     /// cooks in the steamer; a bowl dropped on the cooked rice is kneaded into a rice ball, on the rice turned green by the
     /// cylinder rice into a mustard one. The sister's meal is the plain ball, Black's the mustard one, Red's the triangle rice;
-    /// each takes the other two dishes too and says no to them. The three stand in room 1, where their reactions sound.
+    /// each takes the other two dishes too and says no to them, but the mustard ball is only too hot for the sister. The
+    /// three stand in room 1, where their reactions sound.
     /// </summary>
     static void Level13(Transform plot)
     {
@@ -29,6 +30,6 @@ public static partial class Scene
         Use(potRiceGreen, "itemBowl", "OnChange", "mustard");
         Giver(Prop(plot, "triangleRice"), "itemTriangleRice");
         foreach ((string mount, string meal) in new[] { ("sisMount", "itemBallRice"), ("redMount", "itemTriangleRice"), ("blackMount", "itemBallRiceMustard") })
-            Serving(Prop(plot, mount), script.itemNameList.Select(dish => (dish, dish == meal ? 3 : 0)).ToArray());
+            Serving(Prop(plot, mount), script.itemNameList.Select(dish => (dish, dish == meal ? 3 : mount == "sisMount" && dish == "itemBallRiceMustard" ? 1 : 0)).ToArray());
     }
 }

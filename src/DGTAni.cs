@@ -1,7 +1,8 @@
 /*
  * Plays a frame animation on the attached Image by chaining DOTween steps that only supply timing,
  * swapping sprites in their completion callbacks. Start builds the sequence once, OnEnable
- * separately starts a sound loop, and Restart replays the sequence Start built.
+ * separately starts a sound loop, and Restart replays the sequence Start built, which is kept for
+ * that when it completes and killed with the object.
  */
 using DG.Tweening;
 using System.Collections;
@@ -25,7 +26,7 @@ public class DGTAni : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        aniSequence = DOTween.Sequence();
+        aniSequence = DOTween.Sequence().SetAutoKill(false).SetLink(gameObject);
 
         // Starts at index 1 because frame 0 is taken to be showing already; each step waits
         // spriteInterval, then shows the next frame.

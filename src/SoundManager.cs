@@ -31,6 +31,8 @@ public class soundManager : MonoBehaviour
         _soundDictionary = new Dictionary<string, AudioClip>();
         AssetBundle assetbundle = AssetBundle.LoadFromFile(Application.dataPath + "!assets/audio.assetbundle");
         Object[] audioAssets = assetbundle.LoadAllAssets();
+        // The clips stay loaded; the bundle is let go so that a later load of this scene can load it again.
+        assetbundle.Unload(false);
         // Needs at least five AudioSource components, and their order fixes the roles: 0 is music,
         // 1 is one-shots, 2 to 4 are rooms 1 to 3.
         audioSources = GetComponents<AudioSource>();

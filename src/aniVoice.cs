@@ -28,8 +28,8 @@ public class aniVoice : MonoBehaviour
         if (plotManager.levelNow == 0)
             soundManager.Instance.PlaySTaudio("0KanShuTanQi");
         else if (plotManager.levelNow == 1)
-            soundManager.Instance.PlayAudioEffect("0KanShuTanQi", 1);
+            soundManager.Instance.PlayAudioEffect("0KanShuTanQi", roomId);
         else
-            soundManager.Instance.PlayAudioEffect("0KanShuTanQi", 1);
+            soundManager.Instance.PlayAudioEffect("0KanShuTanQi", roomId);
     }
 }

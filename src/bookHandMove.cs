@@ -1,6 +1,6 @@
 /*
  * Loops a tapping-hand hint forever: the hand drops to local Y 0, then the red mark grows and
- * fades while the hand lifts back to Y 10.
+ * fades while the hand lifts back to Y 10, until the hint is destroyed.
  */
 using DG.Tweening;
 using UnityEngine;
@@ -25,7 +25,7 @@ public class bookHandMove : MonoBehaviour
                     red.localScale = new Vector3(0.5f,0.5f,0.5f);
                     red.GetComponent<Image>().color = new Color(1,1,1,1);
                 }));
-                handSequence.SetLoops(-1);
+                handSequence.SetLoops(-1).SetLink(gameObject);
     }
 
     // Update is called once per frame

@@ -24,6 +24,7 @@ public class complexTrigger : MonoBehaviour
 
     void OnTriggerExit2D(Collider2D collider)
     {
+        if(collider.gameObject!=inItem) return;
         inItem=null;
         isIn=false;
     }

@@ -76,13 +76,18 @@ public class endControl : MonoBehaviour {
             this.itemLayer.SetActive(false);
             return;
         }
-        // With several triggers, each wrong answer starts the failure screen right away, and the
-        // final result waits until every answer is in. Example with triggerNum 2: scores 3 then 3
-        // give endScore 2 and success, while 3 then 1 start faild on the second call.
+        // With several triggers, a wrong answer ends the level with the failure screen right away,
+        // and otherwise the final result waits until every answer is in. Example with triggerNum
+        // 2: scores 3 then 3 give endScore 2 and success, while 3 then 1 start faild on the second
+        // call.
         tempTriggerNum--;
         if(score!=3)
         {
             StartCoroutine(faild());
+            maskLayer.SetActive(true);
+            uiHeaderBg.SetActive(false);
+            itemLayer.SetActive(false);
+            return;
         }
 
         if (score == 3)

@@ -47,6 +47,11 @@ public class itemControl : MonoBehaviour
         yield return bundleRequest;
         itemAb = bundleRequest.assetBundle;
     }
+    // Lets the bundle go with the scene, so that a later load of the scene can load it again.
+    void OnDestroy()
+    {
+        if (itemAb != null) itemAb.Unload(false);
+    }
     /// <summary>
     /// Empties the bar: it resets the count, destroys the item in each slot and hides every slot.
     /// </summary>

@@ -57,9 +57,10 @@ public class pageNumControl : MonoBehaviour {
         if (selfRoomNow != scrollControl.transform.GetComponent<SliderControl>().roomNow) {
             selfRoomLast = selfRoomNow;
             selfRoomNow = scrollControl.transform.GetComponent<SliderControl>().roomNow;
-            mount.GetChild(selfRoomLast-1).DOScale(0.55f, 0.3f).OnComplete(()=> {
-                mount.GetChild(selfRoomLast - 1).GetComponent<UnityEngine.UI.Image>().sprite = pot0;
-                mount.GetChild(selfRoomLast - 1).localScale = new Vector3(1, 1, 1);
+            Transform last = mount.GetChild(selfRoomLast-1);
+            last.DOScale(0.55f, 0.3f).OnComplete(()=> {
+                last.GetComponent<UnityEngine.UI.Image>().sprite = pot0;
+                last.localScale = new Vector3(1, 1, 1);
             });
             if (selfRoomNow == 1) {
                 mount.GetChild(selfRoomNow - 1).GetComponent<UnityEngine.UI.Image>().sprite = pot1;

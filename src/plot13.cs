@@ -165,7 +165,7 @@ public class plot13 : MonoBehaviour
                     {
                         soundManager.Instance.PlayAudioEffect("0BuHaoChi", 1);
                         sisNormal.gameObject.SetActive(false);
-                        sisNo.gameObject.SetActive(true);
+                        sishot.gameObject.SetActive(true);
                     }
                 }
                 transform.GetComponent<endControl>().judge(score);
@@ -232,7 +232,7 @@ public class plot13 : MonoBehaviour
                     {
                         soundManager.Instance.PlayAudioEffect("小黑叹气", 1);
                         blackNormal.gameObject.SetActive(false);
-                        blackNo.gameObject.SetActive(true);
+                        blackhot.gameObject.SetActive(true);
                     }
                 }
                 transform.GetComponent<endControl>().judge(score);

@@ -26,6 +26,8 @@ public class tipsControl : MonoBehaviour
     }
     private IEnumerator LoadAB()
     {
+        // The bundle stays loaded for later scenes, and loading it again would fail.
+        if (tipAb != null) yield break;
         string path = Application.dataPath + "!assets/tip.assetbundle";
         AssetBundleCreateRequest request = AssetBundle.LoadFromFileAsync(path);
         yield return request;

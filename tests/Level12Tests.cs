@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Text.RegularExpressions;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 /// <summary>Job 28: level 12, the cicada, the frying pan and two meals.</summary>
@@ -49,6 +50,8 @@ public class Level12Tests
         Assert.Equal("itemCicada", Game.Slot(0).name);
         Program.Drop("itemCicada", "pan");
         Assert.True(Shown(plot.cicada) && Shown(plot.oil) && Shown(plot.oil2));
+        Host.Run(0.25f);
+        Assert.Equal("oil1", plot.oil.GetComponent<Image>().sprite.name);
         Dough();
         Program.Drop("itemDough", "pan2");
         Assert.Equal("itemDough", Game.Slot(0).name);

@@ -77,16 +77,10 @@ public class Level13Tests
         Host.Run(3.5f);
         TurnGreen();
         Knead("potRiceGreen");
-        Game.Pick("itemBowl");
-        Knead("potRiceGreen");
         Program.Drop("itemBallRiceMustard", "sisMount");
-        Program.Drop("itemBallRiceMustard", "redMount");
-        Host.Run(1.5f);
-        Game.Serve("itemTriangleRice", "blackMount");
         Host.Run(4);
-        Assert.True(Shown(plot.sisNo) && Shown(plot.redNo) && Shown(plot.blackNo));
-        Assert.True(Shown(plot.endRed.transform.GetChild(1)) && Shown(plot.endBlack.transform.GetChild(2)));
-        Assert.False(Shown(plot.sisNormal));
+        Assert.True(Shown(plot.sishot) && Shown(plot.endSis.transform.GetChild(1)));
+        Assert.False(Shown(plot.sisNormal) || Shown(plot.sisNo));
         Assert.Equal(1, Game.Result());
         Assert.Equal(12, PlayerPrefs.GetInt("level"));
         Assert.Empty(Host.errors);

@@ -82,12 +82,15 @@ public class Level15Tests
         Host.Tap("goods");
         Host.Run(1.6f);
         Host.Tap("itemMask");
-        Game.Serve("itemColaEmpty", "redMount");
-        Host.Run(1.6f);
-        Assert.True(Shown(plot.redQuestion));
         Program.Drop("itemCola", "sisMount");
         Host.Run(4);
         Assert.True(Game.Achieved(28) && Shown(plot.spray2) && Shown(plot.sisQuestion));
+        Assert.Equal(1, Game.Result());
+
+        plot = Open();
+        Game.Serve("itemColaEmpty", "redMount");
+        Host.Run(4);
+        Assert.True(Shown(plot.redQuestion));
         Assert.Equal(1, Game.Result());
 
         plot = Open();
@@ -100,8 +103,11 @@ public class Level15Tests
         Host.Tap("buttonRed");
         Host.Run(3.1f);
         Game.Serve("itemCupTea", "redMount");
-        Host.Run(1.6f);
+        Host.Run(4);
         Assert.True(Shown(plot.redCrazy) && Shown(plot.spray));
+        Assert.Equal(1, Game.Result());
+
+        plot = Open();
         Game.Serve("itemColaEmpty");
         Host.Run(4);
         Assert.True(Shown(plot.sisNo));

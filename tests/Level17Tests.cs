@@ -100,10 +100,17 @@ public class Level17Tests
         Host.Run(0.7f);
         Host.Tap("icebox");
         Game.Serve("itemIcecream", "redMount");
-        Host.Run(1.6f);
+        Host.Run(4);
+        Assert.True(Shown("redno"));
+        Assert.Equal(1, Game.Result());
+
+        Game.Start();
+        Game.OpenLevel(17);
+        Host.Tap("snw");
+        Host.Run(0.7f);
         Game.Serve("itemWatermelons");
         Host.Run(4);
-        Assert.True(Shown("redno") && Shown("sisquestion"));
+        Assert.True(Shown("sisquestion"));
         Assert.Equal(1, Game.Result());
         Assert.Empty(Host.errors);
     }

@@ -68,35 +68,31 @@ public class Level5Tests
     [Fact]
     public void AnEmptyAndAnAwfulDishFailWithTheirAchievements()
     {
-        plot5 plot = Open();
-        Assert.Null(GameObject.Find("OnGetFish") ?? GameObject.Find("findScroll"));
-        Game.Pick("itemBowlRice");
-        Program.Drop("itemBowlRice", "riceSteamer");
-        Host.Run(3.5f);
-        Host.Tap("itemMask");
-        Host.Tap("OnFishJump");
-        Host.Run(2.1f);
-        Assert.True(plot.spray.activeSelf);
-        Assert.Null(GameObject.Find("fish"));
-        Host.Run(0.7f);
-        Assert.False(plot.spray.activeSelf);
-        Host.Tap("OnFishJump");
-        Host.Run(1);
-        Host.Tap("fish");
-        Host.Tap("itemMask");
-        Program.Drop("itemBowl", "red");
-        Host.Run(1.6f);
-        Assert.True(Pose(plot.red, 2) && Game.Achieved(5));
-        Assert.False(Game.Achieved(6));
-        Program.Drop("itemFish", "black");
-        Host.Run(1.6f);
-        Assert.True(Pose(plot.black, 2) && Game.Achieved(6));
-        Assert.False(Pose(plot.black, 1));
-        Program.Drop("itemBowlRiceCook", "sis");
-        Host.Run(1.6f);
-        Assert.True(Pose(plot.sis, 2) && Pose(plot.endSis, 0));
-        Assert.Equal(1, Game.Result());
-        Assert.Equal(4, PlayerPrefs.GetInt("level"));
+        foreach ((string item, string who, int achievement) in new[] { ("itemBowl", "red", 5), ("itemFish", "black", 6) })
+        {
+            plot5 plot = Open();
+            Assert.Null(GameObject.Find("OnGetFish") ?? GameObject.Find("findScroll"));
+            Game.Pick("itemBowlRice");
+            Program.Drop("itemBowlRice", "riceSteamer");
+            Host.Run(3.5f);
+            Host.Tap("itemMask");
+            Host.Tap("OnFishJump");
+            Host.Run(2.1f);
+            Assert.True(plot.spray.activeSelf);
+            Assert.Null(GameObject.Find("fish"));
+            Host.Run(0.7f);
+            Assert.False(plot.spray.activeSelf);
+            Host.Tap("OnFishJump");
+            Host.Run(1);
+            Host.Tap("fish");
+            Host.Tap("itemMask");
+            Program.Drop(item, who);
+            Host.Run(1.6f);
+            Assert.True(Pose(who == "red" ? plot.red : plot.black, 2) && Game.Achieved(achievement));
+            Host.Run(2.1f);
+            Assert.Equal(1, Game.Result());
+            Assert.Equal(4, PlayerPrefs.GetInt("level"));
+        }
         Assert.Empty(Host.errors);
     }
 }

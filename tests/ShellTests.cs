@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -63,5 +64,26 @@ public class ShellTests
 
         soundManager.Instance.SetVolume(0.5f);
         Assert.All(GameObject.Find("soundManager").GetComponents<AudioSource>(), s => Assert.Equal(0.5f, s.volume));
+    }
+
+    [Fact]
+    public void ASecondLoadOfTheSceneLoadsItsSoundsItemsAndTipsAgain()
+    {
+        Game.Start();
+        Game.OpenLevel(2);
+        foreach (GameObject go in Host.SceneObjects().Where(go => go.transform.parent == null).ToArray()) UnityEngine.Object.Destroy(go);
+        Host.Frame();
+        string heard = Game.Heard(() =>
+        {
+            Host.Load(Scene.Build);
+            Host.Run(3);
+        });
+        Assert.Contains("[sound] bgm1", heard);
+        Game.OpenLevel(2);
+        Assert.Equal("itemTomato", Game.Pick("itemTomato").name);
+        Host.Tap("tipsButton");
+        Host.Tap("tipsOkButton");
+        Assert.Equal("2-2", GameObject.Find("tipsLayer").GetComponent<tipsControl>().tipImage.GetComponent<Image>().sprite.name);
+        Assert.Empty(Host.errors);
     }
 }

@@ -2,7 +2,9 @@
  * Working replacement of DOTween's tweens and sequences: real tweening on the engine stand-in's
  * loop, in scaled time. Tweens play from the frame after they are made, sequences own the tweens
  * put into them; as DOTween's safe mode does, a tween whose target is destroyed stops quietly, and
- * one whose start or update throws is logged and killed while the others run on.
+ * one whose start or update throws is logged and killed while the others run on. A tween that
+ * completes is killed unless its auto-kill is off, and one linked to an object is killed with it;
+ * a killed tween can't play again.
  */
 using System;
 using System.Collections.Generic;
@@ -18,7 +20,7 @@ namespace DG.Tweening
 
     public abstract class Tween
     {
-        /// <summary>1 plays, 0 pauses; the scripts set a negative value to stop a tween, which stops it here too.</summary>
+        /// <summary>1 plays, 0 pauses; a negative value holds a tween here too.</summary>
         public float timeScale = 1;
         internal float duration;
         internal int loops = 1;
@@ -26,14 +28,15 @@ namespace DG.Tweening
         internal Ease ease = Ease.OutQuad;
         internal TweenCallback onComplete;
         internal UnityEngine.Object target;
-        internal bool started, completed, nested;
+        internal bool started, completed, nested, killed, autoKill = true;
+        internal GameObject link;
         internal float position;
         internal int completedLoops;
 
         protected Tween() { DOTween.Add(this); }
 
         internal float totalDuration => loops < 0 ? float.PositiveInfinity : duration * loops;
-        internal bool targetLost => !ReferenceEquals(target, null) && !target;
+        internal bool targetLost => !ReferenceEquals(target, null) && !target || !ReferenceEquals(link, null) && !link;
 
         protected abstract void Startup();
         protected abstract void Render(float loopPosition, int loopIndex);
@@ -62,6 +65,7 @@ namespace DG.Tweening
         void Finish()
         {
             completed = true;
+            killed = autoKill && !nested;
             try { onComplete?.Invoke(); }
             catch (Exception e) { UnityEngine.Debug.LogException(e); }
         }
@@ -79,6 +83,7 @@ namespace DG.Tweening
 
         public void Restart(bool includeDelay = true)
         {
+            if (killed) return;
             ResetToStart();
             if (!nested) DOTween.Add(this);
         }
@@ -183,13 +188,13 @@ namespace DG.Tweening
         {
             foreach (Tween t in running.ToArray())
             {
-                if (t.completed || t.targetLost) { running.Remove(t); continue; }
+                if (t.completed || t.targetLost) { t.killed |= t.targetLost; running.Remove(t); continue; }
                 if (t.timeScale <= 0) continue;
                 try { t.Advance(deltaTime * t.timeScale); }
                 catch (Exception e)
                 {
                     UnityEngine.Debug.LogException(e);
-                    t.completed = true;
+                    t.completed = t.killed = true;
                     running.Remove(t);
                 }
             }
@@ -212,6 +217,17 @@ namespace DG.Tweening
         public static T SetEase<T>(this T t, Ease ease) where T : Tween
         {
             t.ease = ease;
+            return t;
+        }
+        public static T SetAutoKill<T>(this T t, bool autoKillOnCompletion) where T : Tween
+        {
+            t.autoKill = autoKillOnCompletion;
+            return t;
+        }
+        /// <summary>Kills the tween when the object is destroyed.</summary>
+        public static T SetLink<T>(this T t, GameObject gameObject) where T : Tween
+        {
+            t.link = gameObject;
             return t;
         }
         public static T SetLoops<T>(this T t, int loops, LoopType loopType = LoopType.Restart) where T : Tween

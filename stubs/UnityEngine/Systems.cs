@@ -145,11 +145,22 @@ namespace UnityEngine
 
     public class AssetBundle : Object
     {
+        /// <summary>The paths of the bundles loaded and not unloaded: they stay loaded across scene loads, until the program ends.</summary>
+        internal static readonly HashSet<string> loaded = new HashSet<string>();
+        readonly string path;
         readonly Object[] assets;
-        internal AssetBundle(Object[] assets) { this.assets = assets; }
+        internal AssetBundle(string path, Object[] assets) { this.path = path; this.assets = assets; }
 
-        /// <summary>The bundle the host registered at that path; null where there is none, as for a missing file.</summary>
-        public static AssetBundle LoadFromFile(string path) => Host.bundles.TryGetValue(path, out AssetBundle b) ? b : null;
+        /// <summary>The bundle the host registered at that path; null where there is none, as for a missing file, and
+        /// while it is loaded already, as Unity refuses to load the same files twice.</summary>
+        public static AssetBundle LoadFromFile(string path)
+        {
+            if (!Host.bundles.TryGetValue(path, out AssetBundle b)) return null;
+            if (loaded.Add(path)) return b;
+            Debug.Log("The AssetBundle '" + path + "' can't be loaded because another AssetBundle with the same files is already loaded.");
+            return null;
+        }
+        public void Unload(bool unloadAllLoadedObjects) => loaded.Remove(path);
         public static AssetBundleCreateRequest LoadFromFileAsync(string path) =>
             new AssetBundleCreateRequest { assetBundle = LoadFromFile(path) };
         public Object[] LoadAllAssets() => (Object[])assets.Clone();
