@@ -33,7 +33,7 @@ public class menuAction : MonoBehaviour
         {
             sis.GetChild(1).gameObject.SetActive(true);
             sis.GetChild(0).gameObject.SetActive(false);
-            sis.GetChild(0).GetComponent<sing>().singSequence.timeScale = -1;
+            sis.GetChild(0).GetComponent<sing>().singSequence.timeScale = 0;
         }
     }
 

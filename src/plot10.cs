@@ -124,7 +124,7 @@ public class plot10 : MonoBehaviour
             crow.transform.GetComponent<Image>().sprite = wait2;
             crow.GetComponent<Image>().SetNativeSize(); 
         }));
-        crowWaitSequence.SetLoops(-1);
+        crowWaitSequence.SetLoops(-1).SetLink(gameObject);
 
         //刚跳到水杯边
         crowDrinkSequence = DOTween.Sequence();
@@ -149,7 +149,7 @@ public class plot10 : MonoBehaviour
             soundManager.Instance.PlayAudioEffect("乌鸦啊", 2);
             crow.GetComponent<Image>().SetNativeSize();
         }));
-        crowDrinkSequence.SetLoops(-1);
+        crowDrinkSequence.SetLoops(-1).SetLink(gameObject);
         crowDrinkSequence.timeScale = 0;
 
         //飞走
@@ -164,7 +164,7 @@ public class plot10 : MonoBehaviour
             crow.transform.GetComponent<Image>().sprite = fly2;
             crow.GetComponent<Image>().SetNativeSize(); 
         }));
-        crowFlySequence.SetLoops(-1);
+        crowFlySequence.SetLoops(-1).SetLink(gameObject);
         crowFlySequence.timeScale = 0;
 
         scissorsSequence = DOTween.Sequence();
@@ -178,7 +178,7 @@ public class plot10 : MonoBehaviour
             scissors.transform.GetComponent<Image>().sprite = scissorsClose;
             scissors.GetComponent<Image>().SetNativeSize();
         }));
-        scissorsSequence.SetLoops(-1);
+        scissorsSequence.SetLoops(-1).SetLink(gameObject);
         scissorsSequence.timeScale = 0;
 
         //喝可乐
@@ -195,7 +195,7 @@ public class plot10 : MonoBehaviour
             normalRed.gameObject.SetActive(true);
             redCola.SetActive(true);
         }));
-        redSequence.SetLoops(-1);
+        redSequence.SetLoops(-1).SetLink(gameObject);
         redSequence.timeScale = 0;
 
         //喝咖啡
@@ -210,7 +210,7 @@ public class plot10 : MonoBehaviour
             blackdrink.GetChild(0).gameObject.SetActive(true);
             blackdrink.GetChild(1).gameObject.SetActive(false);
         }));
-        blackSequence.SetLoops(-1);
+        blackSequence.SetLoops(-1).SetLink(gameObject);
         blackSequence.timeScale = 0;
 
         //喝橙汁
@@ -225,9 +225,9 @@ public class plot10 : MonoBehaviour
             sisdrink.GetChild(0).gameObject.SetActive(true);
             sisdrink.GetChild(1).gameObject.SetActive(false);
         }));
-        sisSequence.SetLoops(-1);
+        sisSequence.SetLoops(-1).SetLink(gameObject);
         sisSequence.timeScale = 0;
-        StartCoroutine(aaaaaa());
+        StartCoroutine("aaaaaa");
     }
 
     IEnumerator aaaaaa()
@@ -270,6 +270,7 @@ public class plot10 : MonoBehaviour
         else
         {
             itemMount.transform.GetComponent<itemControl>().newItem(itemStone, true, false);
+            return;
         }
         StartCoroutine(wantDrink());
     }

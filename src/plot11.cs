@@ -69,9 +69,9 @@ public class plot11 : MonoBehaviour
 		yield return new WaitForSeconds(0.3f);
 		Trajectory.gameObject.SetActive(true);
 		yield return new WaitForSeconds(0.3f);
-		Trajectory.gameObject.SetActive(true);
-		yield return new WaitForSeconds(0.3f);
 		Trajectory.gameObject.SetActive(false);
+		yield return new WaitForSeconds(0.3f);
+		Trajectory.gameObject.SetActive(true);
 		yield return new WaitForSeconds(0.3f);
 		Trajectory.gameObject.SetActive(true);
 	}

@@ -99,7 +99,7 @@ public class plot14 : MonoBehaviour
         bubble1Sequence.Append(imageCandy.transform.DOLocalMoveZ(0.05f, 0.2f).OnComplete(delegate () {
             sisBubble.GetComponent<Image>().sprite = bubble4;
         }));
-        bubble1Sequence.SetLoops(-1);
+        bubble1Sequence.SetLoops(-1).SetLink(gameObject);
 
         bubbleR1Sequence = DOTween.Sequence();
         bubbleR1Sequence.Append(imageCandy.transform.DOLocalMoveZ(0.05f, 0.2f).OnComplete(delegate () {
@@ -111,7 +111,7 @@ public class plot14 : MonoBehaviour
         bubbleR1Sequence.Append(imageCandy.transform.DOLocalMoveZ(0.05f, 0.2f).OnComplete(delegate () {
             sisBubbleR.GetComponent<Image>().sprite = bubbleR3;
         }));
-        bubbleR1Sequence.SetLoops(-1);
+        bubbleR1Sequence.SetLoops(-1).SetLink(gameObject);
 
         bubble2Sequence = DOTween.Sequence();
         bubble2Sequence.Append(imageCandy.transform.DOLocalMoveZ(0.05f, 0.2f).OnComplete(delegate () {
@@ -126,7 +126,7 @@ public class plot14 : MonoBehaviour
         bubble2Sequence.Append(imageCandy.transform.DOLocalMoveZ(0.05f, 0.2f).OnComplete(delegate () {
             otherBubble.GetComponent<Image>().sprite = bubble4;
         }));
-        bubble2Sequence.SetLoops(-1);
+        bubble2Sequence.SetLoops(-1).SetLink(gameObject);
 
         bubbleR2Sequence = DOTween.Sequence();
         bubbleR2Sequence.Append(imageCandy.transform.DOLocalMoveZ(0.05f, 0.2f).OnComplete(delegate () {
@@ -138,7 +138,7 @@ public class plot14 : MonoBehaviour
         bubbleR2Sequence.Append(imageCandy.transform.DOLocalMoveZ(0.05f, 0.2f).OnComplete(delegate () {
             otherBubbleR.GetComponent<Image>().sprite = bubbleR3;
         }));
-        bubbleR2Sequence.SetLoops(-1);
+        bubbleR2Sequence.SetLoops(-1).SetLink(gameObject);
     }
 
     // Update is called once per frame
@@ -265,7 +265,7 @@ public class plot14 : MonoBehaviour
             awkwardBro.gameObject.SetActive(true);
             angryBlack.gameObject.SetActive(true);
         });
-        yield return new WaitForSeconds(1f);
+        yield return new WaitForSeconds(1.5f);
         aniMask.gameObject.SetActive(false);
         this.transform.GetComponent<endControl>().judge(0);
     }

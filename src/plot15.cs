@@ -306,6 +306,7 @@ public class plot15 : MonoBehaviour
                         soundManager.Instance.PlayAudioEffect("姐姐哎呀", 1);
                         choiceSelect2.achievementChange(28);
                         sisread.gameObject.SetActive(false);
+                        sisNormal.gameObject.SetActive(false);
                         spray2.gameObject.SetActive(true);
                         sisQuestion.gameObject.SetActive(true);
                     }

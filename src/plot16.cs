@@ -95,7 +95,7 @@ public class plot16 : MonoBehaviour
             if (!faucetOn) { snFaucetWater.gameObject.SetActive(false); }
             else { snFaucetWater.gameObject.SetActive(true); }
             }));
-        waterSequence.SetLoops(-1);
+        waterSequence.SetLoops(-1).SetLink(gameObject);
 
         bubble1Sequence = DOTween.Sequence();
         bubble1Sequence.Append(imageCandy.transform.DOLocalMoveZ(0.05f, 0.2f).OnComplete(() => {
@@ -110,7 +110,7 @@ public class plot16 : MonoBehaviour
         bubble1Sequence.Append(imageCandy.transform.DOLocalMoveZ(0.05f, 0.2f).OnComplete(() => {
             sisBubble.GetComponent<Image>().sprite = bubble4;
         }));
-        bubble1Sequence.SetLoops(-1);
+        bubble1Sequence.SetLoops(-1).SetLink(gameObject);
         bubbleR1Sequence = DOTween.Sequence();
         bubbleR1Sequence.Append(imageCandy.transform.DOLocalMoveZ(0.05f, 0.2f).OnComplete(() => {
             sisBubbleR.GetComponent<Image>().sprite = bubbleR1;
@@ -121,14 +121,14 @@ public class plot16 : MonoBehaviour
         bubbleR1Sequence.Append(imageCandy.transform.DOLocalMoveZ(0.05f, 0.2f).OnComplete(() => {
             sisBubbleR.GetComponent<Image>().sprite = bubbleR3;
         }));
-        bubbleR1Sequence.SetLoops(-1);
+        bubbleR1Sequence.SetLoops(-1).SetLink(gameObject);
 
         sleepSequence = DOTween.Sequence();
         sleepSequence.Append(sleepBubble.transform.DOScale(Vector3.one, 1.2f).OnComplete(() =>
         {
             sleepBubble.transform.localScale = Vector3.zero;
         }));
-        sleepSequence.SetLoops(-1);
+        sleepSequence.SetLoops(-1).SetLink(gameObject);
     }
 
     // Update is called once per frame

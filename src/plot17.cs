@@ -112,7 +112,7 @@ public class plot17 : MonoBehaviour
             cchange.GetChild(1).gameObject.SetActive(true);
             cchange.GetChild(0).gameObject.SetActive(false);
         }));
-        chickenSequence.SetLoops(-1);
+        chickenSequence.SetLoops(-1).SetLink(gameObject);
 
     }
 

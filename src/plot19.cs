@@ -71,7 +71,7 @@ public class plot19 : MonoBehaviour {
         lightSequence.Insert(0, light2.GetComponent<Image>().DOFade(1, 1).SetEase(Ease.InOutCubic));
         lightSequence.Append(light1.GetComponent<Image>().DOFade(1, 1).SetEase(Ease.InOutCubic));
         lightSequence.Insert(1, light2.GetComponent<Image>().DOFade(0, 1).SetEase(Ease.InOutCubic));
-        lightSequence.SetLoops(-1);
+        lightSequence.SetLoops(-1).SetLink(gameObject);
 
         insertSequence = DOTween.Sequence();
         insertSequence.Append(insert.DOLocalMoveX(-200, 20).OnComplete(() => {
@@ -80,7 +80,7 @@ public class plot19 : MonoBehaviour {
         insertSequence.Append(insert.DOLocalMoveX(200, 20).OnComplete(() => {
             insert.localRotation=Quaternion.Euler(new Vector3(0,0,0));
         }));
-        insertSequence.SetLoops(-1);
+        insertSequence.SetLoops(-1).SetLink(gameObject);
         insertSequence.timeScale = 0;
     }
     /*************************************sis**************************************/
@@ -262,7 +262,7 @@ public class plot19 : MonoBehaviour {
         if(fire.gameObject.activeSelf) {
             itemMount.transform.GetComponent<itemControl>().newItem("itemStonepotSoup",false,false);
             StonePotMilkM.gameObject.SetActive(false);
-            StonePotUse.gameObject.SetActive(false);
+            StonePotUse.gameObject.SetActive(true);
         }
     }
     IEnumerator waitCookMushroomFire() {

@@ -60,7 +60,7 @@ public class plot2 : MonoBehaviour
     }
     /*************************************kitchen**************************************/
     public void OnClickKnife() {
-        if(tomato.gameObject.activeSelf) {
+        if(tomato!=null&&tomato.gameObject.activeSelf) {
             knife.gameObject.SetActive(true);
             knife.DOLocalMove(tomato.transform.localPosition,0.5f).OnComplete(() => {
                 soundManager.Instance.PlayAudioEffect("L2QieCai",1);

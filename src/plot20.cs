@@ -267,9 +267,9 @@ public class plot20 : MonoBehaviour
             snIceF.gameObject.SetActive(true);
             snIceF.DOLocalMoveY(-540, 1).OnComplete(()=> {
                 canGetIce = true;
+                aniMask.gameObject.SetActive(false);
             });
         });
-        aniMask.gameObject.SetActive(false);
     }
 
     public void OnFire()
@@ -289,13 +289,13 @@ public class plot20 : MonoBehaviour
                 useIce.gameObject.SetActive(false);
                 itemMount.transform.GetComponent<itemControl>().newItem("itemIcicle", true);
                 lightf.gameObject.SetActive(false);
+                aniMask.gameObject.SetActive(false);
                 fire.GetComponent<Image>().DOFade(1, 3);
                 fire.DOScale(Vector3.one, 1).OnComplete(()=> {
                     stoneBranch.gameObject.SetActive(false);
                     stoneBranchWater.gameObject.SetActive(true);
                 });
             });
-            aniMask.gameObject.SetActive(false);
         }
     }
 
@@ -390,7 +390,7 @@ public class plot20 : MonoBehaviour
 
     IEnumerator GetFragrans()
     {
-        smoke.gameObject.SetActive(true);
+        aniMask.gameObject.SetActive(true);
         broFlower.gameObject.SetActive(true);
         yield return new WaitForSeconds(0.5f);
 
@@ -415,7 +415,7 @@ public class plot20 : MonoBehaviour
             itemMount.transform.GetComponent<itemControl>().newItem("itemFragrans");
             isGetF = false;
         }
-        smoke.gameObject.SetActive(false);
+        aniMask.gameObject.SetActive(false);
     }
 
     public void OnSmoke()

@@ -61,8 +61,8 @@ public class plot4 : MonoBehaviour {
         doorSequence.Append (nockDoor.transform.DOMoveZ (0.1f, nockDoorInterval).OnComplete (() => {
             nockDoor.SetActive (false);
         }));
-        doorSequence.Append (nockDoor.transform.DOMoveZ (0.1f, Random.Range (2, 3)));
-        doorSequence.SetLoops (-1);
+        doorSequence.Append (nockDoor.transform.DOMoveZ (0.1f, Random.Range (2f, 3f)));
+        doorSequence.SetLoops (-1).SetLink (gameObject);
     }
 
     // Update is called once per frame

@@ -80,7 +80,7 @@ public class plot5 : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHan
         moveFishSequence.Append(moveFish.transform.DOLocalMoveX(280f, 3f).OnComplete(() => {
             moveFish.rotation = Quaternion.Euler(new Vector3(0f, 0f, 0f));
         }));
-        moveFishSequence.SetLoops(-1);
+        moveFishSequence.SetLoops(-1).SetLink(gameObject);
         moveFishSequence.timeScale = 1;
     }
     void Update ()

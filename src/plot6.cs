@@ -89,19 +89,19 @@ public class plot6 : MonoBehaviour {
             TV.GetComponent<Image>().SetNativeSize();
             soundManager.Instance.PlayAudioEffect("周星驰笑声");
         }));
-        tvSequence.SetLoops(-1);
+        tvSequence.SetLoops(-1).SetLink(gameObject);
     }
 
     IEnumerator timeCheck()
     {
         int clockTime = this.clock.transform.GetComponent<clock>().timeOut;
-        yield return new WaitForSeconds(clockTime/4);
+        yield return new WaitForSeconds(clockTime/4f);
         if(isEnd) yield break;
         OnDrinkCola();
-        yield return new WaitForSeconds(clockTime / 4);
+        yield return new WaitForSeconds(clockTime / 4f);
         if (isEnd) yield break;
         OnDrinkCola();
-        yield return new WaitForSeconds(clockTime / 4);
+        yield return new WaitForSeconds(clockTime / 4f);
         if (isEnd) yield break;
         OnDrinkCola();
     }
@@ -240,7 +240,7 @@ public class plot6 : MonoBehaviour {
     public void OnTvClose()
     {
         choiceSelect2.achievementChange(7);
-        tvSequence.timeScale = -1;
+        tvSequence.timeScale = 0;
         TV.DOScaleY(0, 0.5f);
         endAni(1, "", "");
     }

@@ -121,7 +121,7 @@ public class plot7 : MonoBehaviour
         { fire.GetComponent<Image>().sprite = fire3; }));
         fireSequence.Append(fire.DOLocalMoveZ(0.1f, 0.2f).OnComplete(() =>
         { fire.GetComponent<Image>().sprite = fire0; }));
-        fireSequence.SetLoops(-1);
+        fireSequence.SetLoops(-1).SetLink(gameObject);
 
         windLeftSequence = DOTween.Sequence();
         windLeftSequence.Append(windLeft.DOLocalMoveZ(0.1f, 0.2f).OnComplete(() =>
@@ -139,7 +139,7 @@ public class plot7 : MonoBehaviour
         { windLeft.GetComponent<Image>().sprite = wind5; }));
         windLeftSequence.Append(windLeft.DOLocalMoveZ(0.1f, 0.2f).OnComplete(() =>
         { windLeft.GetComponent<Image>().sprite = wind0; }));
-        windLeftSequence.SetLoops(-1);
+        windLeftSequence.SetLoops(-1).SetLink(gameObject);
         windLeftSequence.timeScale = 0f;
 
         windRightSequence = DOTween.Sequence();
@@ -158,7 +158,7 @@ public class plot7 : MonoBehaviour
         { windRight.GetComponent<Image>().sprite = wind5; }));
         windRightSequence.Append(windRight.DOLocalMoveZ(0.1f, 0.2f).OnComplete(() =>
         { windRight.GetComponent<Image>().sprite = wind0; }));
-        windRightSequence.SetLoops(-1);
+        windRightSequence.SetLoops(-1).SetLink(gameObject);
         windRightSequence.timeScale = 0f;
 
         trembleSequence = DOTween.Sequence();
@@ -166,7 +166,7 @@ public class plot7 : MonoBehaviour
         { tremblesis.GetComponent<Image>().sprite = tremble1; }));
         trembleSequence.Append(tremblesis.DOLocalMoveZ(0.1f, 0.2f).OnComplete(() =>
         { tremblesis.GetComponent<Image>().sprite = tremble0; }));
-        trembleSequence.SetLoops(-1);
+        trembleSequence.SetLoops(-1).SetLink(gameObject);
     }
 
     // Update is called once per frame

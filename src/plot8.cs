@@ -114,7 +114,7 @@ public class plot8 : MonoBehaviour
         slimeSequence = DOTween.Sequence();
         slimeSequence.Append(slime.DOLocalMoveZ(0.1f, 0.3f, false).OnComplete(()=> { slime.GetComponent<Image>().sprite = slime1; } ));
         slimeSequence.Append(slime.DOLocalMoveZ(0.1f, 0.3f, false).OnComplete(()=> { slime.GetComponent<Image>().sprite = slime2; } ));
-        slimeSequence.SetLoops(-1);
+        slimeSequence.SetLoops(-1).SetLink(gameObject);
     }
 
     //拿取剑

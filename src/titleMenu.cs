@@ -24,7 +24,7 @@ public class titleMenu : MonoBehaviour
         gameChoiceLayer.SetActive(true);
         this.gameObject.SetActive(false);
         gameChoiceLayer.transform.GetComponent<choiceSelect>().levelLockInit();
-        sis.GetChild(0).GetComponent<sing>().singSequence.timeScale = -1;
+        sis.GetChild(0).GetComponent<sing>().singSequence.timeScale = 0;
 
         TTAd.Instance.ShowTTAdBottom();
     }
@@ -50,7 +50,7 @@ public class titleMenu : MonoBehaviour
         if (!overLayer.gameObject.activeSelf && !gameChoiceLayer.gameObject.activeSelf)
         {
             this.gameObject.SetActive(false);
-            sis.GetChild(0).GetComponent<sing>().singSequence.timeScale = -1;
+            sis.GetChild(0).GetComponent<sing>().singSequence.timeScale = 0;
         }
     }
 

@@ -76,7 +76,7 @@ public class Level14Tests
         {
             plot = Open();
             play();
-            Host.Run(4);
+            Host.Run(4.1f);
             Assert.True(Game.Achieved(achievement));
             Assert.Equal(1, Game.Result());
             Assert.True(Shown(plot.awkwardBro) || Shown(plot.defenseBro));

@@ -26,8 +26,7 @@ public class Level2Tests
         Host.Run(2.3f);
         Assert.False(plot.tomato);
         Host.Tap("knife");
-        Assert.IsType<MissingReferenceException>(Assert.Single(Host.errors));
-        Host.errors.Clear();
+        Assert.Equal("itemKnife", Game.Slot(0).name);
         Assert.True(Shown(plot.tomatoSliced) && Shown(plot.knife));
         Assert.Equal(1, plot.tomatoSliced.GetComponent<Image>().color.a, 3);
         Host.Run(1);

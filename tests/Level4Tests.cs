@@ -22,7 +22,8 @@ public class Level4Tests
         Assert.True(Shown(plot.nockDoor));
         Host.Run(0.5f);
         Assert.False(Shown(plot.nockDoor));
-        Host.Run(4.6f);
+        Host.Run(4.3f);
+        for (int i = 0; i < 30 && !Shown(plot.nockDoor); i++) Host.Frame();
         Assert.True(Shown(plot.nockDoor));
         Host.Tap("doorClose");
         Assert.False(Shown(plot.nockDoor) || Shown(plot.doorClose) || Shown(plot.doorMask));
