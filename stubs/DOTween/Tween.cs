@@ -188,7 +188,7 @@ namespace DG.Tweening
         {
             foreach (Tween t in running.ToArray())
             {
-                if (t.completed || t.targetLost) { t.killed |= t.targetLost; running.Remove(t); continue; }
+                if (t.completed || t.targetLost) { running.Remove(t); continue; }
                 if (t.timeScale <= 0) continue;
                 try { t.Advance(deltaTime * t.timeScale); }
                 catch (Exception e)
