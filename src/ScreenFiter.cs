@@ -65,7 +65,7 @@ public class ScreenFiter : MonoBehaviour
                 // Keeps the design width filling the screen: at 1080×2340, scale is 1080/640 =
                 // 1.6875, the height in design pixels is 1386.7 and the orthographic size becomes
                 // 6.93 instead of 5.68.
-                var scale = (float)Screen.width / (float)(devWidth);
+                var scale = (float)Screen.width / devWidth;
 
                 thisCamera.orthographicSize = (((float)Screen.height / scale)) / referencePixelsPreUnit / 2;
 

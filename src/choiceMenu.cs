@@ -118,8 +118,7 @@ public class choiceMenu : MonoBehaviour
     public void Click(GameObject sender)
     {
         Debug.Log("11111111111111111111111111111");
-        GameObject nowLayer = this.transform.gameObject;
-        nowLayer.SetActive(false);
+        gameObject.SetActive(false);
         soundManager.Instance.PlaySTaudio("0AnNiuUi");
         switch (sender.name) {
             case "level1":

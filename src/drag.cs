@@ -89,7 +89,7 @@ public class drag : MonoBehaviour, IDragHandler, IBeginDragHandler, IEndDragHand
     {
         // Destroy takes effect at the end of the frame, so the item is still a child of its slot
         // while destroyItem shifts the later items.
-        UnityEngine.Object.Destroy(this.gameObject);
+        Destroy(this.gameObject);
         itemMount.transform.GetComponent<itemControl>().destroyItem(mountPoint);
     }
     private void SetDraggedPosition(PointerEventData eventData)

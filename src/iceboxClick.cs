@@ -23,7 +23,7 @@ public class iceboxClick : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndD
         scrollControl = GameObject.Find("Scroll View");
         scrollRect = scrollControl.GetComponent<ScrollRect>();
         // Needs a Button on the same object; this is the only path into OnClick.
-        GetComponent<Button>().onClick.AddListener(new UnityEngine.Events.UnityAction(OnClick));
+        GetComponent<Button>().onClick.AddListener(OnClick);
     }
 
     void OnClick()

@@ -28,7 +28,7 @@ public class materialMove : MonoBehaviour, IBeginDragHandler, IDragHandler, IEnd
     {
         scrollControl = GameObject.Find("Scroll View");
         scrollRect = scrollControl.GetComponent<ScrollRect>();
-        GetComponent<Button>().onClick.AddListener(new UnityEngine.Events.UnityAction(OnClick));
+        GetComponent<Button>().onClick.AddListener(OnClick);
     }
 
     void OnClick()

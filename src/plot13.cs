@@ -70,8 +70,8 @@ public class plot13 : MonoBehaviour
             }
             yield return new WaitForSeconds(0.3f);
         }
-        potRice.gameObject.SetActive(true);
-        steamer.gameObject.SetActive(false);
+        potRice.SetActive(true);
+        steamer.SetActive(false);
         itemMount.transform.GetComponent<itemControl>().newItem("itemBowl", true, false);
         tipsLayer.transform.GetComponent<tipsControl>().levelAddTips(plotManager.levelNow,"OnRiceShake");
     }

@@ -19,7 +19,7 @@ public class switchClick : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndD
     {
         scrollControl = GameObject.Find("Scroll View");
         scrollRect = scrollControl.GetComponent<ScrollRect>();
-        GetComponent<Button>().onClick.AddListener(new UnityEngine.Events.UnityAction(OnClick));
+        GetComponent<Button>().onClick.AddListener(OnClick);
     }
 
     /// <summary>
