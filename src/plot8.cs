@@ -104,7 +104,7 @@ public class plot8 : MonoBehaviour
 
     void Start()
     {
-        basinPhase = 0;
+        basinPhase = EMPTY;
         tipsLayer = GameObject.Find("tipsLayer");
         itemMount = GameObject.Find("itemMount");
         GameObject uiLayer = GameObject.Find("uiLayer");
@@ -290,7 +290,7 @@ public class plot8 : MonoBehaviour
         if (basinPhase == EMPTY)
         {
             snBasinEmpty.gameObject.SetActive(true);
-            basinPhase = 0;
+            basinPhase = EMPTY;
         }
 
         if (basinPhase == APPLE)
