@@ -42,11 +42,11 @@ public class soundManager : MonoBehaviour
         audioSourceEffectRoom1 = audioSources[2];
         audioSourceEffectRoom2 = audioSources[3];
         audioSourceEffectRoom3 = audioSources[4];
-        foreach (var SourceAndSoundName in audioAssets)
+        foreach (var audioAsset in audioAssets)
         {
             // Each bundle asset must be an AudioClip with a unique name, or the cast or Add throws
             // and loading stops.
-            _soundDictionary.Add(SourceAndSoundName.name, (AudioClip)SourceAndSoundName);
+            _soundDictionary.Add(audioAsset.name, (AudioClip)audioAsset);
         }
     }
 

@@ -36,12 +36,12 @@ public class choiceSelect : MonoBehaviour //control scrollview transform
         }
         // Shrinks the outgoing indicator, then switches it to its plain marker and restores its
         // scale so it can be enlarged again later.
-        Transform newObj = numMount.GetChild(roomNow - 1);
-        newObj.GetChild(0).DOScale(0.55f, 0.3f).OnComplete(() =>
+        Transform oldDot = numMount.GetChild(roomNow - 1);
+        oldDot.GetChild(0).DOScale(0.55f, 0.3f).OnComplete(() =>
         {
-            newObj.GetChild(0).gameObject.SetActive(false);
-            newObj.GetChild(0).localScale = new Vector3(1f, 1f, 1f);
-            newObj.GetChild(1).gameObject.SetActive(true);
+            oldDot.GetChild(0).gameObject.SetActive(false);
+            oldDot.GetChild(0).localScale = new Vector3(1f, 1f, 1f);
+            oldDot.GetChild(1).gameObject.SetActive(true);
         });
         numMount.GetChild(roomNow).GetChild(1).gameObject.SetActive(false);
         numMount.GetChild(roomNow).GetChild(0).gameObject.SetActive(true);
@@ -61,12 +61,12 @@ public class choiceSelect : MonoBehaviour //control scrollview transform
         {
             return;
         }
-        Transform newObj = numMount.GetChild(roomNow - 1);
-        newObj.GetChild(0).DOScale(0.55f, 0.3f).OnComplete(() =>
+        Transform oldDot = numMount.GetChild(roomNow - 1);
+        oldDot.GetChild(0).DOScale(0.55f, 0.3f).OnComplete(() =>
         {
-            newObj.GetChild(0).gameObject.SetActive(false);
-            newObj.GetChild(0).localScale = new Vector3(1f, 1f, 1f);
-            newObj.GetChild(1).gameObject.SetActive(true);
+            oldDot.GetChild(0).gameObject.SetActive(false);
+            oldDot.GetChild(0).localScale = new Vector3(1f, 1f, 1f);
+            oldDot.GetChild(1).gameObject.SetActive(true);
         });
         // roomNow - 2 is the zero-based index of the page to the left.
         numMount.GetChild(roomNow - 2).GetChild(1).gameObject.SetActive(false);

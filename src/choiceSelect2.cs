@@ -203,7 +203,7 @@ public class choiceSelect2 : MonoBehaviour
             }
         }
 
-        int d = 0;
+        int unlockedCount = 0;
         // The string length is shown as the total, and each '1' marks an unlocked achievement.
         aString = PlayerPrefs.GetString("achievementString");
         allM.text = aString.Length.ToString();
@@ -212,7 +212,7 @@ public class choiceSelect2 : MonoBehaviour
         {
             if (aString[t].ToString() == "1")
             {
-                d ++;
+                unlockedCount ++;
                 //上锁
                 levelPage[t / hmpage].GetChild(t% hmpage).GetChild(0).gameObject.SetActive(true);
                 
@@ -231,7 +231,7 @@ public class choiceSelect2 : MonoBehaviour
 
             }
         }
-        member.text = d.ToString();
+        member.text = unlockedCount.ToString();
     }
     //修改成就
     public static void achievementChange(int w)

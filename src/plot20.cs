@@ -90,7 +90,7 @@ public class plot20 : MonoBehaviour
     private GameObject tipsLayer;
     private GameObject itemMount;
     private Transform aniMask;
-    private bool canBine = true;
+    private bool canGetPine = true;
     public string seasonNow = "spring";
 
     // Start is called before the first frame update
@@ -234,7 +234,7 @@ public class plot20 : MonoBehaviour
             }
         }
 
-        canBine = true;
+        canGetPine = true;
 
         smoke.localScale = Vector3.zero;
         smoke.transform.GetComponent<Image>().color = new Color(1, 1, 1, 0);
@@ -331,10 +331,10 @@ public class plot20 : MonoBehaviour
 
     public void OnGetPine()
     {
-        if (canBine)
+        if (canGetPine)
         {
             itemMount.transform.GetComponent<itemControl>().newItem("itemPine");
-            canBine = false;
+            canGetPine = false;
         }
     }
 
