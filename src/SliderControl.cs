@@ -33,7 +33,7 @@ public class SliderControl : MonoBehaviour,IPointerDownHandler,IPointerUpHandler
     void Start()
     {
         nowValue = 0;
-        // Channel 1 is left as it is until the first snap.
+        // Id 0 unmutes all three rooms; 2 and 3 are muted again, so room 1 is heard first.
         soundManager.Instance.SetMute(0,false);
         soundManager.Instance.SetMute(2,true);
         soundManager.Instance.SetMute(3,true); 

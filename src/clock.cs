@@ -1,7 +1,7 @@
 /*
  * Runs a level's countdown: a second hand rotates in four linear steps to z 0, -90, -180 and -270,
  * each lasting timeOut/4 seconds, and if the static isTimeOver is still true at the end, TimeOut
- * shows the failure screen. TimeOut records an achievement, mutes channel 0, plays a failure
+ * shows the failure screen. TimeOut records an achievement, mutes all rooms, plays a failure
  * sound, sets isTimeRefuse, swaps ads, recolours the overlay found under "uiLayer" and enables
  * only the text, role and button children for this ending.
  */

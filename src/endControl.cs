@@ -3,7 +3,7 @@
  * success or failure overlay with advertising. Start finds the overlay, header and item panels
  * under the scene's uiLayer object, so judge must only be called after Start has run. judge counts
  * answers against triggerNum and starts either the scussful or faild coroutine. Both coroutines
- * clear the clock flag, mute a channel, play a sound and switch overlay children by index: child 0
+ * clear the clock flag, mute all rooms, play a sound and switch overlay children by index: child 0
  * for success and child 1 for failure.
  */
 using System.Collections;
