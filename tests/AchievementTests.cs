@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Job 12: the achievement layer.</summary>
+/// <summary>The achievement layer.</summary>
 public class AchievementTests
 {
     static void Open(string red = null)

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Job 16: the scene animations.</summary>
+/// <summary>The scene animations.</summary>
 public class AnimationTests
 {
     static double Angle(Transform t) => Math.Atan2(t.localPosition.y - 38, t.localPosition.x + 9);

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Job 11: hints.</summary>
+/// <summary>Hints.</summary>
 public class HintTests
 {
     static tipsControl Tips => GameObject.Find("tipsLayer").GetComponent<tipsControl>();

@@ -3,7 +3,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 13: the idle ad and the suspend layer.</summary>
+/// <summary>The idle ad and the suspend layer.</summary>
 public class IdleAdTests
 {
     static void Idle(int seconds) => suspend.startTime = suspend.ConvertDateTimeToLong(DateTime.Now) - seconds;

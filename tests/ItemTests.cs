@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 7 and 8: picking items up into the bar and using them on the scene's triggers.</summary>
+/// <summary>Picking items up into the bar and using them on the scene's triggers.</summary>
 public class ItemTests
 {
     static itemControl Bar() => GameObject.Find("itemMount").GetComponent<itemControl>();

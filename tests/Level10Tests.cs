@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 26: level 10, the crow's key, the tea leaves and three drinks for Red, Black and the sister.</summary>
+/// <summary>Level 10: the crow's key, the tea leaves and three drinks for Red, Black and the sister.</summary>
 public class Level10Tests
 {
     static plot10 Open()

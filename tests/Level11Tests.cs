@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 27: level 11, the sister's workout, the wrench and her meal.</summary>
+/// <summary>Level 11: the sister's workout, the wrench and her meal.</summary>
 public class Level11Tests
 {
     static plot11 Open()

@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Job 28: level 12, the cicada, the frying pan and two meals.</summary>
+/// <summary>Level 12: the cicada, the frying pan and two meals.</summary>
 public class Level12Tests
 {
     static plot12 Open()

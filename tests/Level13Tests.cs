@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Job 29: level 13, the rice cooker, the rice balls and three meals.</summary>
+/// <summary>Level 13: the steamer, the rice balls and three meals.</summary>
 public class Level13Tests
 {
     static plot13 Open()

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Job 30: level 14, the market's bubbles, the rice offering, the suit and the wine.</summary>
+/// <summary>Level 14: the market's bubbles, the rice offering, the suit and the wine.</summary>
 public class Level14Tests
 {
     static plot14 Open()

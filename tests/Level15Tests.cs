@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Job 31: level 15, the apple, the juicer, the bicycle and two drinks.</summary>
+/// <summary>Level 15: the apple, the juicer, the bicycle and two drinks.</summary>
 public class Level15Tests
 {
     static plot15 Open()

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 32: level 16, the sleeping sister.</summary>
+/// <summary>Level 16: the sleeping sister.</summary>
 public class Level16Tests
 {
     static bool Shown(string name) => Game.Plot().transform.Find(name).gameObject.activeSelf;

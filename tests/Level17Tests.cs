@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 33: level 17, the chicken and the two players.</summary>
+/// <summary>Level 17: the chicken and the two players.</summary>
 public class Level17Tests
 {
     static bool Shown(string name) => Game.Plot().transform.Find(name).gameObject.activeSelf;

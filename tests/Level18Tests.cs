@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 34: level 18, the water for the sister.</summary>
+/// <summary>Level 18: the water for the sister.</summary>
 public class Level18Tests
 {
     static bool Shown(string name) => Game.Plot().transform.Find(name).gameObject.activeSelf;

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 35: level 19, the monkey's stone-pot soup.</summary>
+/// <summary>Level 19: the monkey's stone-pot soup.</summary>
 public class Level19Tests
 {
     static bool Shown(string name) => Game.Plot().transform.Find(name).gameObject.activeSelf;

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 17: level 1, the sister waits hungrier and hungrier for her meal.</summary>
+/// <summary>Level 1: the sister waits hungrier and hungrier for her meal.</summary>
 public class Level1Tests
 {
     static plot1 Open()

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 36: level 20, the seasons and the three cakes.</summary>
+/// <summary>Level 20: the seasons and the three cakes.</summary>
 public class Level20Tests
 {
     static bool Shown(string name) => Game.Plot().transform.Find(name).gameObject.activeSelf;

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Job 18: level 2, the tomato cut on the board and carried to the table.</summary>
+/// <summary>Level 2: the tomato cut on the board and carried to the table.</summary>
 public class Level2Tests
 {
     static plot2 Open()

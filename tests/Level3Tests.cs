@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 19: level 3, the egg steamed with or without water.</summary>
+/// <summary>Level 3: the egg steamed with or without water.</summary>
 public class Level3Tests
 {
     static plot3 Open()

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Job 20: level 4, the knocking sister let in and the mume juice.</summary>
+/// <summary>Level 4: the knocking sister let in and the mume juice.</summary>
 public class Level4Tests
 {
     static plot4 Open()

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 21: level 5, the steamer, the walnut and the fish, served to red, black and the sister.</summary>
+/// <summary>Level 5: the steamer, the walnut and the fish, served to red, black and the sister.</summary>
 public class Level5Tests
 {
     static plot5 Open()

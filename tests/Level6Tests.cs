@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Job 22: level 6, the TV, the cola, the popcorn and the zombie brother.</summary>
+/// <summary>Level 6: the TV, the cola, the popcorn and the zombie brother.</summary>
 public class Level6Tests
 {
     static plot6 Open()

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 23: level 7, the ice lens, the leaves, the fire, the potato, the nut and the windows.</summary>
+/// <summary>Level 7: the ice lens, the leaves, the fire, the potato, the nut and the windows.</summary>
 public class Level7Tests
 {
     static plot7 Open()

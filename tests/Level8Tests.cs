@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 24: level 8, the sword, the apple juice, the slime jelly and the fridge.</summary>
+/// <summary>Level 8: the sword, the apple juice, the slime jelly and the fridge.</summary>
 public class Level8Tests
 {
     static plot8 Open()

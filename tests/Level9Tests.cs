@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 25: level 9, the fridge, the cold cola for Red, the coin and her ice cream.</summary>
+/// <summary>Level 9: the fridge, the cold cola for Red, the coin and her ice cream.</summary>
 public class Level9Tests
 {
     static plot9 Open()

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 3, 4 and 5: level selection, starting a level, countdown and time-out.</summary>
+/// <summary>Level selection, starting a level, countdown and time-out.</summary>
 public class LevelChoiceTests
 {
     static bool Shown(Transform t, int child) => t.GetChild(child).gameObject.activeSelf;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 9: serving the food, the result overlay and the saved progress.</summary>
+/// <summary>Serving the food, the result overlay and the saved progress.</summary>
 public class ResultTests
 {
     static Transform Over() => GameObject.Find("uiLayer").transform.Find("overLayer");

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Job 6: rooms snap, their sounds and dots follow, and the drag forwarders scroll them.</summary>
+/// <summary>Rooms snap, their sounds and dots follow, and the drag forwarders scroll them.</summary>
 public class RoomTests
 {
     static Scrollbar Bar => GameObject.Find("Scroll View").GetComponent<ScrollRect>().horizontalScrollbar;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 10 and 15: settings and pause, debug buttons.</summary>
+/// <summary>Settings and pause, and the debug buttons.</summary>
 public class SettingTests
 {
     static bool Shown(string path) => GameObject.Find(path) != null;

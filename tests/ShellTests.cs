@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 1, 2 and 14: launch, language and sound.</summary>
+/// <summary>Launch, language and sound.</summary>
 public class ShellTests
 {
     [Fact]
