@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -11,7 +9,7 @@ public class AchievementTests
     {
         Game.Start(() =>
         {
-            PlayerPrefs.SetString("achievementString", "1001".PadRight(39, '0'));
+            PlayerPrefs.SetString("achievementString", "1001".PadRight(Scene.achievementCount, '0'));
             if (red != null) PlayerPrefs.SetString("achievementRedString", red);
         });
         Host.Tap("achievementButton");
@@ -76,12 +74,8 @@ public class AchievementTests
         Assert.NotNull(GameObject.Find("noMount/ui/Button"));
         Assert.Null(GameObject.Find("noMount/ui/show"));
 
-        TextWriter console = Console.Out;
-        StringWriter heard = new StringWriter();
-        Console.SetOut(heard);
-        try { Host.Tap("noMount/ui/Button"); }
-        finally { Console.SetOut(console); }
-        Assert.Equal(!debug, heard.ToString().Contains("[ad] reward ad watched"));
+        string heard = Game.Heard(() => Host.Tap("noMount/ui/Button"));
+        Assert.Equal(!debug, heard.Contains("[ad] reward ad watched"));
         Assert.Null(GameObject.Find("noMount/ui/Button"));
         Assert.Equal("413", Key("show/40"));
         Assert.Equal("513", Key("show/50"));

@@ -90,7 +90,7 @@ public class AnimationTests
         Transform loading = GameObject.Find("tipsMount").transform.Find("adLoadImage");
         loading.gameObject.SetActive(true);
         Host.Run(0.5f);
-        Assert.Equal(1 / 30f - 100, loading.localEulerAngles.z, 2);
+        Assert.Equal(Host.frameTime - 100, loading.localEulerAngles.z, 2);
         Host.Tap("tipsCloseButton");
         Assert.False(loading.gameObject.activeInHierarchy);
         Assert.Equal(1, Time.timeScale);

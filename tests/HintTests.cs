@@ -67,12 +67,8 @@ public class HintTests
         Game.OpenLevel(2);
         Host.Tap("tipsButton");
         Assert.True(Shown("withtip") && !Shown("normal"));
-        System.IO.TextWriter console = System.Console.Out;
-        System.IO.StringWriter heard = new System.IO.StringWriter();
-        System.Console.SetOut(heard);
-        try { Host.Tap("tipsCommentButton"); }
-        finally { System.Console.SetOut(console); }
-        Assert.Contains("[open url] https://www.taptap.com/app/APP_ID/review", heard.ToString());
+        string heard = Game.Heard(() => Host.Tap("tipsCommentButton"));
+        Assert.Contains("[open url] https://www.taptap.com/app/APP_ID/review", heard);
         Assert.Equal("true", PlayerPrefs.GetString("iscomment"));
         Assert.True(Shown("WhetherAd"));
         Host.Pause(true);

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
@@ -31,15 +29,14 @@ public class Level12Tests
     public void FriedCicadaAndFrittersPleaseBoth()
     {
         plot12 plot = Open();
-        TextWriter console = Console.Out;
-        StringWriter heard = new StringWriter();
-        Console.SetOut(heard);
-        Host.Tap("cicadaSong");
-        Host.Tap("cicadaSong");
-        Host.Run(3.1f);
-        Host.Tap("cicadaSong");
-        Console.SetOut(console);
-        Assert.Equal(2, Regex.Matches(heard.ToString(), "蝉鸣").Count);
+        string heard = Game.Heard(() =>
+        {
+            Host.Tap("cicadaSong");
+            Host.Tap("cicadaSong");
+            Host.Run(3.1f);
+            Host.Tap("cicadaSong");
+        });
+        Assert.Equal(2, Regex.Matches(heard, "蝉鸣").Count);
 
         Assert.Null(GameObject.Find("MyVector"));
         Host.Tap("cicadaFly");

@@ -13,7 +13,7 @@ public class LevelChoiceTests
         Host.Tap("startButton");
         Assert.Null(GameObject.Find("titleLayer"));
         Assert.NotNull(GameObject.Find("gameChoiceLayer"));
-        for (int i = 1; i <= 20; i++) Assert.Equal(i > 4, GameObject.Find("level" + i).transform.Find("lock").gameObject.activeSelf);
+        for (int i = 1; i <= Scene.levelCount; i++) Assert.Equal(i > 4, GameObject.Find("level" + i).transform.Find("lock").gameObject.activeSelf);
 
         Transform page1 = GameObject.Find("page1").transform, page2 = GameObject.Find("page2").transform;
         Transform dots = GameObject.Find("gameChoiceLayer").transform.Find("numMount");

@@ -54,7 +54,7 @@ public class ResultTests
         Assert.Equal(0, PlayerPrefs.GetInt("level"));
         Assert.Empty(Host.errors);
 
-        Game.Start(() => PlayerPrefs.SetString("achievementString", "1" + new string('0', 38)));
+        Game.Start(() => PlayerPrefs.SetString("achievementString", "1".PadRight(Scene.achievementCount, '0')));
         Game.OpenLevel(1);
         Game.Serve("itemCola");
         Host.Run(2.1f);

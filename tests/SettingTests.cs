@@ -91,7 +91,7 @@ public class SettingTests
     [Fact]
     public void AchievementsOpenAndCloseAndTheSuspendLayerCloseResumes()
     {
-        Game.Start(() => PlayerPrefs.SetString("achievementString", "1" + new string('0', 38)));
+        Game.Start(() => PlayerPrefs.SetString("achievementString", "1".PadRight(Scene.achievementCount, '0')));
         Game.OpenLevel(1);
         Host.Tap("settingButton");
         Host.Tap("openAchievementButton");
@@ -118,7 +118,7 @@ public class SettingTests
     {
         Game.Start(() => PlayerPrefs.SetInt("level", 0));
         Host.Tap("levelallButton");
-        Assert.Equal(20, PlayerPrefs.GetInt("level"));
+        Assert.Equal(Scene.levelCount, PlayerPrefs.GetInt("level"));
         Host.Tap("startButton");
         Assert.DoesNotContain(GameObject.Find("gameChoiceLayer").GetComponent<choiceSelect>().LockList, l => l.activeSelf);
         Host.Tap("clearallButton");

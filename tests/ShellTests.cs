@@ -18,8 +18,8 @@ public class ShellTests
         Assert.Equal("jap", init.language);
         Assert.Equal("false", init.voice);
         Assert.False(GameObject.Find("voiceSwitch2").transform.GetChild(0).gameObject.activeSelf);
-        Assert.Equal(new string('0', 39), PlayerPrefs.GetString("achievementString"));
-        Assert.Equal(new string('0', 39), PlayerPrefs.GetString("achievementRedString"));
+        Assert.Equal(new string('0', Scene.achievementCount), PlayerPrefs.GetString("achievementString"));
+        Assert.Equal(new string('0', Scene.achievementCount), PlayerPrefs.GetString("achievementRedString"));
         Assert.Null(GameObject.Find("logo"));
         Assert.NotNull(GameObject.Find("titleLayer"));
         Assert.Contains("[sound] bgm1 (muted)", heard);
