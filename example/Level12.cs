@@ -5,7 +5,7 @@ public static partial class Scene
 {
     /// <summary>
     /// Level 12: the rods, the pan's contents and the reactions start hidden; the oil bubbles, shown from the start so that
-    /// its animation is built, play once a restart. The cicada sits in room 2, where its chirps sound: tapped, it is caught
+    /// its animation is built, play once per restart. The cicada sits in room 2, where its chirps sound: tapped, it is caught
     /// (and gone); its song chirps; poked, it flies at the brother. Taking the cup of water shows the basin of flour, the
     /// water poured in makes dough and the rolling pin rolls it out; the pan fries the cicada, pan2 the dough. The sister's
     /// meal is the fried cicada, Red's the fritters; the water puzzles both, and each refuses the other's meal. The pans and

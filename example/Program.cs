@@ -29,18 +29,18 @@ public static class Program
         while ((line = Console.ReadLine()) != null)
         {
             string[] words = line.Trim().Split(new[] { ' ' }, 2);
-            string name = words.Length > 1 ? words[1] : "";
-            int last = name.LastIndexOf(' '), first = name.IndexOf(' ');
+            string rest = words.Length > 1 ? words[1] : "";
+            int last = rest.LastIndexOf(' '), first = rest.IndexOf(' ');
             try
             {
                 switch (words[0])
                 {
-                    case "click": Host.Tap(name); break;
-                    case "drag": Drag(name.Substring(0, last), float.Parse(name.Substring(last + 1), CultureInfo.InvariantCulture)); break;
-                    case "drop": Drop(name.Substring(0, first), name.Substring(first + 1)); break;
-                    case "hit": Hit(name.Substring(0, first), name.Substring(first + 1)); break;
-                    case "look": Look(name); continue;
-                    case "wait": Host.Run(float.Parse(name, CultureInfo.InvariantCulture)); break;
+                    case "click": Host.Tap(rest); break;
+                    case "drag": Drag(rest.Substring(0, last), float.Parse(rest.Substring(last + 1), CultureInfo.InvariantCulture)); break;
+                    case "drop": Drop(rest.Substring(0, first), rest.Substring(first + 1)); break;
+                    case "hit": Hit(rest.Substring(0, first), rest.Substring(first + 1)); break;
+                    case "look": Look(rest); continue;
+                    case "wait": Host.Run(float.Parse(rest, CultureInfo.InvariantCulture)); break;
                     case "pause": Host.Pause(true); break;
                     case "resume": Host.Pause(false); break;
                     case "": continue;
@@ -108,11 +108,11 @@ public static class Program
     /// <summary>The topmost of the objects in one set and not the other, by path.</summary>
     static void Print(string sign, Dictionary<GameObject, (GameObject parent, string path)> these, Dictionary<GameObject, (GameObject parent, string path)> notThose)
     {
-        foreach (KeyValuePair<GameObject, (GameObject parent, string path)> shown in these)
+        foreach (KeyValuePair<GameObject, (GameObject parent, string path)> entry in these)
         {
-            GameObject parent = shown.Value.parent;
-            if (notThose.ContainsKey(shown.Key) || parent is object && these.ContainsKey(parent) && !notThose.ContainsKey(parent)) continue;
-            Console.WriteLine(sign + shown.Value.path);
+            GameObject parent = entry.Value.parent;
+            if (notThose.ContainsKey(entry.Key) || parent is object && these.ContainsKey(parent) && !notThose.ContainsKey(parent)) continue;
+            Console.WriteLine(sign + entry.Value.path);
         }
     }
 

@@ -52,7 +52,7 @@ namespace DG.Tweening
             return k => t.localPosition = Vector3.LerpUnclamped(from, endValue, k) + new Vector3(0, jumpPower * Mathf.Abs(Mathf.Sin(k * numJumps * Mathf.PI)), 0);
         });
 
-        /// <summary>Random offsets of up to strength, fewer as it fades out, back at the start when done.</summary>
+        /// <summary>Random offsets of up to strength, smaller as it fades out, back at the start when done.</summary>
         static Tweener Shake(Transform t, float duration, Vector3 strength, bool fadeOut, bool rotation) => To(t, duration, () =>
         {
             Vector3 from = rotation ? t.localEulerAngles : t.localPosition;

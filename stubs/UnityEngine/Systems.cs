@@ -1,7 +1,7 @@
 /*
  * Stand-in for the Unity engine's services: time, input, screen, application, saved preferences,
  * logging, asset bundles and resources, audio, animation, cameras and colliders, and the editor
- * attributes. Sounds and ads are printed, not played.
+ * attributes. Sounds and opened URLs are printed, not played or opened.
  */
 using System;
 using System.Collections;
